@@ -1,0 +1,9 @@
+namespace Dorriria.Support.Interop
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class SearchManager
+	{
+    }
+}

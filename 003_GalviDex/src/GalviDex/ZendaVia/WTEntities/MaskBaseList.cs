@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using GalviDex.Base;
+using GalviDex.ZendaVia.UF;
+
+namespace GalviDex.ZendaVia.WTEntities
+{
+    /// <summary>
+    /// Typed list of MaskBase rows; loading comes from WTDataBoundList.
+    /// </summary>
+    public class MaskBaseList : WTDataBoundList<MaskBase>
+    {
+        public MaskBaseList(WTDataProvider wtdp) : base(wtdp) { }
+
+    } // MaskBase List
+}

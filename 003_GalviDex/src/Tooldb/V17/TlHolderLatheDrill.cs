@@ -1,0 +1,6 @@
+namespace Tooldb.V17
+{
+    public partial class TlHolderLatheDrill : TlHolderLathe
+    {
+    }
+}

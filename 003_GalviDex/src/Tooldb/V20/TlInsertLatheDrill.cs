@@ -1,0 +1,35 @@
+namespace Tooldb.V20
+{
+    using System;
+    
+    /// <summary>
+    /// Lathe drill insert. DrillType and TapType are short, not int like Cycle.
+    /// </summary>
+    public class TlInsertLatheDrill : TlInsert
+    {
+        public Nullable<short> DrillType { get; set; }
+        public Nullable<double> Diameter { get; set; }
+        public Nullable<double> ShankDiameter { get; set; }
+        public Nullable<double> TipAngle { get; set; }
+        public Nullable<double> FluteLength { get; set; }
+        public Nullable<double> CutLength { get; set; }
+        public Nullable<double> FluteAngle { get; set; }
+        public Nullable<int> FluteCount { get; set; }
+        public Nullable<double> ChamferHeight { get; set; }
+        public Nullable<double> TipDiameter { get; set; }
+        public Nullable<double> TipLength { get; set; }
+        public Nullable<double> ShoulderLength { get; set; }
+        public Nullable<double> Pitch { get; set; }
+        public Nullable<short> TapType { get; set; }
+        /// <summary>
+        /// These pecks are stored apart from those in TlHolemakingOpParams. Here the clearance is
+        /// named PeckClr, not PeckClear.
+        /// </summary>
+        public Nullable<double> Peck1 { get; set; }
+        public Nullable<double> Peck2 { get; set; }
+        public Nullable<double> PeckClr { get; set; }
+        public Nullable<double> Retract { get; set; }
+        public Nullable<double> DwellTime { get; set; }
+        public Nullable<int> Cycle { get; set; }
+    }
+}
