@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using WTDNCLib;
 using System.Management;
 using Datos.TALLANOR.Util;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using GalviDex.Base;
 
 namespace Datos.TALLANOR.Util
 {

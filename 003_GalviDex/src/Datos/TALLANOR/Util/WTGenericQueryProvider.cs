@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data.Odbc;
 using System.Globalization;
 using System.IO;
-using Common.Util;
+using GalviDex.Base;
 
 namespace Datos.TALLANOR.Util
 {
