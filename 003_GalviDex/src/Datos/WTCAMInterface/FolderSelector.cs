@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Datos.TALLANOR.Util;
+using GalviDex.Base;
 using System.IO;
 namespace Datos.WTCAMInterface
 {

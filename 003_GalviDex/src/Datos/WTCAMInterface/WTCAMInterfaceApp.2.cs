@@ -1,6 +1,8 @@
 using System.IO;
 
 using Datos.TALLANOR.Util;
+using GalviDex.Base;
+using TalreVo.Mappings;
 using System.Windows.Forms;
 using Datos.WTCAMInterface.Configuration;
 

@@ -5,6 +5,9 @@ using System.Reflection;
 using System.Collections.Generic;
 
 using Datos.TALLANOR.Util;
+using CommandLineParser = Datos.TALLANOR.Util.CommandLineParser;
+using GalviDex.Base;
+using TalreVo.Mappings;
 using Datos.WTCAMInterface.Configuration;
 
 namespace Datos.WTCAMInterface

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Reflection;
 using System.Windows.Forms;
 using Datos.WTCAMInterface;
+using TalreVo.Mappings;
 
 namespace Datos.WTDorririaInterface
 {

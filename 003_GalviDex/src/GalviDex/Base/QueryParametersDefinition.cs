@@ -31,7 +31,7 @@ namespace GalviDex.Base
             Value = ConvertValue(value, dbType);
         }
 
-        private static object ConvertValue(object value, DbType dbType)
+        internal static object ConvertValue(object value, DbType dbType)
         {
             if (value == null || value == DBNull.Value)
                 return DBNull.Value;

@@ -366,6 +366,14 @@ namespace GalviDex.Base
         {
             return Convert.ToBoolean(GetFieldValue(dr, fieldName));
         }
+
+        /// <summary>
+        /// The bytes of a binary (OLE object, BLOB) field; null when it is DBNull.
+        /// </summary>
+        public static byte[] GetFieldValueAsByteArray(DataRow dr, string fieldName)
+        {
+            return (byte[])GetFieldValue(dr, fieldName);
+        }
         #endregion
     }
 }

@@ -72,10 +72,12 @@ namespace GalviDex.Base
             return Convert.ToDateTime(GetFieldValue(fieldName));
         }
 
+        /// <summary>
+        /// Disposes the data; the adapter's commands may be an entity's and stay usable.
+        /// </summary>
         public void Dispose()
         {
             DataSet.Dispose();
-            DataAdapter.Dispose();
         }
     }
 }

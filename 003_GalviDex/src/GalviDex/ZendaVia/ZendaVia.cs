@@ -143,6 +143,7 @@ namespace GalviDex.ZendaVia.WTEntities
     public enum COMM_HANDLING:short{fromBuffer,fromFile}
 
     public enum FILENAME_TYPE{None,NCFName,Autonum,NPMachine,IdentIndex}
+    public enum FILE_FORMAT { Windows }
 
 
     /// <summary>
@@ -157,7 +158,9 @@ namespace GalviDex.ZendaVia.WTEntities
         Drillout = 16,
         Planen = 32,
 
-        Milling =64
+        Milling =64,
+        Slot = 128,
+        Center = 256
     }
 
     /// <summary>

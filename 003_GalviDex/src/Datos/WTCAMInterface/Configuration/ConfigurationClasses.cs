@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Datos.WTCAMInterface.Properties;
 using System.Windows.Forms;
 
 namespace Datos.WTCAMInterface.Configuration

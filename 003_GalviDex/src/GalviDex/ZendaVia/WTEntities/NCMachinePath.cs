@@ -1,7 +1,6 @@
 using System;
 using GalviDex.Base;
 using System.Windows.Forms;
-using GalviDex.LogWork;
 using System.ComponentModel.DataAnnotations;
 
 

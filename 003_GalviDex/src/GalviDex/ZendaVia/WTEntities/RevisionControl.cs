@@ -126,9 +126,9 @@ namespace GalviDex.ZendaVia.WTEntities
 
         int _IntMode;
         /// <summary>
-        /// Stored as an int, defaulting to TrackModes.none when the column is empty.
+        /// Stored as an int, defaulting to TrackModes.None when the column is empty.
         /// </summary>
-        [DBFieldInt(DBFieldName = "Mode", DefaultValue = (int)TrackModes.none)]
+        [DBFieldInt(DBFieldName = "Mode", DefaultValue = (int)TrackModes.None)]
         public int IntMode
         {
             get { return _IntMode; }

@@ -333,15 +333,15 @@ namespace GalviDex.ZendaVia.WTEntities
                 case 2:
                 case 3:
                 case 4:
-                    return OperationTypes.Drill | OperationTypes.Ream;
+                    return OperationTypes.Drilling | OperationTypes.Reaming;
                 case 5:
                 case 6:
-                    return OperationTypes.Mill | OperationTypes.Face | OperationTypes.Slot;
+                    return OperationTypes.Milling | OperationTypes.Planen | OperationTypes.Slot;
                 case 7:
                     return OperationTypes.Screw;
                 case 13:
                 case 14:
-                    return OperationTypes.Center | OperationTypes.Drill;
+                    return OperationTypes.Center | OperationTypes.Drilling;
                 case 15:
                     return OperationTypes.Lathe;
                 default:

@@ -1,0 +1,38 @@
+using System;
+using GalviDex.Base;
+
+namespace GalviDex.ZendaVia.WTEntities
+{
+    /// <summary>
+    /// Tells whoever listens that an entity changed in the database. One instance per process.
+    /// </summary>
+    public class WTEntityChangeObserver
+    {
+        private WTEntityChangeObserver() { }
+
+        public static WTEntityChangeObserver GetInstance()
+        {
+            return Singleton<WTEntityChangeObserver>.Instance;
+        }
+
+        /// <summary>
+        /// A revision record was written; the int is its key.
+        /// </summary>
+        public event Action<RevisionBase, int> RevisionUpdated;
+
+        public void NotifyRevisionUpdate(RevisionBase revision, int nr)
+        {
+            if (RevisionUpdated != null)
+                RevisionUpdated(revision, nr);
+        }
+    }
+
+    /// <summary>
+    /// Revision states as the RCStates table numbers them; a record without revisions is in Edit.
+    /// </summary>
+    public enum RevisionStates
+    {
+        Edit = 1,
+        Release = 2
+    }
+}
