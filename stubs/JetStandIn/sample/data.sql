@@ -30,7 +30,8 @@ INSERT INTO Classes (Nr, Name, Comment, ClassGroup2Nr) VALUES
   (8, 'Cutting parts', NULL, 1);              -- class of cutting parts
 
 INSERT INTO CoolentTypes (Nr, CoolentType) VALUES (1, 'Emulsion'), (2, 'Air'), (3, 'Oil mist');
-INSERT INTO TypeOfCut (Nr, TypeOfCut) VALUES (1, 'Roughing'), (2, 'Finishing');
+-- TypeOfCut 0 is what cut data without a type of cut (NULL, read as 0) load.
+INSERT INTO TypeOfCut (Nr, TypeOfCut) VALUES (0, 'Unspecified'), (1, 'Roughing'), (2, 'Finishing');
 
 -- Material classes (DMC is text) and materials: materials 1 and 2 of class 1, material 3 of class 2.
 INSERT INTO MatClasses (Nr, Description, Quality, DMC) VALUES

@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Assembles a run folder for the exporter on a machine without Windows: WTCAMInterface.exe as built,
+# the stand-ins for the Access engine (JetStandIn.dll, registered by WTCAMInterface.exe.config) and the
+# shape module (WTxTShape.exe), the sample LanriNor database, and WTCAMInterface.cfg pointing at it.
+# Usage (after `dotnet build GalviDex.sln`): stubs/make-run-folder.sh <folder>
+set -euo pipefail
+[ $# -eq 1 ] || { echo "usage: $0 <folder>" >&2; exit 2; }
+root="$(cd "$(dirname "$0")/.." && pwd)"
+mkdir -p "$1"
+run="$(cd "$1" && pwd -P)"
+cp "$root"/003_GalviDex/bin/WTCAMInterface/Debug/*.exe "$root"/003_GalviDex/bin/WTCAMInterface/Debug/*.dll "$run"/
+cp "$root"/stubs/JetStandIn/bin/JetStandIn/Debug/JetStandIn.dll "$root"/stubs/WTxTShape/bin/WTxTShape/Debug/WTxTShape.exe "$run"/
+cp "$root"/stubs/JetStandIn/JetStandIn.config "$run"/WTCAMInterface.exe.config
+bash "$root"/stubs/JetStandIn/sample/make-sample.sh "$run"
+cat > "$run"/WTCAMInterface.cfg <<CFG
+[WTCAMInterface]
+LanriNorAppPath=$run/LanriNor.mde
+OutputPath=$run/Exchange
+UserModelsPath=$run/UserModels
+SelectCutData=False
+CFG
