@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Datos.WTCAMInterface;
+using Datos.WTDorririaInterface;
+using GalviDex.Base;
+using TalreVo.Mappings;
+
+namespace GalviDex.Tests
+{
+    /// <summary>
+    /// One export on a sample database: what CAMMain does after the licence check (which always
+    /// refuses here), with the cfg settings given as fields. Exports run on one STA thread that
+    /// owns the exporter's forms, as the program's main thread does.
+    /// </summary>
+    public class ExportRun
+    {
+        public readonly SampleDatabase Db = new SampleDatabase();
+        public bool Quiet = true;
+        public bool SelectCutData;
+        public bool IgnoreTransferredFlag;
+        public ToolIDType ToolID = ToolIDType.ID;
+
+        public string OutputPath { get { return Path.Combine(Db.Folder, "Exchange"); } }
+        public string UserModelsPath { get { return Path.Combine(Db.Folder, "UserModels"); } }
+
+        /// <summary>
+        /// Exports as "/T 1" would and returns the exchange file's lines; the header is line 0.
+        /// </summary>
+        public string[] Export(string exportSwitch, string value)
+        {
+            OnUiThread(() =>
+            {
+                SetSetting("AppBaseName", "WTCAMInterface");
+                SetSetting("LanriNorAppPath", Db.FrontEnd);
+                SetSetting("OutputPath", OutputPath);
+                SetSetting("UserModelsPath", UserModelsPath);
+                SetSetting("Quiet", Quiet);
+                SetSetting("SelectCutData", SelectCutData);
+                SetSetting("Ignore_TransferredFlag", IgnoreTransferredFlag);
+                SetSetting("TIDType", ToolID);
+                WTCAMInterfaceApp.parsedArgs = new WTCAMInterfaceAppArguments();
+                WTCAMInterfaceApp.dataGenerator = new CAMDataGenerator();
+                WTCAMInterfaceApp.wtDP = Db.Open();
+                Directory.CreateDirectory(OutputPath);
+                Directory.CreateDirectory(UserModelsPath);
+                WTCAMInterfaceApp.dataGenerator.SetEnvironment(WTCAMInterfaceApp.wtDP, OutputPath, UserModelsPath, Db.FrontEnd);
+                switch (exportSwitch)
+                {
+                    case "/T":
+                        WTCAMInterfaceApp.parsedArgs.tool = value;
+                        WTCAMInterfaceApp.ExportAs = ExportType.Tool;
+                        WTCAMInterfaceApp.dataGenerator.generateTool(value);
+                        break;
+                    case "/L":
+                        WTCAMInterfaceApp.parsedArgs.list = value;
+                        WTCAMInterfaceApp.ExportAs = ExportType.List;
+                        WTCAMInterfaceApp.dataGenerator.generateList(value);
+                        break;
+                    case "/I":
+                        WTCAMInterfaceApp.parsedArgs.listIdent = value;
+                        WTCAMInterfaceApp.ExportAs = ExportType.List;
+                        WTCAMInterfaceApp.dataGenerator.generateListByIdent(value);
+                        break;
+                    case "/M":
+                        WTCAMInterfaceApp.parsedArgs.machine = value;
+                        WTCAMInterfaceApp.ExportAs = ExportType.Machine;
+                        WTCAMInterfaceApp.dataGenerator.generateMachine(value);
+                        break;
+                }
+                WTCAMInterfaceApp.dataGenerator.generateExchangeFiles();
+                WTCAMInterfaceApp.wtDP.CloseConnection();
+            });
+            return File.ReadAllLines(Path.Combine(OutputPath, "WTCAMInterface.csv"));
+        }
+
+        /// <summary>
+        /// The value of the named column in the row of the tool (toolid column).
+        /// </summary>
+        public static string Field(string[] lines, string toolId, string column)
+        {
+            int index = Array.IndexOf(lines[0].Split(';'), column);
+            return lines.Skip(1).Select(l => l.Split(';')).First(f => f[0] == toolId)[index].Trim();
+        }
+
+        private static void SetSetting(string name, object value)
+        {
+            typeof(WTCAMInterfaceApp).GetProperty(name, BindingFlags.Public | BindingFlags.Static).SetValue(null, value, null);
+        }
+
+        private static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+
+        static ExportRun()
+        {
+            Thread ui = new Thread(() => { foreach (Action action in uiWork.GetConsumingEnumerable()) action(); });
+            ui.IsBackground = true;
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+        }
+
+        public static void OnUiThread(Action action)
+        {
+            Exception error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                uiWork.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception e) { error = e; }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// Answers the next form of type T that opens, on the form's own thread, once it is shown.
+        /// </summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Thread watcher = new Thread(() =>
+            {
+                for (int i = 0; i < 600; i++)
+                {
+                    Thread.Sleep(100);
+                    T form;
+                    try { form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible); }
+                    catch (InvalidOperationException) { continue; }
+                    if (form != null)
+                    {
+                        Thread.Sleep(500);
+                        form.Invoke(new Action(() => answer(form)));
+                        return;
+                    }
+                }
+            });
+            watcher.IsBackground = true;
+            watcher.Start();
+        }
+    }
+}
