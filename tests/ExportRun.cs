@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -25,6 +26,23 @@ namespace GalviDex.Tests
         public bool SelectCutData;
         public bool IgnoreTransferredFlag;
         public ToolIDType ToolID = ToolIDType.ID;
+
+        /// <summary>
+        /// A run starts as the program does: nothing selected yet.
+        /// </summary>
+        public ExportRun()
+        {
+            OnUiThread(() =>
+            {
+                foreach (string selection in new[] { "_MatNr", "_MatClassNr", "store" })
+                {
+                    FieldInfo field = typeof(IFDataGenerator).GetField(selection, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+            });
+            AppUserSelections.GetInstance().SelMaterialNr = AppUserSelections.GetInstance().SelMatClassNr = 0;
+            TempSettings.GetInstance().ActiveCutDataNrT = null;
+        }
 
         public string OutputPath { get { return Path.Combine(Db.Folder, "Exchange"); } }
         public string UserModelsPath { get { return Path.Combine(Db.Folder, "UserModels"); } }
@@ -97,7 +115,13 @@ namespace GalviDex.Tests
 
         static ExportRun()
         {
-            Thread ui = new Thread(() => { foreach (Action action in uiWork.GetConsumingEnumerable()) action(); });
+            Thread ui = new Thread(() =>
+            {
+                // What the program's main thread gets with its first form.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (Action action in uiWork.GetConsumingEnumerable())
+                    action();
+            });
             ui.IsBackground = true;
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
@@ -121,28 +145,35 @@ namespace GalviDex.Tests
         }
 
         /// <summary>
-        /// Answers the next form of type T that opens, on the form's own thread, once it is shown.
+        /// The form's controls of type T, nested ones included.
+        /// </summary>
+        public static IEnumerable<T> Controls<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                    yield return (T)child;
+                foreach (T nested in Controls<T>(child))
+                    yield return nested;
+            }
+        }
+
+        /// <summary>
+        /// Answers the next form of type T that shows, on the form's own thread, when its message
+        /// loop is idle.
         /// </summary>
         public static void Answer<T>(Action<T> answer) where T : Form
         {
-            Thread watcher = new Thread(() =>
+            EventHandler onIdle = null;
+            onIdle = delegate
             {
-                for (int i = 0; i < 600; i++)
-                {
-                    Thread.Sleep(100);
-                    T form;
-                    try { form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible); }
-                    catch (InvalidOperationException) { continue; }
-                    if (form != null)
-                    {
-                        Thread.Sleep(500);
-                        form.Invoke(new Action(() => answer(form)));
-                        return;
-                    }
-                }
-            });
-            watcher.IsBackground = true;
-            watcher.Start();
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                Application.Idle -= onIdle;
+                answer(form);
+            };
+            Application.Idle += onIdle;
         }
     }
 }

@@ -44,7 +44,7 @@ CREATE TABLE Tools (Nr INTEGER PRIMARY KEY AUTOINCREMENT, [T-Number] INTEGER, Ma
 CREATE TABLE Parts (ID INTEGER PRIMARY KEY AUTOINCREMENT, NameGiving BIT, Cutter BIT, Adapter BIT, MeasurePoint BIT,
   NonMetric BIT, Standard BIT, UClass INTEGER, MID TEXT, UID TEXT, Descript TEXT, Design TEXT, Sort TEXT,
   DINNorm TEXT, ISONorm TEXT, MaskNr INTEGER, MasksSubNr INTEGER, UNr INTEGER, Teeth INTEGER, Sense INTEGER,
-  MatchM1 INTEGER, MatchMMode1 INTEGER,
+  MatchM1 INTEGER, MatchMMode1 INTEGER, GroupID INTEGER,
   DMC REAL, CLength REAL, CRadius REAL, CWidth REAL, ap REAL, ae REAL, fz REAL,
   DMNose DOUBLE, [Length] DOUBLE, DMConflict DOUBLE, DMMin DOUBLE, DMMax DOUBLE, MatchSize1 DOUBLE,
   CFreeArc DOUBLE, NeckDia DOUBLE, UseLength DOUBLE, ZNose DOUBLE, CArc DOUBLE, CMainArc DOUBLE,
@@ -83,3 +83,61 @@ CREATE TABLE RCNCFolders (ID INTEGER PRIMARY KEY AUTOINCREMENT, NCFoldersNr INTE
 CREATE TABLE RCNCObjectsFiles (ID INTEGER PRIMARY KEY AUTOINCREMENT, NCObjectsFilesNr INTEGER,
   Revision INTEGER, ChangeDate DATETIME, LanriNorUser TEXT, WindowsUser TEXT, Signed TEXT, ChangeReason TEXT,
   ChangeFromState INTEGER, ChangeToState INTEGER, Mode INTEGER);
+
+-- Tables of the other mapped entities (owners and their groups, masks, NC, locations, jobs, texts).
+CREATE TABLE Owner (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Description TEXT, OName TEXT, ODate DATETIME, DName TEXT,
+  OAddr1 TEXT, OAddr2 TEXT, OAddr3 TEXT, OAddr4 TEXT, OTel TEXT, OFax TEXT, DAddr1 TEXT, DAddr2 TEXT, DAddr3 TEXT,
+  DAddr4 TEXT, DTel TEXT, DFax TEXT, DCond TEXT, PriceDate DATETIME, [Currency] TEXT, Expert BIT, URL TEXT, OEmail TEXT);
+CREATE TABLE OwnerPrices (Nr INT NOT NULL PRIMARY KEY, PriceDate DATETIME, [Currency] TEXT, Description TEXT);
+-- Owner-keyed rows: ID = OwnerNr * 65536 + Nr.
+CREATE TABLE Groups (ID INT NOT NULL PRIMARY KEY, Nr INTEGER, OwnerNr INTEGER, Name1 TEXT, Name2 TEXT, Rem1 TEXT,
+  Rem2 TEXT, GroupID INTEGER, Pos INTEGER, Active BIT, UpperGroup BIT, Pic BLOB);
+CREATE TABLE MatchCodes (ID INT NOT NULL PRIMARY KEY, Nr INTEGER, OwnerNr INTEGER, Code TEXT, [Text] TEXT);
+CREATE TABLE Masks (Nr INTEGER PRIMARY KEY AUTOINCREMENT, [Text] TEXT, Code TEXT,
+  AdaptCmt TEXT, AdapterCmt TEXT, AddOnCmt TEXT, AdjArcCmt TEXT, AdjDMCmt TEXT, AdjZCmt TEXT, ArcInfluenceCmt
+  TEXT, CArcCmt TEXT, CFreeArcCmt TEXT, CLengthCmt TEXT, ClutchCmt TEXT, CMainArcCmt TEXT, CoolentCmt TEXT,
+  CRadiusCmt TEXT, CutterCmt TEXT, CWidthCmt TEXT, DesignCmt TEXT, DMCCmt TEXT, DMChangeCmt TEXT,
+  DMConflictCmt TEXT, DMMaxCmt TEXT, DMMinCmt TEXT, DMNoseCmt TEXT, KeyWordCmt TEXT, LengthCmt TEXT, MatchCCmt
+  TEXT, MIDCmt TEXT, MultiCCmt TEXT, NameGivingCmt TEXT, NeckDiaCmt TEXT, SenseCmt TEXT, SortCmt TEXT,
+  SpinArcCmt TEXT, SpinDirCmt TEXT, StandardCmt TEXT, TeethCmt TEXT, U1Cmt TEXT, U2Cmt TEXT, U3Cmt TEXT, U4Cmt
+  TEXT, U5Cmt TEXT, U6Cmt TEXT, U7Cmt TEXT, U8Cmt TEXT, U9Cmt TEXT, UseLengthCmt TEXT, XInfluenceCmt TEXT,
+  ZConflictCmt TEXT, ZInfluenceCmt TEXT, ZMaxCmt TEXT, ZMinCmt TEXT, ZNoseCmt TEXT);
+CREATE TABLE MasksSub (Nr INTEGER PRIMARY KEY AUTOINCREMENT, MaskNr INTEGER, MasksSubCode TEXT, MasksSubPic BLOB);
+
+CREATE TABLE NCMachines (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Descript TEXT, CommandExe TEXT,
+  CommandParams TEXT, CommandToolTip TEXT);
+CREATE TABLE NCMachinePath (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCMachineNr INTEGER, NCObjectTypeNr INTEGER,
+  FilePath TEXT, FilePathGroup TEXT, TemplateName TEXT);
+CREATE TABLE NCMachineEditors (NCMachineNr INTEGER, NCObjectTypeNr INTEGER, EditorSettings BLOB);
+CREATE TABLE NCObjects (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCFolderNr INTEGER, NCObjectTypeNr INTEGER);
+-- The verbs' Nr are the NCVerb values.
+CREATE TABLE NCObjectVerbs (Nr INT NOT NULL PRIMARY KEY, Name TEXT, Descript TEXT);
+CREATE TABLE NCObjectTypeVerbs (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCObjectTypeNr INTEGER, NCObjectVerbNr INTEGER,
+  Parameter TEXT);
+CREATE TABLE NCPorts (Nr INTEGER PRIMARY KEY AUTOINCREMENT, WorkstationId INTEGER, NCMachineNr INTEGER,
+  NCObjectTypeNr INTEGER, Caption TEXT, Descript TEXT, CommSettings BLOB, CommHandling INTEGER, UseCmdLineIn BIT,
+  UseCmdLineOut BIT, CommandExeIn TEXT, CommandParamsIn TEXT, CommandExeOut TEXT, CommandParamsOut TEXT);
+-- A note's Nr is the Nr (ID) of the row it belongs to.
+CREATE TABLE NoteNCFolders (Nr INT NOT NULL PRIMARY KEY, NoteText TEXT);
+CREATE TABLE NoteParts (Nr INT NOT NULL PRIMARY KEY, NoteText TEXT);
+CREATE TABLE NoteTools (Nr INT NOT NULL PRIMARY KEY, NoteText TEXT);
+CREATE TABLE NoteToolLists (Nr INT NOT NULL PRIMARY KEY, NoteText TEXT);
+
+CREATE TABLE LocationTypes (LocationTypeId INT NOT NULL PRIMARY KEY, Name TEXT);
+CREATE TABLE Locations (LocationId INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, LocationTypeId INTEGER,
+  MachineType INTEGER, Address TEXT, UpLocationId INTEGER, StorageLocationId INTEGER, ToolCribId INTEGER,
+  AccountNr INTEGER, NCMachineNr INTEGER, IsRevolverNr INTEGER, Dimensions INTEGER, RealPlaces INTEGER,
+  Overload INTEGER, JobMasterId INTEGER, MeasuredTools BIT, JustParts BIT, LocationPic BLOB);
+CREATE TABLE LocationPlaces (ID INTEGER PRIMARY KEY AUTOINCREMENT, LocationId INTEGER, Dim1 INTEGER, Dim2 INTEGER,
+  Dim3 INTEGER, Name TEXT, DefTool INTEGER, DefDuploNr INTEGER);
+CREATE TABLE JobMaster (ID INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, JobType INTEGER, ToolListReport TEXT,
+  ToolListPrinter TEXT, UseDefaultPrinter BIT, Preset BIT, DelPresetFile BIT, UnloadReport TEXT, AutoUnload BIT);
+CREATE TABLE JobSteps (ID INTEGER PRIMARY KEY AUTOINCREMENT, JobMasterId INTEGER, JobStep INTEGER, AutoNext BIT,
+  PreCmd TEXT, PreParam TEXT, PreHalt BIT, PreHidden BIT, PostCmd TEXT, PostParam TEXT, PostErr BIT, PostHidden BIT);
+
+-- Texts of the applications; a message has an empty Object and its number as Name.
+CREATE TABLE Translations (Application TEXT, [Object] TEXT, Name TEXT, Caption TEXT, ToolTip TEXT,
+  HelpContextId INTEGER);
+-- IDs a session lists for reports, tagged with the session's WTGUID.
+CREATE TABLE WTDIDList (ID INTEGER, AppUserId INTEGER, Param1 TEXT, Param2 TEXT, Param3 TEXT, WTGUID TEXT,
+  PTS DATETIME);

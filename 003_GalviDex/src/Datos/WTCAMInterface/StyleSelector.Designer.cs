@@ -18,15 +18,14 @@ namespace Datos.WTCAMInterface
             // 
             // gbxTool
             // 
-            this.gbxTool.AutoSize = true;
             this.gbxTool.Controls.Add(this.tlpTool);
             this.gbxTool.Dock = System.Windows.Forms.DockStyle.Top;
             this.gbxTool.Name = "gbxTool";
+            this.gbxTool.Size = new System.Drawing.Size(360, 100);
             this.gbxTool.Text = "Tool";
             // 
             // tlpTool: one row per shown tool value
             // 
-            this.tlpTool.AutoSize = true;
             this.tlpTool.ColumnCount = 2;
             this.tlpTool.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlpTool.Name = "tlpTool";
@@ -101,7 +100,6 @@ namespace Datos.WTCAMInterface
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "CAM tool type";
             this.gbxTool.ResumeLayout(false);
-            this.gbxTool.PerformLayout();
             this.pnlButtons.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -17,6 +17,11 @@ namespace GalviDex.Base
         public int? ActivePartID { get; set; }
         public int? ActiveCutDataNrT { get; set; }
         public int? ActiveCutDataNrP { get; set; }
+
+        /// <summary>
+        /// The session's identity, with which it tags its rows in shared work tables (WTDIDList).
+        /// </summary>
+        public string WTGUID { get; set; } = System.Guid.NewGuid().ToString();
     }
 
     /// <summary>
@@ -52,6 +57,12 @@ namespace GalviDex.Base
         /// The Material member shown as the material's first norm; empty means StNr.
         /// </summary>
         public string MaterialField1 { get; set; }
+
+        /// <summary>
+        /// The owner under which the user creates owner-keyed rows (groups, match codes); none
+        /// means owner 1.
+        /// </summary>
+        public int? MasterOwnerNr { get; set; }
     }
 
     /// <summary>

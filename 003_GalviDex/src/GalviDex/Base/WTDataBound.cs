@@ -37,6 +37,14 @@ namespace GalviDex.Base
             }
         }
 
+        /// <summary>
+        /// The application's default provider.
+        /// </summary>
+        public static WTDataProvider GetWTDataProvider()
+        {
+            return WTDataProvider.GetDefaultInstance();
+        }
+
         public bool Changed { get; set; }
 
         public string EntityName { get; set; }
@@ -187,6 +195,16 @@ namespace GalviDex.Base
                 field.SetValue(this, value);
             else
                 Reflection.SetFieldOrPropertyValueByName(this, name, value);
+        }
+
+        /// <summary>
+        /// Makes this object a copy to be inserted as a new row: the members marked Copyable=false
+        /// (keys, positions, unique names) go back to their DefaultValue.
+        /// </summary>
+        public virtual void PrepareThisForCopy()
+        {
+            foreach (WTDataBoundMetaDescriptor.DBField field in DBMeta.Fields.Where(f => !f.Attribute.Copyable))
+                field.SetValue(this, field.Attribute.DefaultValue);
         }
 
         protected virtual void SetKeyValue(object value)

@@ -132,6 +132,26 @@ namespace GalviDex.Base
             return dbc;
         }
 
+        /// <summary>
+        /// A connection of its own, opened when open is true; give it back with ReleaseConnection.
+        /// </summary>
+        public DbConnection GetConnection(bool open)
+        {
+            return GetConnection(open, false);
+        }
+
+        /// <summary>
+        /// With shared the connection the queries use (which ReleaseConnection leaves alone),
+        /// else one of its own; opened when open is true.
+        /// </summary>
+        public DbConnection GetConnection(bool open, bool shared)
+        {
+            DbConnection dbc = shared ? Connection : CreateConnection();
+            if (open && dbc.State != ConnectionState.Open)
+                dbc.Open();
+            return dbc;
+        }
+
         public void ReleaseConnection(DbConnection dbc)
         {
             if (dbc != connection)
@@ -263,6 +283,20 @@ namespace GalviDex.Base
             return affected;
         }
 
+        /// <summary>
+        /// Runs on the shared connection when none is given, and inside the transaction when one
+        /// is given (commit then commits it).
+        /// </summary>
+        public int ExecuteNonQuery(string sql, string[] paramNames, object[] values, DbConnection dbc, DbTransaction transaction, bool commit)
+        {
+            DbCommand cmd = GetCommand(sql, paramNames, values);
+            if (dbc == null)
+                return ExecuteNonQuery(cmd);
+            if (transaction == null)
+                return ExecuteNonQuery(cmd, dbc);
+            return ExecuteNonQuery(cmd, dbc, transaction, commit);
+        }
+
         public object ExecuteScalar(string sql)
         {
             return ExecuteScalar(sql, Connection);
@@ -365,6 +399,14 @@ namespace GalviDex.Base
         public static bool GetFieldValueAsBool(DataRow dr, string fieldName)
         {
             return Convert.ToBoolean(GetFieldValue(dr, fieldName));
+        }
+
+        /// <summary>
+        /// DBNull gives DateTime.MinValue.
+        /// </summary>
+        public static DateTime GetFieldValueAsDateTime(DataRow dr, string fieldName)
+        {
+            return Convert.ToDateTime(GetFieldValue(dr, fieldName));
         }
 
         /// <summary>

@@ -41,6 +41,15 @@ namespace GalviDex.Base
         }
 
         /// <summary>
+        /// The message text, or fallback when there is none.
+        /// </summary>
+        public string GetMsgSafe(int nr, string fallback)
+        {
+            string text = GetMsg(nr);
+            return text.Length > 0 ? text : fallback;
+        }
+
+        /// <summary>
         /// Read on first use; without a default database there are none.
         /// </summary>
         private Dictionary<string, string> Messages

@@ -103,6 +103,8 @@ namespace Datos.WTCAMInterface.Configuration
                 SettingControls.Add(attr.VisibleName, control);
             }
             tlpSettings.ResumeLayout(true);
+            // Grows the form when the rows do not fit above the explanation.
+            ClientSize = new System.Drawing.Size(ClientSize.Width, Math.Max(ClientSize.Height, tlpSettings.PreferredSize.Height + gbxExplanation.Height + pnlButtons.Height));
         }
 
         private Control CreateControl(ConfigurationAttr attr, string value)
@@ -138,7 +140,8 @@ namespace Datos.WTCAMInterface.Configuration
                     values.Add(kv.Key, ((CheckBox)kv.Value).Checked.ToString());
                 else if (kv.Value is ComboBox)
                     values.Add(kv.Key, ((EnumHelper)((ComboBox)kv.Value).SelectedItem).Value);
-                else
+                // An empty folder that is not in the file stays out of it, so the application keeps its default folder.
+                else if (((FolderSelector)kv.Value).Value.Length > 0 || SettingsInFile.ContainsKey(kv.Key))
                     values.Add(kv.Key, ((FolderSelector)kv.Value).Value);
             }
             // A failed save keeps the form open.

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using GalviDex.Base;
-using System.Data.Entity;
 using System.Linq.Expressions;
 
 namespace GalviDex.ZendaVia.WTEntities

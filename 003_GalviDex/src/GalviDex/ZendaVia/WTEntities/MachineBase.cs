@@ -1,5 +1,4 @@
 using GalviDex.Base;
-using GalviDex.WTNCImport.Global;
 
 namespace GalviDex.ZendaVia.WTEntities
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GalviDex.Base;
-using GalviDex.ZendaVia.UF;
 
 namespace GalviDex.ZendaVia.WTEntities
 {

@@ -25,6 +25,17 @@ namespace GalviDex.ZendaVia.WTEntities
             if (RevisionUpdated != null)
                 RevisionUpdated(revision, nr);
         }
+
+        /// <summary>
+        /// An NC machine was written, or deleted (then the machine is null); the int is its Nr.
+        /// </summary>
+        public event Action<NCMachine, int> NCMachineChanged;
+
+        public void NotifyNCMachineChanged(NCMachine machine, int nr)
+        {
+            if (NCMachineChanged != null)
+                NCMachineChanged(machine, nr);
+        }
     }
 
     /// <summary>
