@@ -27,6 +27,7 @@ namespace Datos.WTTechnology
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnOK = new System.Windows.Forms.Button();
             this.colTypeOfCut = Column("TypeOfCutName", "Type of cut", 90);
+            this.colMaterial = Column(null, "Material", 100);
             ((System.ComponentModel.ISupportInitialize)(this.dgvCutData)).BeginInit();
             this.pnlButtons.SuspendLayout();
             this.SuspendLayout();
@@ -39,8 +40,8 @@ namespace Datos.WTTechnology
             this.dgvCutData.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
                 Column("Nr", "Nr", 45),
                 Column("DMC", "Mat. class", 75),
-                Column("MatDescription", "Material", 130),
-                Column("MatQuality", "Quality", 70),
+                Column("MatDescription", "Class", 100),
+                this.colMaterial,
                 this.colTypeOfCut,
                 Column("S", "S", 55),
                 Column("F", "F", 55),
@@ -57,6 +58,7 @@ namespace Datos.WTTechnology
             this.dgvCutData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvCutData.TabIndex = 0;
             this.dgvCutData.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvCutData_CellDoubleClick);
+            this.dgvCutData.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvCutData_CellFormatting);
             // 
             // pnlButtons
             // 
@@ -85,7 +87,7 @@ namespace Datos.WTTechnology
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(820, 300);
+            this.ClientSize = new System.Drawing.Size(880, 300);
             this.Controls.Add(this.dgvCutData);
             this.Controls.Add(this.pnlButtons);
             this.MinimizeBox = false;
@@ -105,5 +107,6 @@ namespace Datos.WTTechnology
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.DataGridViewTextBoxColumn colTypeOfCut;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colMaterial;
     }
 }

@@ -58,6 +58,18 @@ namespace Datos.WTTechnology
             DialogResult = DialogResult.OK;
         }
 
+        /// <summary>
+        /// The material column shows the material's own description.
+        /// </summary>
+        private void dgvCutData_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.ColumnIndex == colMaterial.Index && e.RowIndex >= 0)
+            {
+                Material material = ((CutData)dgvCutData.Rows[e.RowIndex].DataBoundItem).Material;
+                e.Value = material == null ? "" : material.Description;
+            }
+        }
+
         private void dgvCutData_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (selectMode && e.RowIndex >= 0)
