@@ -223,7 +223,8 @@ namespace GalviDex.Tests
         [Fact]
         public void TheConfigurationScreenSavesToTheCfgFile()
         {
-            string cfg = Path.Combine(new SampleDatabase().Folder, "WTCAMInterface.cfg");
+            // A dot in a folder name does not change the section.
+            string cfg = Path.Combine(Directory.CreateDirectory(Path.Combine(new SampleDatabase().Folder, "run.1")).FullName, "WTCAMInterface.cfg");
             File.WriteAllText(cfg, "[WTCAMInterface]\nOutputPath=/data/exchange\n");
             ExportRun.Answer<Datos.WTCAMInterface.Configuration.ConfigurationForm>(form =>
             {

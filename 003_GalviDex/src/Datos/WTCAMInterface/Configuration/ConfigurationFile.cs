@@ -49,9 +49,8 @@ namespace Datos.WTCAMInterface.Configuration
             }
 
             this.CfgFile = CfgFile;
-            // The base name is cut at the first dot of the whole path, so a dot in a folder name
-            // changes the section name that is used.
-            this.AppBaseName = Path.GetFileNameWithoutExtension(CfgFile.Split('.')[0]);
+            // The section is the file's base name, as the exporter reads it.
+            this.AppBaseName = Path.GetFileNameWithoutExtension(CfgFile);
 
             // The dictionary lives on the instance, so it grows with each read; a second
             // ReadAllSettings call that finds the same key makes Add throw.
