@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -18,6 +19,9 @@ namespace JetStandIn
         private static readonly Regex UpdateSet = new Regex(@"^(\s*UPDATE\s.+?\sSET\s)(.+?)(\sWHERE\b.*)?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex QualifiedTarget = new Regex(@"(^|,)(\s*)(?:\[[^\]]*\]|\w+)\.(?=(?:\[[^\]]*\]|\w+)\s*=)");
         private static readonly Regex SelectTop = new Regex(@"^\s*SELECT\s+(DISTINCT\s+)?TOP\s+(\d+)\s", RegexOptions.IgnoreCase);
+        // Tokens: a quoted string, a (qualified) name, white space, any other character.
+        private static readonly Regex Token = new Regex(@"'[^']*'|(?:\[[^\]]*\]|\w+)(?:\.(?:\[[^\]]*\]|\w+))*|\s+|.", RegexOptions.Singleline);
+        private static readonly Regex TableName = new Regex(@"\b(?:FROM|JOIN)[\s(]+(?:\[([^\]]*)\]|(\w+))", RegexOptions.IgnoreCase);
 
         private readonly JetParameterCollection parameters = new JetParameterCollection();
         private JetConnection connection;
@@ -89,7 +93,7 @@ namespace JetStandIn
                 throw new InvalidOperationException("The command requires an open connection.");
             if (Transaction != connection.PendingTransaction)
                 throw new InvalidOperationException("The command's Transaction must be the connection's pending transaction.");
-            SqliteCommand command = new SqliteCommand(Translate(commandText), connection.Inner);
+            SqliteCommand command = new SqliteCommand(Translate(commandText, connection.Inner), connection.Inner);
             command.CommandTimeout = CommandTimeout;
             if (connection.PendingTransaction != null)
                 command.Transaction = connection.PendingTransaction.Inner;
@@ -100,12 +104,13 @@ namespace JetStandIn
 
         /// <summary>
         /// Access SQL to SQLite: named markers to positional ones, no table name before SET
-        /// targets, TOP n to LIMIT n, no trailing ';'. Bracketed names and parenthesised (RIGHT)
-        /// joins are SQLite's too.
+        /// targets, TOP n to LIMIT n, no trailing ';', Jet's text operators and Left(). Bracketed
+        /// names and parenthesised (RIGHT) joins are SQLite's too.
         /// </summary>
-        internal static string Translate(string sql)
+        internal static string Translate(string sql, SqliteConnection db)
         {
             sql = Markers.Replace(sql, m => m.Value[0] == '@' ? "?" : m.Value).Trim().TrimEnd(';').TrimEnd();
+            sql = TextOperators(sql, db);
             Match update = UpdateSet.Match(sql);
             if (update.Success)
                 sql = update.Groups[1].Value + QualifiedTarget.Replace(update.Groups[2].Value, "$1$2") + update.Groups[3].Value;
@@ -113,6 +118,83 @@ namespace JetStandIn
             if (top.Success)
                 sql = "SELECT " + top.Groups[1].Value + sql.Substring(top.Length) + " LIMIT " + top.Groups[2].Value;
             return sql;
+        }
+
+        /// <summary>
+        /// Jet joins text with &amp; (SQLite with ||; its &amp; is a bitwise and, and || gives NULL where
+        /// Jet's &amp; takes Null as ""), and with + when all operands are text: a chain a + b + ... of
+        /// string literals and TEXT columns of the tables the statement names, with no other
+        /// arithmetic next to it, is joined with || (a Null in it gives Null both ways); any other +
+        /// stays an addition. Left(s, n) is substr(s, 1, n).
+        /// </summary>
+        private static string TextOperators(string sql, SqliteConnection db)
+        {
+            const string arithmetic = "+-*/\\^";
+            List<string> t = Token.Matches(sql).Cast<Match>().Select(m => m.Value).ToList();
+            Dictionary<string, bool> textColumns = null;
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (t[i] == "&")
+                    t[i] = "||";
+                else if (t[i].Equals("Left", StringComparison.OrdinalIgnoreCase) && Next(t, i) < t.Count && t[Next(t, i)] == "(")
+                {
+                    t[i] = "substr";
+                    for (int j = Next(t, i) + 1, depth = 1; j < t.Count && depth > 0; j++)
+                        if (t[j] == "(") depth++;
+                        else if (t[j] == ")") depth--;
+                        else if (t[j] == "," && depth == 1) { t[j] = ", 1,"; break; }
+                }
+                else if (t[i] == "+")
+                {
+                    List<int> operands = new List<int> { Prev(t, i) }, plus = new List<int>();
+                    int k = i;
+                    for (; k < t.Count && t[k] == "+"; k = Next(t, operands.Last()))
+                    {
+                        plus.Add(k);
+                        operands.Add(Next(t, k));
+                    }
+                    int before = Prev(t, operands[0]);
+                    bool text = (before < 0 || !arithmetic.Contains(t[before])) && (k >= t.Count || !arithmetic.Contains(t[k]) && t[k] != "(");
+                    foreach (int o in operands)
+                    {
+                        bool isText = o >= 0 && o < t.Count && t[o][0] == '\'';
+                        if (text && !isText && o >= 0 && o < t.Count && (char.IsLetter(t[o][0]) || t[o][0] == '['))
+                            (textColumns ?? (textColumns = TextColumns(sql, db))).TryGetValue(t[o].Substring(t[o].LastIndexOf('.') + 1).Trim('[', ']'), out isText);
+                        text = text && isText;
+                    }
+                    if (text)
+                        plus.ForEach(p => t[p] = "||");
+                    i = k - 1;
+                }
+            }
+            return string.Concat(t);
+        }
+
+        private static int Prev(List<string> t, int i)
+        {
+            do i--; while (i >= 0 && t[i].Trim().Length == 0);
+            return i;
+        }
+
+        private static int Next(List<string> t, int i)
+        {
+            do i++; while (i < t.Count && t[i].Trim().Length == 0);
+            return i;
+        }
+
+        /// <summary>The columns of the tables the statement names: true for one that is TEXT in all of them.</summary>
+        private static Dictionary<string, bool> TextColumns(string sql, SqliteConnection db)
+        {
+            Dictionary<string, bool> text = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
+            foreach (Match table in TableName.Matches(sql))
+                using (SqliteCommand info = new SqliteCommand("PRAGMA table_info([" + table.Groups[1].Value + table.Groups[2].Value + "])", db))
+                using (SqliteDataReader r = info.ExecuteReader())
+                    while (r.Read())
+                    {
+                        bool before;
+                        text[r.GetString(1)] = (!text.TryGetValue(r.GetString(1), out before) || before) && r.GetString(2).Equals("TEXT", StringComparison.OrdinalIgnoreCase);
+                    }
+            return text;
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Jet/ACE OLE DB engine (Access databases) on a machine without it: results with
 // Jet's names and types. SQLite's integers (Int64, also COUNT(*) and MAX()) come back as Int32, Jet's
-// Long; Yes/No (BIT), Single (REAL), Double (DOUBLE), Date/Time (DATETIME) and Text keep
-// Mono.Data.Sqlite's bool, float, double, DateTime and string.
+// Long; SMALLINT (Jet's Integer), Yes/No (BIT), Single (REAL), Double (DOUBLE), Date/Time (DATETIME)
+// and Text keep Mono.Data.Sqlite's short, bool, float, double, DateTime and string.
 using System;
 using System.Collections;
 using System.Data;
@@ -29,7 +29,7 @@ namespace JetStandIn
 
         private static Type JetType(Type type)
         {
-            return type == typeof(long) || type == typeof(short) || type == typeof(byte) ? typeof(int) : type;
+            return type == typeof(long) || type == typeof(byte) ? typeof(int) : type;
         }
 
         public override Type GetFieldType(int ordinal) { return JetType(inner.GetFieldType(ordinal)); }
@@ -39,7 +39,7 @@ namespace JetStandIn
         {
             object value = inner.GetValue(ordinal);
             Type type = GetFieldType(ordinal);
-            if (value is long || value is short || value is byte)
+            if (value is long || value is byte)
                 value = Convert.ToInt32(value, CultureInfo.InvariantCulture);
             if (value is DBNull || type == typeof(object) || type.IsInstanceOfType(value) || !(value is IConvertible))
                 return value;

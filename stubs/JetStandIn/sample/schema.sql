@@ -3,6 +3,7 @@
 -- the exporter's SQL (IFDataGenerator.cs) and the mapped entities (GalviDex.ZendaVia.WTEntities) use.
 -- Declared types give the .NET types of Jet through the stand-in:
 --   INTEGER  Long Integer      -> Int32   (INTEGER PRIMARY KEY AUTOINCREMENT = AutoNumber)
+--   SMALLINT Integer           -> Int16   (where the code reads the column as Int16)
 --   REAL     Single            -> Single  (the entities' DBFieldFloat columns)
 --   DOUBLE   Double            -> Double
 --   TEXT     Text / Memo       -> String
@@ -91,7 +92,7 @@ CREATE TABLE Owner (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Description TEXT, ONam
 CREATE TABLE OwnerPrices (Nr INT NOT NULL PRIMARY KEY, PriceDate DATETIME, [Currency] TEXT, Description TEXT);
 -- Owner-keyed rows: ID = OwnerNr * 65536 + Nr.
 CREATE TABLE Groups (ID INT NOT NULL PRIMARY KEY, Nr INTEGER, OwnerNr INTEGER, Name1 TEXT, Name2 TEXT, Rem1 TEXT,
-  Rem2 TEXT, GroupID INTEGER, Pos INTEGER, Active BIT, UpperGroup BIT, Pic BLOB);
+  Rem2 TEXT, GroupID INTEGER, Pos SMALLINT, Active BIT, UpperGroup BIT, Pic BLOB);
 CREATE TABLE MatchCodes (ID INT NOT NULL PRIMARY KEY, Nr INTEGER, OwnerNr INTEGER, Code TEXT, [Text] TEXT);
 CREATE TABLE Masks (Nr INTEGER PRIMARY KEY AUTOINCREMENT, [Text] TEXT, Code TEXT,
   AdaptCmt TEXT, AdapterCmt TEXT, AddOnCmt TEXT, AdjArcCmt TEXT, AdjDMCmt TEXT, AdjZCmt TEXT, ArcInfluenceCmt
@@ -109,14 +110,26 @@ CREATE TABLE NCMachines (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Descri
 CREATE TABLE NCMachinePath (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCMachineNr INTEGER, NCObjectTypeNr INTEGER,
   FilePath TEXT, FilePathGroup TEXT, TemplateName TEXT);
 CREATE TABLE NCMachineEditors (NCMachineNr INTEGER, NCObjectTypeNr INTEGER, EditorSettings BLOB);
+CREATE TABLE NCObjectTypes (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Caption TEXT, Descript TEXT, ServerAppType INTEGER,
+  ServerAppName TEXT, InternalServerType INTEGER, FileExtension TEXT, FileNameType INTEGER, FileNameTypeFixed BIT,
+  FileNameLengthMax INTEGER, FileNameLengthFixed BIT, FileFormat INTEGER, EnableRCTool BIT, FileIcon BLOB);
+CREATE TABLE NCFolders (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Descript1 TEXT, NCMachineNr INTEGER, [No] INTEGER);
+CREATE TABLE NCObjectsFiles (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCFolderNr INTEGER, NCObjectTypeNr INTEGER, FileName TEXT,
+  RelDir TEXT, ToolListNr INTEGER, Comment TEXT, DateInserted DATETIME, UserIDInserted TEXT, DateModified DATETIME,
+  UserIDModified TEXT, DateUsed DATETIME, UserIDUsed TEXT, Revision INTEGER);
 CREATE TABLE NCObjects (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCFolderNr INTEGER, NCObjectTypeNr INTEGER);
--- The verbs' Nr are the NCVerb values.
-CREATE TABLE NCObjectVerbs (Nr INT NOT NULL PRIMARY KEY, Name TEXT, Descript TEXT);
+-- The verbs' Nr are the NCVerb values; an AutoNumber, as NCObjectVerb inserts like every WTEntity.
+CREATE TABLE NCObjectVerbs (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Descript TEXT);
 CREATE TABLE NCObjectTypeVerbs (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCObjectTypeNr INTEGER, NCObjectVerbNr INTEGER,
   Parameter TEXT);
 CREATE TABLE NCPorts (Nr INTEGER PRIMARY KEY AUTOINCREMENT, WorkstationId INTEGER, NCMachineNr INTEGER,
   NCObjectTypeNr INTEGER, Caption TEXT, Descript TEXT, CommSettings BLOB, CommHandling INTEGER, UseCmdLineIn BIT,
   UseCmdLineOut BIT, CommandExeIn TEXT, CommandParamsIn TEXT, CommandExeOut TEXT, CommandParamsOut TEXT);
+-- Which NC machines, object types and verbs the roles of a user (AppUserRoleLinks) may use.
+CREATE TABLE AppUserRoleLinks (AppUserId INTEGER, UserRoleId INTEGER);
+CREATE TABLE NCRoleMachines (UserRoleId INTEGER, NCMachineNr INTEGER);
+CREATE TABLE NCRoleObjectTypes (UserRoleId INTEGER, NCObjectTypeNr INTEGER);
+CREATE TABLE NCRoleObjectTypeVerbs (UserRoleId INTEGER, NCObjectTypeVerbNr INTEGER);
 -- A note's Nr is the Nr (ID) of the row it belongs to.
 CREATE TABLE NoteNCFolders (Nr INT NOT NULL PRIMARY KEY, NoteText TEXT);
 CREATE TABLE NoteParts (Nr INT NOT NULL PRIMARY KEY, NoteText TEXT);

@@ -127,9 +127,7 @@ namespace GalviDex.Base
         /// </summary>
         public DbConnection GetConnection()
         {
-            DbConnection dbc = CreateConnection();
-            dbc.Open();
-            return dbc;
+            return GetConnection(true);
         }
 
         /// <summary>
