@@ -68,10 +68,13 @@ namespace GalviDex.Tests
         [Fact]
         public void ExportsAToolListFoundByItsIdent()
         {
-            string[] lines = new ExportRun().Export("/I", "TL-2002");
+            ExportRun run = new ExportRun();
+            string[] lines = run.Export("/I", "TL-2002");
             Assert.Equal(new[] { "3", "7" }, Column(lines, "toolid"));
             Assert.Equal(new[] { "3", "7" }, Column(lines, "tlno"));
             Assert.Equal(new[] { "2", "1" }, Column(lines, "active_turret"));
+            Assert.Equal(new[] { "3.dxf", "7.dxf" }, Directory.GetFiles(run.UserModelsPath).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(2, run.Db.Open().OpenDataset("SELECT COUNT(*) AS n FROM CAMtools WHERE CamID = 6 AND Transferred <> 0 AND ToolNr IN (3, 7)").GetFieldValueAsInt("n"));
         }
 
         [Fact]
@@ -86,6 +89,7 @@ namespace GalviDex.Tests
             Assert.Equal(new[] { "3", "7" }, Column(lines, "doff"));
             Assert.Equal(new[] { "0", "0" }, Column(lines, "active_turret"));
             Assert.Equal(new[] { "3.dxf", "5.dxf", "6.dxf", "7.dxf" }, Directory.GetFiles(run.UserModelsPath).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { 3, 5, 6, 7 }, run.Db.Open().OpenDataset("SELECT ToolNr FROM CAMtools WHERE CamID = 6 AND Transferred <> 0 AND ToolNr IN (SELECT Nr FROM Tools WHERE MachineNr = 2) ORDER BY ToolNr").GetRows().Cast<System.Data.DataRow>().Select(r => (int)r["ToolNr"]));
         }
     
         [Theory]
