@@ -1,5 +1,5 @@
-using System;
 using System.Data;
+using GalviDex.Base;
 
 namespace Datos.WTCAMInterface
 {
@@ -130,8 +130,8 @@ namespace Datos.WTCAMInterface
         public ToolListData(DataRow dr)
         {
             Revolver = IFDataGenerator.dtSetField_int(dr["Revolver"]);
-            D = dr.IsNull("D") ? (int?)null : Convert.ToInt32(dr["D"]);
-            H = dr.IsNull("H") ? (int?)null : Convert.ToInt32(dr["H"]);
+            D = WTDataProvider.GetFieldValueAsNullableInt(dr, "D");
+            H = WTDataProvider.GetFieldValueAsNullableInt(dr, "H");
         }
     } // END ToolListData class
     #endregion
@@ -154,8 +154,8 @@ namespace Datos.WTCAMInterface
         {
             Nr = IFDataGenerator.dtSetField_int(dr["Nr"]);
             Ident = IFDataGenerator.dtSetField_string(dr["Ident"]);
-            MaterialNr = dr.IsNull("MaterialNr") ? (int?)null : Convert.ToInt32(dr["MaterialNr"]);
-            MatClassNr = dr.IsNull("MatClassNr") ? (int?)null : Convert.ToInt32(dr["MatClassNr"]);
+            MaterialNr = WTDataProvider.GetFieldValueAsNullableInt(dr, "MaterialNr");
+            MatClassNr = WTDataProvider.GetFieldValueAsNullableInt(dr, "MatClassNr");
         }
     } // END toolListDataContainer class
     #endregion
