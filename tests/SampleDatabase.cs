@@ -47,6 +47,14 @@ namespace GalviDex.Tests
             return WTDataProvider.GetInstance(FrontEnd, null, "", "", false).GetInstanceForLink("WTData", null);
         }
 
+        /// <summary>
+        /// The back end as the application's default database, as the library's example opens it.
+        /// </summary>
+        public WTDataProvider OpenDefault()
+        {
+            return WTDataProvider.GetInstance(Path.Combine(Folder, "WTData.mdb"), null, "", "", true);
+        }
+
         public void Execute(string sql)
         {
             Open().ExecuteNonQuery(sql);

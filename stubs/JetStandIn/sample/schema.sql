@@ -125,6 +125,8 @@ CREATE TABLE NCObjectTypeVerbs (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCObjectTy
 CREATE TABLE NCPorts (Nr INTEGER PRIMARY KEY AUTOINCREMENT, WorkstationId INTEGER, NCMachineNr INTEGER,
   NCObjectTypeNr INTEGER, Caption TEXT, Descript TEXT, CommSettings BLOB, CommHandling INTEGER, UseCmdLineIn BIT,
   UseCmdLineOut BIT, CommandExeIn TEXT, CommandParamsIn TEXT, CommandExeOut TEXT, CommandParamsOut TEXT);
+-- LanriNor's users.
+CREATE TABLE AppUsers (AppUserId INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, PHash TEXT);
 -- Which NC machines, object types and verbs the roles of a user (AppUserRoleLinks) may use.
 CREATE TABLE AppUserRoleLinks (AppUserId INTEGER, UserRoleId INTEGER);
 CREATE TABLE NCRoleMachines (UserRoleId INTEGER, NCMachineNr INTEGER);

@@ -25,8 +25,8 @@ namespace GalviDex.Base
     }
 
     /// <summary>
-    /// The user's current choices in selection lists (material, material class). One instance per
-    /// process.
+    /// The user's current choices in selection lists (material, material class, class). One
+    /// instance per process.
     /// </summary>
     public class AppUserSelections
     {
@@ -39,6 +39,7 @@ namespace GalviDex.Base
 
         public int SelMaterialNr { get; set; }
         public int SelMatClassNr { get; set; }
+        public int SelClassNr { get; set; }
     }
 
     /// <summary>
@@ -82,5 +83,23 @@ namespace GalviDex.Base
         public bool TrackParts { get; set; }
         public bool TrackTools { get; set; }
         public bool TrackToolLists { get; set; }
+    }
+
+    /// <summary>
+    /// The notices this workstation's user chose not to see again. One instance per process.
+    /// </summary>
+    public class LocalSettings
+    {
+        private LocalSettings() { }
+
+        public static LocalSettings GetInstance()
+        {
+            return Singleton<LocalSettings>.Instance;
+        }
+
+        public bool NoDispSSlow { get; set; }
+        public bool NoDispSOld { get; set; }
+        public bool NoDispCOld { get; set; }
+        public bool NoDispDBSize { get; set; }
     }
 }

@@ -18,6 +18,16 @@ namespace GalviDex.Base
     }
 
     /// <summary>
+    /// The value a search or selection dialog gives back.
+    /// </summary>
+    public class SearchValueEventArgs<T> : ValueEventArgs<T>
+    {
+        public SearchValueEventArgs(T value) : base(value)
+        {
+        }
+    }
+
+    /// <summary>
     /// A value as an object with a Value property, so lists of plain values (positions, say) can
     /// be bound to list controls.
     /// </summary>

@@ -5,7 +5,8 @@ namespace GalviDex.Base
 {
     /// <summary>
     /// The texts of one application code ("NC", "WTT", ...): the Translations rows of the default
-    /// database with that Application, an empty Object and the message number as Name. One
+    /// database with that Application. Messages have an empty Object and their number as Name; a
+    /// form's captions have the form's name as Object and the control's name as Name. One
     /// instance per code.
     /// </summary>
     public class WTLanguage
@@ -13,7 +14,7 @@ namespace GalviDex.Base
         private static readonly Dictionary<string, WTLanguage> instances = new Dictionary<string, WTLanguage>();
 
         private readonly string appCode;
-        private Dictionary<string, string> messages;
+        private Dictionary<string, string> texts;
 
         private WTLanguage(string appCode)
         {
@@ -36,8 +37,24 @@ namespace GalviDex.Base
         /// </summary>
         public string GetMsg(int nr)
         {
+            return GetText("", nr.ToString());
+        }
+
+        /// <summary>
+        /// The message text for a message box; "" when there is none.
+        /// </summary>
+        public string GetBoxMsg(int nr)
+        {
+            return GetMsg(nr);
+        }
+
+        /// <summary>
+        /// The caption of the named control of an object (form); "" when there is none.
+        /// </summary>
+        public string GetText(string objectName, string name)
+        {
             string text;
-            return Messages.TryGetValue(nr.ToString(), out text) ? text : "";
+            return Texts.TryGetValue(objectName + "\n" + name, out text) ? text : "";
         }
 
         /// <summary>
@@ -52,21 +69,21 @@ namespace GalviDex.Base
         /// <summary>
         /// Read on first use; without a default database there are none.
         /// </summary>
-        private Dictionary<string, string> Messages
+        private Dictionary<string, string> Texts
         {
             get
             {
-                if (messages == null)
+                if (texts == null)
                 {
-                    messages = new Dictionary<string, string>();
+                    texts = new Dictionary<string, string>();
                     WTDataProvider wtdp = WTDataProvider.GetDefaultInstance();
                     if (wtdp != null)
-                        using (WTDataSet wtds = wtdp.OpenDataset("SELECT Name, Caption FROM Translations WHERE Application=@Application AND ([Object]='' OR [Object] IS NULL);",
+                        using (WTDataSet wtds = wtdp.OpenDataset("SELECT [Object], Name, Caption FROM Translations WHERE Application=@Application;",
                             new string[] { "Application" }, new object[] { appCode }))
                             foreach (DataRow dr in wtds.GetRows())
-                                messages[WTDataProvider.GetFieldValueAsString(dr, "Name")] = WTDataProvider.GetFieldValueAsString(dr, "Caption");
+                                texts[WTDataProvider.GetFieldValueAsString(dr, "Object") + "\n" + WTDataProvider.GetFieldValueAsString(dr, "Name")] = WTDataProvider.GetFieldValueAsString(dr, "Caption");
                 }
-                return messages;
+                return texts;
             }
         }
     }

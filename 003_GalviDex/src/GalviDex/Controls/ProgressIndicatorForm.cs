@@ -1,0 +1,40 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GalviDex.Controls
+{
+    /// <summary>
+    /// The window of a progress indicator: its title tells the step, prb_Process the progress of
+    /// the whole.
+    /// </summary>
+    public class ProgressIndicatorForm : Form
+    {
+        public ProgressBar prb_Process;
+
+        public ProgressIndicatorForm()
+        {
+            prb_Process = new ProgressBar { Location = new Point(12, 12), Size = new Size(360, 23), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
+            Controls.Add(prb_Process);
+            ClientSize = new Size(384, 47);
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            StartPosition = FormStartPosition.CenterScreen;
+            ControlBox = false;
+            ShowInTaskbar = false;
+        }
+    }
+
+    /// <summary>
+    /// A progress window with a second bar, prb_Details, for the progress within the current step.
+    /// </summary>
+    public class DetailedProgressIndicatorForm : ProgressIndicatorForm
+    {
+        public ProgressBar prb_Details;
+
+        public DetailedProgressIndicatorForm()
+        {
+            prb_Details = new ProgressBar { Location = new Point(12, 41), Size = new Size(360, 23), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
+            Controls.Add(prb_Details);
+            ClientSize = new Size(384, 76);
+        }
+    }
+}
