@@ -72,6 +72,29 @@ namespace JetStandIn
             return new JetCommand { Connection = this };
         }
 
+        /// <summary>
+        /// The Tables (TABLE_TYPE "TABLE" or "VIEW") and Views collections as OleDb gives them, from
+        /// the SQLite catalogue; restrictions are catalog, schema, name (and type for Tables).
+        /// </summary>
+        public override DataTable GetSchema(string collectionName, string[] restrictionValues)
+        {
+            if (collectionName != "Tables" && collectionName != "Views")
+                throw new NotSupportedException("Schema collection " + collectionName);
+            DataTable objects = new DataTable(collectionName);
+            foreach (string column in new[] { "TABLE_CATALOG", "TABLE_SCHEMA", "TABLE_NAME", "TABLE_TYPE" })
+                objects.Columns.Add(column);
+            string name = restrictionValues != null && restrictionValues.Length > 2 ? restrictionValues[2] : null;
+            using (SqliteCommand cmd = new SqliteCommand("SELECT name, type FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%'", Inner))
+            using (SqliteDataReader reader = cmd.ExecuteReader())
+                while (reader.Read())
+                {
+                    string type = reader.GetString(1) == "view" ? "VIEW" : "TABLE";
+                    if ((name == null || string.Equals(name, reader.GetString(0), StringComparison.OrdinalIgnoreCase)) && (collectionName == "Tables" || type == "VIEW"))
+                        objects.Rows.Add(null, null, reader.GetString(0), type);
+                }
+            return objects;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

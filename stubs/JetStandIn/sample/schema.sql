@@ -50,7 +50,9 @@ CREATE TABLE Parts (ID INTEGER PRIMARY KEY AUTOINCREMENT, NameGiving BIT, Cutter
   DMNose DOUBLE, [Length] DOUBLE, DMConflict DOUBLE, DMMin DOUBLE, DMMax DOUBLE, MatchSize1 DOUBLE,
   CFreeArc DOUBLE, NeckDia DOUBLE, UseLength DOUBLE, ZNose DOUBLE, CArc DOUBLE, CMainArc DOUBLE,
   XInfluence DOUBLE, ZInfluence DOUBLE, ZConflict DOUBLE, ZMin DOUBLE, ZMax DOUBLE,
-  ArcInfluence DOUBLE, ArcInfluenceX DOUBLE, ArcInfluenceZ DOUBLE);
+  ArcInfluence DOUBLE, ArcInfluenceX DOUBLE, ArcInfluenceZ DOUBLE,
+  Nr INTEGER, OwnerNr SMALLINT, Adapt TEXT, U1 TEXT, U2 TEXT, U3 TEXT, U4 TEXT, UPlace TEXT, UQuant SMALLINT,
+  UPrice DOUBLE, UDisp SMALLINT, UMin SMALLINT, UStock SMALLINT, OPrice DOUBLE, KeyWord TEXT);
 
 CREATE TABLE ToolParts (ToolNr INTEGER, PartID INTEGER, Pos INTEGER, AdjDMVal DOUBLE, AdjZVal DOUBLE,
   AdjArcVal DOUBLE, AdjXVal DOUBLE);
@@ -125,8 +127,11 @@ CREATE TABLE NCObjectTypeVerbs (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCObjectTy
 CREATE TABLE NCPorts (Nr INTEGER PRIMARY KEY AUTOINCREMENT, WorkstationId INTEGER, NCMachineNr INTEGER,
   NCObjectTypeNr INTEGER, Caption TEXT, Descript TEXT, CommSettings BLOB, CommHandling INTEGER, UseCmdLineIn BIT,
   UseCmdLineOut BIT, CommandExeIn TEXT, CommandParamsIn TEXT, CommandExeOut TEXT, CommandParamsOut TEXT);
--- LanriNor's users.
+-- LanriNor's users, their roles and the roles' rights.
 CREATE TABLE AppUsers (AppUserId INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, PHash TEXT);
+CREATE TABLE AppUserRoles (UserRoleId INTEGER PRIMARY KEY AUTOINCREMENT, UserRole TEXT);
+CREATE TABLE AppUserRights (AppRightId INTEGER PRIMARY KEY AUTOINCREMENT);
+CREATE TABLE AppRoleRightLinks (UserRoleId INTEGER, AppRightId INTEGER);
 -- Which NC machines, object types and verbs the roles of a user (AppUserRoleLinks) may use.
 CREATE TABLE AppUserRoleLinks (AppUserId INTEGER, UserRoleId INTEGER);
 CREATE TABLE NCRoleMachines (UserRoleId INTEGER, NCMachineNr INTEGER);
@@ -156,3 +161,40 @@ CREATE TABLE Translations (Application TEXT, [Object] TEXT, Name TEXT, Caption T
 -- IDs a session lists for reports, tagged with the session's WTGUID.
 CREATE TABLE WTDIDList (ID INTEGER, AppUserId INTEGER, Param1 TEXT, Param2 TEXT, Param3 TEXT, WTGUID TEXT,
   PTS DATETIME);
+CREATE TABLE WTDNCTextFile (Nr INTEGER, TextLine TEXT, WTGUID TEXT, PTS DATETIME);
+
+-- The application layer's tables: workstations, data paths, module licences.
+CREATE TABLE Workstations (WorkstationId INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Comment TEXT);
+CREATE TABLE DataPaths (Nr INT NOT NULL PRIMARY KEY, UpNr INTEGER, Pos INTEGER, DPName TEXT, IsDataPath BIT,
+  DisplayName TEXT, DataPath TEXT, WorkstationId INTEGER);
+CREATE TABLE Licenses (Nr INT NOT NULL PRIMARY KEY, DisplayName TEXT, Lic TEXT, HLID TEXT, ECLic BLOB, V INTEGER);
+
+-- Logistics: tool copies, jobs, addresses, accounts and the actions booked on them.
+CREATE TABLE ToolDuplos (ID INTEGER PRIMARY KEY AUTOINCREMENT, ToolNr INTEGER, DuploNr INTEGER, PrevLoc INTEGER,
+  PrevPlace INTEGER, CurLoc INTEGER, CurPlace INTEGER, DefPlace INTEGER, Station INTEGER, T INTEGER, ToolLife INTEGER,
+  D1 INTEGER, D1val REAL, H1 INTEGER, H1val REAL, D2 INTEGER, D2val REAL, H2 INTEGER, H2val REAL, D3 INTEGER,
+  D3val REAL, H3 INTEGER, H3val REAL, Measured DATETIME, LastUsed DATETIME, Locked BIT, GDate DATETIME, GUser TEXT,
+  MDate DATETIME, MUser TEXT);
+CREATE TABLE Jobs (ID INTEGER PRIMARY KEY AUTOINCREMENT, OrderNo TEXT, MLocationId INTEGER, PrepDate DATETIME, EndDate DATETIME,
+  Rem TEXT, MDate DATETIME, MUser TEXT, Qty INTEGER, GDate DATETIME, GUser TEXT, Status INTEGER, ToolListNr INTEGER,
+  PSToolListNr INTEGER, NCFolderNr INTEGER, Effort INTEGER, S00Date DATETIME, S00User TEXT, S10Date DATETIME,
+  S10User TEXT, S20Date DATETIME, S20User TEXT, S30Date DATETIME, S30User TEXT, S40Date DATETIME, S40User TEXT,
+  S50Date DATETIME, S50User TEXT, S60Date DATETIME, S60User TEXT, S70Date DATETIME, S70User TEXT, S80Date DATETIME,
+  S80User TEXT);
+CREATE TABLE Addresses (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Caption TEXT, Address TEXT, Tel TEXT, Fax TEXT,
+  EMail TEXT, [Text] TEXT, Rem TEXT);
+CREATE TABLE Accounts (Nr INTEGER PRIMARY KEY AUTOINCREMENT, AccountTypeNr INTEGER, Caption TEXT);
+CREATE TABLE ActionTypes (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Caption TEXT, Color INTEGER);
+CREATE TABLE RoleActionAccounts (Nr INTEGER PRIMARY KEY AUTOINCREMENT, ActionTypeNr INTEGER, UserRoleId INTEGER,
+  AccountNrTo INTEGER, AccountNrFrom INTEGER, Caption TEXT);
+CREATE TABLE Commissions (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Caption TEXT, Subject TEXT, AddressNr INTEGER,
+  [Text] TEXT, DateStart DATETIME, DateEnd DATETIME, [State] SMALLINT);
+CREATE TABLE Actions (Nr INTEGER PRIMARY KEY AUTOINCREMENT, TID INTEGER, ActionTypeNr INTEGER, AccountNrTo INTEGER,
+  AccountNrFrom INTEGER, PartID INTEGER, [Value] INTEGER, Debit INTEGER, DateStart DATETIME, DateEnd DATETIME,
+  UserName TEXT, State SMALLINT, [Text] TEXT, AddressNr INTEGER, CommissionNr INTEGER, MID TEXT, Price REAL);
+
+-- Part pictures: ID = OwnerNr * 65536 + Nr, as the other owner-keyed rows.
+CREATE TABLE PartPics (ID INT NOT NULL PRIMARY KEY, Nr INTEGER, OwnerNr INTEGER, Name1 TEXT, Name2 TEXT,
+  DXFFullFileName TEXT, MDate DATETIME, PicDetail BLOB, PicDraft1 BLOB, PicDraft2 BLOB, PartShape BLOB,
+  Ref1X REAL, Ref1Z REAL, Size1X REAL, Size1Z REAL, Ref2X REAL, Ref2Z REAL, Size2X REAL, Size2Z REAL,
+  RefLength1 REAL, RefLength2 REAL);

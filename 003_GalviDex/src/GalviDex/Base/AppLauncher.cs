@@ -19,4 +19,22 @@ namespace GalviDex.Base
             }
         }
     }
+
+    /// <summary>
+    /// Opens a file with the program the system associates with it.
+    /// </summary>
+    public class GenericAppLauncher
+    {
+        private readonly string fileName;
+
+        public GenericAppLauncher(string fileName)
+        {
+            this.fileName = fileName;
+        }
+
+        public void LaunchApp()
+        {
+            AppLauncher.Launch(fileName, "", false, true);
+        }
+    }
 }

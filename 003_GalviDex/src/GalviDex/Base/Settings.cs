@@ -19,6 +19,11 @@ namespace GalviDex.Base
         public int? ActiveCutDataNrP { get; set; }
 
         /// <summary>
+        /// The name of the session's user.
+        /// </summary>
+        public string UserName { get; set; }
+
+        /// <summary>
         /// The session's identity, with which it tags its rows in shared work tables (WTDIDList).
         /// </summary>
         public string WTGUID { get; set; } = System.Guid.NewGuid().ToString();
@@ -86,7 +91,8 @@ namespace GalviDex.Base
     }
 
     /// <summary>
-    /// The notices this workstation's user chose not to see again. One instance per process.
+    /// This workstation's settings: its name and the notices its user chose not to see again.
+    /// One instance per process.
     /// </summary>
     public class LocalSettings
     {
@@ -97,6 +103,7 @@ namespace GalviDex.Base
             return Singleton<LocalSettings>.Instance;
         }
 
+        public string WorkstationName { get; set; }
         public bool NoDispSSlow { get; set; }
         public bool NoDispSOld { get; set; }
         public bool NoDispCOld { get; set; }

@@ -9,5 +9,20 @@ namespace GalviDex.Base
         {
             return "[" + name.Trim('[', ']') + "]";
         }
+
+        /// <summary>
+        /// Replaces every occurrence of oldValue, found by the comparison given, with newValue.
+        /// </summary>
+        public static string Replace(this string text, string oldValue, string newValue, System.StringComparison comparison)
+        {
+            System.Text.StringBuilder result = new System.Text.StringBuilder();
+            int start = 0;
+            for (int found = text.IndexOf(oldValue, comparison); found >= 0; found = text.IndexOf(oldValue, start, comparison))
+            {
+                result.Append(text, start, found - start).Append(newValue);
+                start = found + oldValue.Length;
+            }
+            return result.Append(text, start, text.Length - start).ToString();
+        }
     }
 }

@@ -246,6 +246,25 @@ namespace GalviDex.Base
             Changed = false;
         }
 
+        /// <summary>
+        /// Whether the row of the current key exists; with fillDataIfExists it is loaded too.
+        /// </summary>
+        public virtual bool Exists(bool fillDataIfExists = true)
+        {
+            AssignValuesToSelectParameters();
+            using (WTDataSet wtds = WTDP.OpenDataset(SelectCommand))
+            {
+                if (wtds.IsEmpty())
+                    return false;
+                if (fillDataIfExists)
+                {
+                    FillDataFromWTDataSet(wtds);
+                    Changed = false;
+                }
+                return true;
+            }
+        }
+
         protected virtual void FillDataFromWTDataSet(WTDataSet wtds)
         {
             FillDataFromWTDataSet(wtds.GetDefaultTable().Rows[0]);
@@ -293,10 +312,30 @@ namespace GalviDex.Base
             return affected;
         }
 
+        /// <summary>
+        /// Updates the row of the current key, or inserts it when there is none; returns the rows
+        /// written.
+        /// </summary>
+        public virtual int DBUpdateOrInsert()
+        {
+            int affected = DBUpdate();
+            if (affected == 0)
+                DBInsert(out affected);
+            return affected;
+        }
+
         public virtual int DBDelete()
         {
             AssignValuesToDeleteParameters();
             return WTDP.ExecuteNonQuery(DeleteCommand);
+        }
+
+        /// <summary>
+        /// Deletes all rows of the table.
+        /// </summary>
+        public virtual void DBDeleteAll()
+        {
+            WTDP.ExecuteNonQuery(string.Format("DELETE FROM {0};", GetTableName()));
         }
 
         protected virtual DbCommand GetLastKeyCommand()

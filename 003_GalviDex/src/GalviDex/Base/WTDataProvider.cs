@@ -199,6 +199,13 @@ namespace GalviDex.Base
             return param;
         }
 
+        public DbParameter GetDbParameterOfDateTime(string name, DateTime value)
+        {
+            DbParameter param = GetDbParameter(name, DbType.DateTime, 0, null);
+            param.Value = value;
+            return param;
+        }
+
         private DbParameter GetDbParameter(QueryParametersDefinition qpd)
         {
             DbParameter param = GetDbParameter(qpd.Name, qpd.DbType, qpd.Size, qpd.SourceColumn);
@@ -323,6 +330,36 @@ namespace GalviDex.Base
                 if (!wasOpen)
                     dbc.Close();
             }
+        }
+
+        /// <summary>
+        /// The kinds of objects the database's schema lists.
+        /// </summary>
+        public enum DbSchemaTarget
+        {
+            Tables,
+            Views
+        }
+
+        /// <summary>
+        /// Whether the database holds a table (Tables: a real one, no view) or a view of that
+        /// name, in the schema given (null: any).
+        /// </summary>
+        public bool TableMetaExists(string name, DbSchemaTarget target, string schema)
+        {
+            DataTable objects = (DataTable)Execute(Connection, () => Connection.GetSchema(target.ToString(), new[] { null, schema, name }));
+            return objects.Rows.Cast<DataRow>().Any(dr => target == DbSchemaTarget.Views
+                || !objects.Columns.Contains("TABLE_TYPE") || !Convert.ToString(dr["TABLE_TYPE"]).Contains("VIEW"));
+        }
+
+        /// <summary>
+        /// Creates the view of that name on the query, in place of one there is already.
+        /// </summary>
+        public void CreateView(string name, string sql)
+        {
+            if (TableMetaExists(name, DbSchemaTarget.Views, null))
+                ExecuteNonQuery(string.Format("DROP VIEW {0}", name));
+            ExecuteNonQuery(string.Format("CREATE VIEW {0} AS {1}", name, sql));
         }
 
         /// <summary>

@@ -32,6 +32,40 @@ namespace GalviDex.Base
             return wtl;
         }
 
+        public static WTLanguage GetInstance(string appCode)
+        {
+            return GetInstance(appCode, false);
+        }
+
+        /// <summary>
+        /// The language of the running application (WTApplication.Initialize).
+        /// </summary>
+        public static WTLanguage GetDefaultInstance()
+        {
+            return WTApplication.WTLang;
+        }
+
+        /// <summary>
+        /// The text of the named control of an object (form, table) in the texts of another
+        /// application code; its Caption is "" when there is none.
+        /// </summary>
+        public WTLanguageEntry GetEntry(string appCode, string objectName, string name)
+        {
+            return GetInstance(appCode).GetEntry(objectName, name, true);
+        }
+
+        /// <summary>
+        /// The text of the named control of an object (form, table). When there is none, beQuiet
+        /// gives an entry with the Caption "", else WTRecordNotFoundException.
+        /// </summary>
+        public WTLanguageEntry GetEntry(string objectName, string name, bool beQuiet)
+        {
+            string caption;
+            if (!Texts.TryGetValue(Key(objectName, name), out caption) && !beQuiet)
+                throw new WTRecordNotFoundException(string.Format("No text {0}.{1} in {2}.", objectName, name, appCode));
+            return new WTLanguageEntry { Caption = caption ?? "" };
+        }
+
         /// <summary>
         /// The message text; "" when there is none.
         /// </summary>
@@ -54,7 +88,16 @@ namespace GalviDex.Base
         public string GetText(string objectName, string name)
         {
             string text;
-            return Texts.TryGetValue(objectName + "\n" + name, out text) ? text : "";
+            return Texts.TryGetValue(Key(objectName, name), out text) ? text : "";
+        }
+
+        /// <summary>
+        /// Gives the message the text where the language has none.
+        /// </summary>
+        public void AddMsg(int nr, string text)
+        {
+            if (GetMsg(nr).Length == 0)
+                Texts[Key("", nr.ToString())] = text;
         }
 
         /// <summary>
@@ -64,6 +107,11 @@ namespace GalviDex.Base
         {
             string text = GetMsg(nr);
             return text.Length > 0 ? text : fallback;
+        }
+
+        private static string Key(string objectName, string name)
+        {
+            return objectName + "\n" + name;
         }
 
         /// <summary>
@@ -81,10 +129,18 @@ namespace GalviDex.Base
                         using (WTDataSet wtds = wtdp.OpenDataset("SELECT [Object], Name, Caption FROM Translations WHERE Application=@Application;",
                             new string[] { "Application" }, new object[] { appCode }))
                             foreach (DataRow dr in wtds.GetRows())
-                                texts[WTDataProvider.GetFieldValueAsString(dr, "Object") + "\n" + WTDataProvider.GetFieldValueAsString(dr, "Name")] = WTDataProvider.GetFieldValueAsString(dr, "Caption");
+                                texts[Key(WTDataProvider.GetFieldValueAsString(dr, "Object"), WTDataProvider.GetFieldValueAsString(dr, "Name"))] = WTDataProvider.GetFieldValueAsString(dr, "Caption");
                 }
                 return texts;
             }
         }
+    }
+
+    /// <summary>
+    /// One text of a language.
+    /// </summary>
+    public class WTLanguageEntry
+    {
+        public string Caption { get; set; }
     }
 }

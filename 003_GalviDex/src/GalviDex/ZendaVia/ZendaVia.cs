@@ -55,6 +55,11 @@ namespace GalviDex.ZendaVia
     }
 
     public enum MaterialFormPreviewMode{SelectOnly=0,SelectAndPreview=1}
+
+    /// <summary>
+    /// The views of a part picture that are exported as DXF: its two drafts and its shape.
+    /// </summary>
+    public enum DXFViewConfig { PicDraft1, PicDraft2, PartShape }
 }
 namespace GalviDex.ZendaVia.WTEntities
 {

@@ -8,11 +8,6 @@ using System.Windows;
 using System.Data;
 
 using GalviDex.Base;
-using GalviDex.Base.Crypt;
-using GalviDex.ZendaVia.WTReflexion;
-using GalviDex.Base.UI.WTListControl;
-using GalviDex.Base.UI.WTDataControl;
-using GalviDex.Base.UI.WTForm;
 
 namespace GalviDex.ZendaVia.WTEntities
 {

@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using GalviDex.Base;
+using GalviDex.WTUtility;
 
 namespace GalviDex.ZendaVia.WTEntities
 {

@@ -36,6 +36,28 @@ namespace GalviDex.ZendaVia.WTEntities
             if (NCMachineChanged != null)
                 NCMachineChanged(machine, nr);
         }
+
+        /// <summary>
+        /// A part's logistics data (stock, orders) were written; the int is its ID.
+        /// </summary>
+        public event Action<ActionPart, int> PartLogisticsDataChanged;
+
+        public void NotifyPartLogisticsDataChange(ActionPart part, int id)
+        {
+            if (PartLogisticsDataChanged != null)
+                PartLogisticsDataChanged(part, id);
+        }
+
+        /// <summary>
+        /// A part picture was written; the long is its Nr.
+        /// </summary>
+        public event Action<PartPic, long> PartPicChanged;
+
+        public void NotifyPartPicChanged(PartPic partPic, long nr)
+        {
+            if (PartPicChanged != null)
+                PartPicChanged(partPic, nr);
+        }
     }
 
     /// <summary>
