@@ -3,15 +3,18 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using GalviDex.Base;
+using GalviDex.Controls;
 using GalviDex.ZendaVia;
+using GalviDex.ZendaVia.Controls;
 using GalviDex.ZendaVia.WTEntities;
 
 namespace GalviDex.Examples
 {
     /// <summary>
     /// Opens the library's dialog named by the first argument on a LanriNor database, as a LanriNor
-    /// program does: it creates the database's provider and the application's language, shows the
-    /// dialog and prints what the dialog gave back.
+    /// program does: it creates the database's provider, starts the application with its language
+    /// and the user Admin, shows the dialog and prints what the dialog gave back. "Controls" shows
+    /// a plain form with the library's selection controls.
     /// Usage: Dialogs.exe &lt;dialog&gt; [&lt;database&gt;]; the database is WTData.mdb in the current
     /// folder unless given.
     /// </summary>
@@ -26,9 +29,9 @@ namespace GalviDex.Examples
                 return 2;
             }
             WTDataProvider wtdp = WTDataProvider.GetInstance(Path.GetFullPath(args.Length > 1 ? args[1] : "WTData.mdb"), null, "", "", true);
-            WTLanguage wtl = WTLanguage.GetInstance(ZendaViaConst.ZENDAVIA_APP_CODE, false);
-            WTApplication.WTDP = wtdp;
-            WTApplication.WTLang = wtl;
+            ZendaViaApplication.Initialize("Admin", ZendaViaConst.ZENDAVIA_APP_CODE, ZendaViaConst.ZENDAVIA_APP_CODE);
+            ZendaViaApplication.appUser = AppUser.GetUserByName(wtdp, "Admin");
+            WTLanguage wtl = ZendaViaApplication.WTLang;
             switch (args[0])
             {
                 case "ClassSearch":
@@ -56,6 +59,22 @@ namespace GalviDex.Examples
                 case "SetSentinelServer":
                     Console.WriteLine(new SetSentinelServer(wtdp).ShowDialog());
                     break;
+                case "SelectOwnerForm":
+                    SelectOwnerForm owners = new SelectOwnerForm(wtdp);
+                    owners.DataChanged += (sender, e) => Console.WriteLine("owner " + e.Value);
+                    Console.WriteLine(owners.ShowDialog());
+                    break;
+                case "WTGenericSearchForm":
+                    WTGenericSearchForm search = new WTGenericSearchForm { WTDP = wtdp, ReportTreeLocation = "Tools" };
+                    search.Initialize(new WTDataBoundDataGridView { SQL = "SELECT Nr, Descript FROM Tools ORDER BY Nr", ValueMember = "Nr",
+                        AutoFilter = true, AllowUserToAddRows = false, ReadOnly = true, SelectionMode = DataGridViewSelectionMode.FullRowSelect,
+                        AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill });
+                    search.DataChanged += (sender, e) => Console.WriteLine("tool " + e.Value);
+                    Console.WriteLine(search.ShowDialog());
+                    break;
+                case "Controls":
+                    ShowControls(wtdp);
+                    break;
                 case "ProgressFormIndicator":
                     Progress(new ProgressFormIndicator(), null);
                     break;
@@ -68,6 +87,42 @@ namespace GalviDex.Examples
                     return 2;
             }
             return 0;
+        }
+
+        /// <summary>
+        /// The selection controls on a plain form: each keeps the user's choice under its name in
+        /// AppUserSelections, which is printed when the form closes.
+        /// </summary>
+        private static void ShowControls(WTDataProvider wtdp)
+        {
+            AppUserSelectableCheckBox allClasses = new AppUserSelectableCheckBox { Text = "All classes", SelPropertyName = "SelAllClasses" };
+            CriterionComboBox[] lists = {
+                new AccountsComboBox { SelPropertyName = "SelAccountNr", Criterion = new SimpleCriterion("AccountNr") },
+                new CatalogsComboBox { SelPropertyName = "SelOwnerNr", Criterion = new SimpleCriterion("OwnerNr") },
+                new ClassesComboBox { SelPropertyName = "SelClassNr", Criterion = new SimpleCriterion("ClassNr"), MasterCheckBox = allClasses },
+                new NCObjectTypesComboBox { SelPropertyName = "SelNCObjectTypeNr", Criterion = new SimpleCriterion("NCObjectTypeNr") } };
+            FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
+            panel.Controls.Add(allClasses);
+            panel.Controls.AddRange(lists);
+            Button close = new Button { Text = "Close", DialogResult = DialogResult.Cancel };
+            panel.Controls.Add(close);
+            Form form = new Form { Text = "Selections", ClientSize = new System.Drawing.Size(240, 190), CancelButton = close };
+            form.Controls.Add(panel);
+            form.Load += (sender, e) =>
+            {
+                foreach (CriterionComboBox list in lists)
+                {
+                    list.Width = 200;
+                    list.LoadData(wtdp);
+                    list.RestoreAppUserSelection();
+                }
+                allClasses.RestoreAppUserSelection();
+            };
+            form.ShowDialog();
+            AppUserSelections selections = AppUserSelections.GetInstance();
+            Console.WriteLine("all classes {0}, account {1}, owner {2}, class {3}, NC object type {4}", selections.SelAllClasses,
+                selections.GetIntSetting("SelAccountNr"), selections.GetIntSetting("SelOwnerNr"), selections.GetIntSetting("SelClassNr"),
+                selections.GetIntSetting("SelNCObjectTypeNr"));
         }
 
         /// <summary>

@@ -113,7 +113,7 @@ CREATE TABLE NCMachinePath (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCMachineNr IN
   FilePath TEXT, FilePathGroup TEXT, TemplateName TEXT);
 CREATE TABLE NCMachineEditors (NCMachineNr INTEGER, NCObjectTypeNr INTEGER, EditorSettings BLOB);
 CREATE TABLE NCObjectTypes (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Caption TEXT, Descript TEXT, ServerAppType INTEGER,
-  ServerAppName TEXT, InternalServerType INTEGER, FileExtension TEXT, FileNameType INTEGER, FileNameTypeFixed BIT,
+  ServerAppName TEXT, InternalServerType SMALLINT, FileExtension TEXT, FileNameType INTEGER, FileNameTypeFixed BIT,
   FileNameLengthMax INTEGER, FileNameLengthFixed BIT, FileFormat INTEGER, EnableRCTool BIT, FileIcon BLOB);
 CREATE TABLE NCFolders (Nr INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Descript1 TEXT, NCMachineNr INTEGER, [No] INTEGER);
 CREATE TABLE NCObjectsFiles (Nr INTEGER PRIMARY KEY AUTOINCREMENT, NCFolderNr INTEGER, NCObjectTypeNr INTEGER, FileName TEXT,

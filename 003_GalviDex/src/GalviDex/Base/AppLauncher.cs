@@ -37,4 +37,20 @@ namespace GalviDex.Base
             AppLauncher.Launch(fileName, "", false, true);
         }
     }
+
+    /// <summary>
+    /// Starts LanriNor's reporting application, WTReporting.exe beside the application.
+    /// </summary>
+    public class WTReportingAppLauncher
+    {
+        /// <summary>
+        /// Starts it with the arguments (e.g. " /id:IDList /location:root\Tools"), for the user,
+        /// in the culture.
+        /// </summary>
+        public void LaunchWTApp(string arguments, string user, string culture)
+        {
+            AppLauncher.Launch(System.IO.Path.Combine(WTIO.WTApplicationRootDirectory, "WTReporting.exe"),
+                string.Format("{0} /user:{1} /culture:{2}", arguments.Trim(), user, culture), false, false);
+        }
+    }
 }

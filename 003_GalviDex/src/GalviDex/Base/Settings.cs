@@ -30,11 +30,13 @@ namespace GalviDex.Base
     }
 
     /// <summary>
-    /// The user's current choices in selection lists (material, material class, class). One
-    /// instance per process.
+    /// The user's current choices in selection lists (material, material class, class, and the
+    /// lists of the forms), kept by name. One instance per process.
     /// </summary>
     public class AppUserSelections
     {
+        private readonly System.Collections.Generic.Dictionary<string, object> settings = new System.Collections.Generic.Dictionary<string, object>();
+
         private AppUserSelections() { }
 
         public static AppUserSelections GetInstance()
@@ -42,9 +44,42 @@ namespace GalviDex.Base
             return Singleton<AppUserSelections>.Instance;
         }
 
-        public int SelMaterialNr { get; set; }
-        public int SelMatClassNr { get; set; }
-        public int SelClassNr { get; set; }
+        public int SelMaterialNr { get { return GetIntSetting("SelMaterialNr") ?? 0; } set { SetSetting("SelMaterialNr", value); } }
+        public int SelMatClassNr { get { return GetIntSetting("SelMatClassNr") ?? 0; } set { SetSetting("SelMatClassNr", value); } }
+        public int SelClassNr { get { return GetIntSetting("SelClassNr") ?? 0; } set { SetSetting("SelClassNr", value); } }
+
+        /// <summary>
+        /// Whether the user lists all classes rather than the chosen one.
+        /// </summary>
+        public bool SelAllClasses { get { return System.Convert.ToBoolean(GetSetting("SelAllClasses")); } set { SetSetting("SelAllClasses", value); } }
+
+        /// <summary>
+        /// Whether the user has made a choice of that name.
+        /// </summary>
+        public bool SettingExists(string name)
+        {
+            return settings.ContainsKey(name);
+        }
+
+        public void SetSetting(string name, object value)
+        {
+            settings[name] = value;
+        }
+
+        /// <summary>
+        /// The choice of that name; null when there is none.
+        /// </summary>
+        private object GetSetting(string name)
+        {
+            object value;
+            return settings.TryGetValue(name, out value) ? value : null;
+        }
+
+        public int? GetIntSetting(string name)
+        {
+            object value = GetSetting(name);
+            return value == null ? (int?)null : System.Convert.ToInt32(value);
+        }
     }
 
     /// <summary>

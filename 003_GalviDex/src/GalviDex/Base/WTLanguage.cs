@@ -14,6 +14,12 @@ namespace GalviDex.Base
         private static readonly Dictionary<string, WTLanguage> instances = new Dictionary<string, WTLanguage>();
 
         private readonly string appCode;
+
+        /// <summary>
+        /// The culture the texts are in, as the reporting application takes it (e.g. "de-DE"):
+        /// the user interface's.
+        /// </summary>
+        public string culture = System.Globalization.CultureInfo.CurrentUICulture.Name;
         private Dictionary<string, string> texts;
 
         private WTLanguage(string appCode)

@@ -321,6 +321,15 @@ namespace Datos.TALLANOR.Util
                     , S_NCMachines_DBMSpecific , "{0}");
         }
 
+        //Parameter AppUserNr
+        public string S_NCObjectTypes()
+        {
+            // The types the roles of the user may use, each once; the caller formats the user number
+            // into "{0}".
+            return
+@"SELECT NCObjectTypes.Nr AS NCObjectTypesNr, NCObjectTypes.Caption AS TypeName, NCObjectTypes.InternalServerType FROM NCObjectTypes INNER JOIN (SELECT NCRoleObjectTypes.NCObjectTypeNr FROM NCRoleObjectTypes INNER JOIN AppUserRoleLinks ON NCRoleObjectTypes.UserRoleId = AppUserRoleLinks.UserRoleId WHERE (((AppUserRoleLinks.AppUserId)={0})) GROUP BY NCRoleObjectTypes.NCObjectTypeNr) AS AppUserTypes ON NCObjectTypes.Nr = AppUserTypes.NCObjectTypeNr ORDER BY NCObjectTypes.Caption;";
+        }
+
         protected abstract string S_NetCalc_CheckStock_DBMSpecific { get; }
 
         public string S_NetCalc_CheckStock(string Tools, int ToolListNr, int StockAccount)
