@@ -33,16 +33,6 @@ namespace GalviDex.Tests
             WTApplication.WTLang = wtl = WTLanguage.GetInstance("WTT", true);
         }
 
-        private static T Control<T>(Control parent, string name) where T : Control
-        {
-            return ExportRun.Controls<T>(parent).Single(c => c.Name == name);
-        }
-
-        private static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
         [Fact]
         public void ClassSearchNarrowsByGroupAndGivesAndKeepsTheChosenClass()
         {
@@ -102,9 +92,9 @@ namespace GalviDex.Tests
             {
                 MaskSelectControl[] masks = ExportRun.Controls<MaskSelectControl>(form).ToArray();
                 listed = masks.Select(m => m.Nr).ToArray();
-                Click(ExportRun.Controls<PictureBox>(masks[1]).Single());
+                ExportRun.Click(ExportRun.Controls<PictureBox>(masks[1]).Single());
                 Assert.Equal(new[] { false, true, false }, masks.Select(m => m.Selected));
-                Control<Button>(form, "btnOK").PerformClick();
+                ExportRun.Control<Button>(form, "btnOK").PerformClick();
             });
             ExportRun.OnUiThread(() => chosen = new MaskSelectForm(wtdp).GetMaskNr());
             Assert.Equal(new[] { 1, 5, 10 }, listed);
@@ -120,11 +110,11 @@ namespace GalviDex.Tests
                 bool shown = false;
                 ExportRun.Answer<RCSettingsForm>(form =>
                 {
-                    shown = Control<RadioButton>(form, "rbt_ISOMode").Checked && Control<CheckBox>(form, "chk_Parts").Checked && !Control<CheckBox>(form, "chk_Tools").Checked;
-                    Control<RadioButton>(form, "rbt_FDAMode").Checked = true;
-                    Control<CheckBox>(form, "chk_Parts").Checked = false;
-                    Control<CheckBox>(form, "chk_Tools").Checked = true;
-                    Control<Button>(form, button).PerformClick();
+                    shown = ExportRun.Control<RadioButton>(form, "rbt_ISOMode").Checked && ExportRun.Control<CheckBox>(form, "chk_Parts").Checked && !ExportRun.Control<CheckBox>(form, "chk_Tools").Checked;
+                    ExportRun.Control<RadioButton>(form, "rbt_FDAMode").Checked = true;
+                    ExportRun.Control<CheckBox>(form, "chk_Parts").Checked = false;
+                    ExportRun.Control<CheckBox>(form, "chk_Tools").Checked = true;
+                    ExportRun.Control<Button>(form, button).PerformClick();
                 });
                 ExportRun.OnUiThread(() => new RCSettingsForm(wtdp, wtl, rcs).ShowDialog());
                 return shown;
@@ -143,7 +133,7 @@ namespace GalviDex.Tests
                 settings.NoDispSSlow = settings.NoDispSOld = settings.NoDispCOld = settings.NoDispDBSize = false;
                 ExportRun.Answer<SOMessageBox>(form =>
                 {
-                    Control<CheckBox>(form, "lblNoDisp").Checked = true;
+                    ExportRun.Control<CheckBox>(form, "lblNoDisp").Checked = true;
                     form.AcceptButton.PerformClick();
                 });
                 ExportRun.OnUiThread(() => notice().ShowDialog());
@@ -166,13 +156,13 @@ namespace GalviDex.Tests
                 {
                     if (newServer)
                     {
-                        Assert.True(Control<RadioButton>(form, "rbtLocal").Checked);
-                        Control<RadioButton>(form, "rbtServer").Checked = true;
-                        Control<TextBox>(form, "txtServer").Text = "lic1.example";
+                        Assert.True(ExportRun.Control<RadioButton>(form, "rbtLocal").Checked);
+                        ExportRun.Control<RadioButton>(form, "rbtServer").Checked = true;
+                        ExportRun.Control<TextBox>(form, "txtServer").Text = "lic1.example";
                     }
                     else
-                        Assert.Equal("lic1.example", Control<TextBox>(form, "txtServer").Text);
-                    Control<Button>(form, "btnOK").PerformClick();
+                        Assert.Equal("lic1.example", ExportRun.Control<TextBox>(form, "txtServer").Text);
+                    ExportRun.Control<Button>(form, "btnOK").PerformClick();
                 });
                 ExportRun.OnUiThread(() => result = new SetSentinelServer(wtdp).ShowDialog());
                 return result;
@@ -212,7 +202,7 @@ namespace GalviDex.Tests
             string[] notice = null;
             ExportRun.Answer<SOMessageBox>(form =>
             {
-                notice = new[] { "btnClose", "lblMsg", "lblNoDisp" }.Select(name => Control<Control>(form, name).Text).ToArray();
+                notice = new[] { "btnClose", "lblMsg", "lblNoDisp" }.Select(name => ExportRun.Control<Control>(form, name).Text).ToArray();
                 form.AcceptButton.PerformClick();
             });
             ExportRun.OnUiThread(() => SOMessageBox.GetCOldInstance().ShowDialog());
@@ -222,8 +212,8 @@ namespace GalviDex.Tests
             string[] settings = null;
             ExportRun.Answer<RCSettingsForm>(form =>
             {
-                settings = new[] { "rbt_NoMode", "rbt_ISOMode" }.Select(name => Control<Control>(form, name).Text).ToArray();
-                Control<Button>(form, "btn_Cancel").PerformClick();
+                settings = new[] { "rbt_NoMode", "rbt_ISOMode" }.Select(name => ExportRun.Control<Control>(form, name).Text).ToArray();
+                ExportRun.Control<Button>(form, "btn_Cancel").PerformClick();
             });
             ExportRun.OnUiThread(() => new RCSettingsForm(wtdp, wtl, new RevisionControlSettings(wtdp)).ShowDialog());
             // The revision-control form translates all its controls.

@@ -159,6 +159,22 @@ namespace GalviDex.Tests
         }
 
         /// <summary>
+        /// The form's control of type T with that name.
+        /// </summary>
+        public static T Control<T>(Control parent, string name) where T : Control
+        {
+            return Controls<T>(parent).Single(c => c.Name == name);
+        }
+
+        /// <summary>
+        /// A click on the control, as the mouse gives it.
+        /// </summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
         /// Answers the next form of type T that shows, on the form's own thread, when its message
         /// loop is idle.
         /// </summary>

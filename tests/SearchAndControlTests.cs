@@ -28,11 +28,6 @@ namespace GalviDex.Tests
             ZendaViaApplication.appUser = AppUser.GetUserByName(wtdp, "Admin");
         }
 
-        private static T Control<T>(Control parent, string name) where T : Control
-        {
-            return ExportRun.Controls<T>(parent).Single(c => c.Name == name);
-        }
-
         private DataTable Listed()
         {
             return wtdp.OpenDataTable("SELECT ID, AppUserId FROM WTDIDList WHERE WTGUID = '{0}' ORDER BY ID", TempSettings.GetInstance().WTGUID);
@@ -70,12 +65,12 @@ namespace GalviDex.Tests
             object[] exported = null;
             ExportRun.Answer<WTGenericSearchForm>(form =>
             {
-                Control<TextBox>(form, "txtFilter").Text = "end";
-                Control<Button>(form, "btnRequeryLbo").PerformClick();
+                ExportRun.Control<TextBox>(form, "txtFilter").Text = "end";
+                ExportRun.Control<Button>(form, "btnRequeryLbo").PerformClick();
                 listed = form.dgv_Entities.Rows.Cast<DataGridViewRow>().Select(r => (int)((DataRowView)r.DataBoundItem)["Nr"]).ToArray();
-                Control<Button>(form, "btnExport").PerformClick();
+                ExportRun.Control<Button>(form, "btnExport").PerformClick();
                 exported = Listed().Rows.Cast<DataRow>().SelectMany(r => r.ItemArray).ToArray();
-                Control<Button>(form, "btnPrint").PerformClick();
+                ExportRun.Control<Button>(form, "btnPrint").PerformClick();
                 form.CancelButton.PerformClick();
             });
             ExportRun.OnUiThread(() =>
@@ -148,7 +143,7 @@ namespace GalviDex.Tests
                     allClasses.SetCheckedAndSave(true);
                     Assert.True(AppUserSelections.GetInstance().SelAllClasses);
                     // Choosing a class in the combo box unchecks its master.
-                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(classes, new object[] { EventArgs.Empty });
+                    ExportRun.Click(classes);
                     again.Checked = true;
                     again.RestoreAppUserSelection();
                     restored = again.Checked;
