@@ -103,7 +103,7 @@ namespace GalviDex.Base
 
         private void SetCaption(Control control)
         {
-            string text = wtl == null ? "" : wtl.GetText(textsOf.Name, control.Name);
+            string text = wtl == null ? "" : wtl.GetEntry(textsOf.Name, control.Name, true).Caption;
             if (text.Length > 0)
                 control.Text = text;
         }

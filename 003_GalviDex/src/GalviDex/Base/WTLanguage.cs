@@ -77,7 +77,7 @@ namespace GalviDex.Base
         /// </summary>
         public string GetMsg(int nr)
         {
-            return GetText("", nr.ToString());
+            return GetEntry("", nr.ToString(), true).Caption;
         }
 
         /// <summary>
@@ -86,15 +86,6 @@ namespace GalviDex.Base
         public string GetBoxMsg(int nr)
         {
             return GetMsg(nr);
-        }
-
-        /// <summary>
-        /// The caption of the named control of an object (form); "" when there is none.
-        /// </summary>
-        public string GetText(string objectName, string name)
-        {
-            string text;
-            return Texts.TryGetValue(Key(objectName, name), out text) ? text : "";
         }
 
         /// <summary>
