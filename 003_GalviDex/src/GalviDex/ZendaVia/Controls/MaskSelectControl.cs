@@ -35,13 +35,13 @@ namespace GalviDex.ZendaVia.Controls
         public string Code
         {
             get { return code; }
-            set { code = value ?? ""; lbl_Mask.Text = code + Environment.NewLine + text; }
+            set { code = value ?? ""; ShowCodeAndText(); }
         }
 
         public override string Text
         {
             get { return text; }
-            set { text = value ?? ""; if (lbl_Mask != null) lbl_Mask.Text = code + Environment.NewLine + text; }
+            set { text = value ?? ""; ShowCodeAndText(); }
         }
 
         /// <summary>
@@ -89,6 +89,15 @@ namespace GalviDex.ZendaVia.Controls
             base.OnDoubleClick(e);
             if (Activated && DoubleClick != null)
                 DoubleClick(this, new MaskSelectControlEventArgs(Nr));
+        }
+
+        /// <summary>
+        /// The base control may set Text before the label exists.
+        /// </summary>
+        private void ShowCodeAndText()
+        {
+            if (lbl_Mask != null)
+                lbl_Mask.Text = code + Environment.NewLine + text;
         }
 
         private void ShowPicture()
