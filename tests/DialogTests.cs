@@ -33,6 +33,15 @@ namespace GalviDex.Tests
             WTApplication.WTLang = wtl = WTLanguage.GetInstance("WTT", true);
         }
 
+        /// <summary>
+        /// The value that LanriNor keeps across program starts for that setting.
+        /// </summary>
+        private static object Stored(string settings, string name)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(SampleDatabase.Stored + settings))
+                return key.GetValue(name);
+        }
+
         [Fact]
         public void ClassSearchNarrowsByGroupAndGivesAndKeepsTheChosenClass()
         {
@@ -59,6 +68,7 @@ namespace GalviDex.Tests
             Assert.Equal(new[] { "Shrink chucks" }, clampingClasses);
             Assert.Equal(2, committed);
             Assert.Equal(2, AppUserSelections.GetInstance().SelClassNr);
+            Assert.Equal(2, Stored("AppUserSelections", "SelClassNr"));
 
             // The next opening reselects the class; OK without a class (a group without any) is a cancel.
             wtdp.ExecuteNonQuery("INSERT INTO ClassGroups1 (Nr, Name) VALUES (3, 'Empty')");
@@ -122,6 +132,7 @@ namespace GalviDex.Tests
             Assert.True(answer("btn_Cancel"));
             Assert.True(answer("btn_OK"));
             Assert.Equal(new object[] { TrackModes.FDA, false, true, false }, new object[] { rcs.TrackMode, rcs.TrackParts, rcs.TrackTools, rcs.TrackToolLists });
+            Assert.Equal(new object[] { (int)TrackModes.FDA, "False", "True", "False" }, new[] { "TrackMode", "TrackParts", "TrackTools", "TrackToolLists" }.Select(name => Stored("AppSettings", name)));
         }
 
         [Fact]
@@ -139,14 +150,14 @@ namespace GalviDex.Tests
                 ExportRun.OnUiThread(() => notice().ShowDialog());
                 Assert.Equal(new[] { false, false, notice == SOMessageBox.GetCOldInstance, notice != SOMessageBox.GetCOldInstance },
                     new[] { settings.NoDispSSlow, settings.NoDispSOld, settings.NoDispCOld, settings.NoDispDBSize });
+                Assert.Equal(new[] { "False", "False", settings.NoDispCOld.ToString(), settings.NoDispDBSize.ToString() },
+                    new[] { "NoDispSSlow", "NoDispSOld", "NoDispCOld", "NoDispDBSize" }.Select(name => Stored("LocalSettings", name)));
             }
         }
 
         [Fact]
         public void ANewLicenseServerGoesThroughTheSetterAndTheSameOneAborts()
         {
-            // Under Mono the machine's registry is a folder: the test's own, so that it needs no rights.
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "galvidex-tests", "registry"));
             using (System.Diagnostics.Process setter = System.Diagnostics.Process.Start(Path.Combine(WTIO.WTApplicationRootDirectory, "OBRETIX-SetSentinelServer.exe"), "nosentinelserver"))
                 setter.WaitForExit();
             Func<bool, DialogResult> answer = newServer =>

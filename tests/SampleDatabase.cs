@@ -17,6 +17,23 @@ namespace GalviDex.Tests
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "galvidex-tests", Guid.NewGuid().ToString("N"));
 
+        /// <summary>
+        /// Tests start from a clean store of the settings that LanriNor keeps across program starts.
+        /// Under Mono the machine's registry is a folder: the tests' own, so that they need no rights;
+        /// it is set before the first use of the registry, which fixes the folder for the process.
+        /// </summary>
+        static SampleDatabase()
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "galvidex-tests", "registry"));
+            foreach (string settings in new[] { "AppUserSelections", "AppSettings", "LocalSettings" })
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(Stored + settings, false);
+        }
+
+        /// <summary>
+        /// Where LanriNor keeps its settings, one subkey per settings class.
+        /// </summary>
+        public const string Stored = @"Software\Datos\LanriNor\";
+
         public SampleDatabase()
         {
             Process make = Process.Start(new ProcessStartInfo("bash", string.Format("\"{0}\" \"{1}\"",

@@ -30,31 +30,24 @@ namespace GalviDex.Base
     }
 
     /// <summary>
-    /// The user's current choices in selection lists (material, material class, class, and the
-    /// lists of the forms), kept by name. One instance per process.
+    /// Settings kept across program starts under LanriNor's key, in a subkey named after the class
+    /// with one value per setting name: read when the instance is made, written when set.
     /// </summary>
-    public class AppUserSelections
+    public abstract class StoredSettings
     {
         private readonly System.Collections.Generic.Dictionary<string, object> settings = new System.Collections.Generic.Dictionary<string, object>();
+        private readonly string keyName;
 
-        private AppUserSelections() { }
-
-        public static AppUserSelections GetInstance()
+        protected StoredSettings()
         {
-            return Singleton<AppUserSelections>.Instance;
+            keyName = "Software\\Datos\\LanriNor\\" + GetType().Name;
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyName))
+                foreach (string name in key == null ? new string[0] : key.GetValueNames())
+                    settings[name] = key.GetValue(name);
         }
 
-        public int SelMaterialNr { get { return GetIntSetting("SelMaterialNr") ?? 0; } set { SetSetting("SelMaterialNr", value); } }
-        public int SelMatClassNr { get { return GetIntSetting("SelMatClassNr") ?? 0; } set { SetSetting("SelMatClassNr", value); } }
-        public int SelClassNr { get { return GetIntSetting("SelClassNr") ?? 0; } set { SetSetting("SelClassNr", value); } }
-
         /// <summary>
-        /// Whether the user lists all classes rather than the chosen one.
-        /// </summary>
-        public bool SelAllClasses { get { return System.Convert.ToBoolean(GetSetting("SelAllClasses")); } set { SetSetting("SelAllClasses", value); } }
-
-        /// <summary>
-        /// Whether the user has made a choice of that name.
+        /// Whether a setting of that name has been made.
         /// </summary>
         public bool SettingExists(string name)
         {
@@ -64,10 +57,17 @@ namespace GalviDex.Base
         public void SetSetting(string name, object value)
         {
             settings[name] = value;
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(keyName))
+            {
+                if (value == null)
+                    key.DeleteValue(name, false);
+                else
+                    key.SetValue(name, value);
+            }
         }
 
         /// <summary>
-        /// The choice of that name; null when there is none.
+        /// The setting of that name; null when there is none.
         /// </summary>
         private object GetSetting(string name)
         {
@@ -80,6 +80,43 @@ namespace GalviDex.Base
             object value = GetSetting(name);
             return value == null ? (int?)null : System.Convert.ToInt32(value);
         }
+
+        /// <summary>
+        /// The setting named after the calling property; the default when there is none.
+        /// </summary>
+        protected T Get<T>(T defaultValue, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+        {
+            object value = GetSetting(name);
+            return value == null ? defaultValue : (T)System.Convert.ChangeType(value, typeof(T));
+        }
+
+        protected void Set(object value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+        {
+            SetSetting(name, value);
+        }
+    }
+
+    /// <summary>
+    /// The user's current choices in selection lists (material, material class, class, and the
+    /// lists of the forms), kept by name. One instance per process.
+    /// </summary>
+    public class AppUserSelections : StoredSettings
+    {
+        private AppUserSelections() { }
+
+        public static AppUserSelections GetInstance()
+        {
+            return Singleton<AppUserSelections>.Instance;
+        }
+
+        public int SelMaterialNr { get { return Get(0); } set { Set(value); } }
+        public int SelMatClassNr { get { return Get(0); } set { Set(value); } }
+        public int SelClassNr { get { return Get(0); } set { Set(value); } }
+
+        /// <summary>
+        /// Whether the user lists all classes rather than the chosen one.
+        /// </summary>
+        public bool SelAllClasses { get { return Get(false); } set { Set(value); } }
     }
 
     /// <summary>
@@ -110,7 +147,7 @@ namespace GalviDex.Base
     /// The application's settings: the revision control mode and which entities it tracks. One
     /// instance per process.
     /// </summary>
-    public class AppSettings
+    public class AppSettings : StoredSettings
     {
         private AppSettings() { }
 
@@ -119,17 +156,17 @@ namespace GalviDex.Base
             return Singleton<AppSettings>.Instance;
         }
 
-        public int TrackMode { get; set; }
-        public bool TrackParts { get; set; }
-        public bool TrackTools { get; set; }
-        public bool TrackToolLists { get; set; }
+        public int TrackMode { get { return Get(0); } set { Set(value); } }
+        public bool TrackParts { get { return Get(false); } set { Set(value); } }
+        public bool TrackTools { get { return Get(false); } set { Set(value); } }
+        public bool TrackToolLists { get { return Get(false); } set { Set(value); } }
     }
 
     /// <summary>
     /// This workstation's settings: its name and the notices its user chose not to see again.
     /// One instance per process.
     /// </summary>
-    public class LocalSettings
+    public class LocalSettings : StoredSettings
     {
         private LocalSettings() { }
 
@@ -138,10 +175,10 @@ namespace GalviDex.Base
             return Singleton<LocalSettings>.Instance;
         }
 
-        public string WorkstationName { get; set; }
-        public bool NoDispSSlow { get; set; }
-        public bool NoDispSOld { get; set; }
-        public bool NoDispCOld { get; set; }
-        public bool NoDispDBSize { get; set; }
+        public string WorkstationName { get { return Get(""); } set { Set(value); } }
+        public bool NoDispSSlow { get { return Get(false); } set { Set(value); } }
+        public bool NoDispSOld { get { return Get(false); } set { Set(value); } }
+        public bool NoDispCOld { get { return Get(false); } set { Set(value); } }
+        public bool NoDispDBSize { get { return Get(false); } set { Set(value); } }
     }
 }
