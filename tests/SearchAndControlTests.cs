@@ -75,6 +75,7 @@ namespace GalviDex.Tests
             });
             ExportRun.OnUiThread(() =>
             {
+                WTID.CreateCompatibilityViews(wtdp);
                 WTGenericSearchForm form = new WTGenericSearchForm { WTDP = wtdp, ReportTreeLocation = "Tools" };
                 form.Initialize(new WTDataBoundDataGridView { SQL = "SELECT Nr, Descript FROM Tools ORDER BY Nr", ValueMember = "Nr", AllowUserToAddRows = false });
                 form.ShowDialog();
@@ -87,6 +88,7 @@ namespace GalviDex.Tests
             for (int wait = 0; wait < 100 && !File.Exists(report); wait++)
                 Thread.Sleep(100);
             Assert.StartsWith("ID list IDList: /id:IDList /location:root", File.ReadAllText(report));
+            Assert.Equal(new object[] { 1, 5 }, wtdp.OpenDataTable("SELECT ID FROM IDList ORDER BY ID").Rows.Cast<DataRow>().Select(r => r["ID"]).ToArray());
         }
 
         [Fact]

@@ -13,7 +13,8 @@ namespace GalviDex.Examples
     /// <summary>
     /// Opens the library's dialog named by the first argument on a LanriNor database, as a LanriNor
     /// program does: it creates the database's provider, starts the application with its language
-    /// and the user Admin, shows the dialog and prints what the dialog gave back. "Controls" shows
+    /// and the user Admin, makes the views that the reporting application reads, shows the dialog
+    /// (a notice only while it is not switched off) and prints what the dialog gave back. "Controls" shows
     /// a plain form with the library's selection controls.
     /// Usage: Dialogs.exe &lt;dialog&gt; [&lt;database&gt;]; the database is WTData.mdb in the current
     /// folder unless given.
@@ -31,6 +32,7 @@ namespace GalviDex.Examples
             WTDataProvider wtdp = WTDataProvider.GetInstance(Path.GetFullPath(args.Length > 1 ? args[1] : "WTData.mdb"), null, "", "", true);
             ZendaViaApplication.Initialize("Admin", ZendaViaConst.ZENDAVIA_APP_CODE, ZendaViaConst.ZENDAVIA_APP_CODE);
             ZendaViaApplication.appUser = AppUser.GetUserByName(wtdp, "Admin");
+            WTID.CreateCompatibilityViews(wtdp);
             WTLanguage wtl = ZendaViaApplication.WTLang;
             switch (args[0])
             {
@@ -49,11 +51,13 @@ namespace GalviDex.Examples
                     Console.WriteLine("{0} parts={1} tools={2} toollists={3}", rcs.TrackMode, rcs.TrackParts, rcs.TrackTools, rcs.TrackToolLists);
                     break;
                 case "SOMessageBox":
-                    SOMessageBox.GetSOldInstance().ShowDialog();
+                    if (!LocalSettings.GetInstance().NoDispSOld)
+                        SOMessageBox.GetSOldInstance().ShowDialog();
                     Console.WriteLine("don't show again: " + LocalSettings.GetInstance().NoDispSOld);
                     break;
                 case "DBSizeCheckSOMessageBox":
-                    new DBSizeCheckSOMessageBox("Access", 2, new[] { "SQL Server" }).ShowDialog();
+                    if (!LocalSettings.GetInstance().NoDispDBSize)
+                        new DBSizeCheckSOMessageBox("Access", 2, new[] { "SQL Server" }).ShowDialog();
                     Console.WriteLine("don't show again: " + LocalSettings.GetInstance().NoDispDBSize);
                     break;
                 case "SetSentinelServer":
@@ -66,6 +70,7 @@ namespace GalviDex.Examples
                     break;
                 case "WTGenericSearchForm":
                     WTGenericSearchForm search = new WTGenericSearchForm { WTDP = wtdp, ReportTreeLocation = "Tools" };
+                    search.Translator = new FormTranslator(wtl, search);
                     search.Initialize(new WTDataBoundDataGridView { SQL = "SELECT Nr, Descript FROM Tools ORDER BY Nr", ValueMember = "Nr",
                         AutoFilter = true, AllowUserToAddRows = false, ReadOnly = true, SelectionMode = DataGridViewSelectionMode.FullRowSelect,
                         AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill });

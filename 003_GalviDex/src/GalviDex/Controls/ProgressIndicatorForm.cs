@@ -13,13 +13,14 @@ namespace GalviDex.Controls
 
         public ProgressIndicatorForm()
         {
-            prb_Process = new ProgressBar { Location = new Point(12, 12), Size = new Size(360, 23), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
-            Controls.Add(prb_Process);
+            // The window takes its size before the bar is added, so the anchored bar keeps its width.
             ClientSize = new Size(384, 47);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.CenterScreen;
             ControlBox = false;
             ShowInTaskbar = false;
+            prb_Process = new ProgressBar { Location = new Point(12, 12), Size = new Size(360, 23), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
+            Controls.Add(prb_Process);
         }
     }
 
@@ -32,9 +33,9 @@ namespace GalviDex.Controls
 
         public DetailedProgressIndicatorForm()
         {
+            ClientSize = new Size(384, 76);
             prb_Details = new ProgressBar { Location = new Point(12, 41), Size = new Size(360, 23), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
             Controls.Add(prb_Details);
-            ClientSize = new Size(384, 76);
         }
     }
 }

@@ -5,12 +5,17 @@ using System.Windows.Forms;
 namespace GalviDex.Controls
 {
     /// <summary>
-    /// A combo box that tells before its data source changes (DataSourceChanging), and the colour
-    /// it shows while disabled. DataSourceChanged comes once the box has taken the new source and
+    /// A combo box that tells before its data source changes (DataSourceChanging), and the colours
+    /// it shows while active and while disabled. DataSourceChanged comes once the box has taken the new source and
     /// selected in it, also where the runtime's combo box raises it before.
     /// </summary>
     public class WTComboBox : ComboBox
     {
+        public new static Color DefaultBackColor
+        {
+            get { return SystemColors.Window; }
+        }
+
         public static Color DefaultDisabledBackColor
         {
             get { return SystemColors.Control; }
