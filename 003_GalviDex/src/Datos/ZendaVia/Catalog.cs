@@ -207,9 +207,9 @@ namespace Datos.ZendaVia
 				GenericDataSource mainDataSource = new GenericDataSource(this.WTDP.ConnectionString);
 				using (LinkedTablesAction.GetInstance(this.WTDPCat.ADOConnWrapper, linkedTableNames, mainDataSource.OdbcConnectionString, new string[] { tableNameInCat_Prices }, mainDataSource.RequiresAuth))
 				{
-					// Prices are matched by the owner selected earlier, not by the price
-					// definition number.
-					object ownerNr = this.selectedOwnerNr;
+					// Prices are matched by the price definition's owner, whose row was updated
+					// above.
+					object ownerNr = objOPrDef.Nr;
 					ImportTableData(this.WTDPCat, linkedTableNames[0], "PartsPrices", CatalogProperties.Prices_SQL_UpdateQuery, CatalogProperties.Prices_Update_IncludeFields, "", "", "", "", Catalog.groups_keyFieldName, ownerNr);
 
 				}
@@ -772,9 +772,11 @@ namespace Datos.ZendaVia
 
 		protected bool GetUserSelectedOwnerNr()
 		{
-			SelectOwnerForm dlg = new SelectOwnerForm(this, this.WTDPCat, WTLanguage.GetInstance("WTT"));
-            dlg.DataChanged += new EventHandler<SearchValueEventArgs<object>>(this.OwnerSelected);
-			return DialogResult.OK == dlg.ShowDialog();
+			using (SelectOwnerForm dlg = new SelectOwnerForm(this, this.WTDPCat, WTLanguage.GetInstance("WTT")))
+			{
+				dlg.DataChanged += new EventHandler<SearchValueEventArgs<object>>(this.OwnerSelected);
+				return DialogResult.OK == dlg.ShowDialog();
+			}
 		}
 
 		private void OwnerSelected(object sender, SearchValueEventArgs<object> e)

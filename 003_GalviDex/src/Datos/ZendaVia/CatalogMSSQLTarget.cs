@@ -52,7 +52,9 @@ namespace Datos.ZendaVia
             Cursor.Current = Cursors.WaitCursor;
             progressPrimary.Show();
 
-            progressPrimary.Init(tbls.Count + 2);
+            // The steps below are taken whether or not their tables are listed: seven, counting
+            // initialization, and one more for the second PartPics pass.
+            progressPrimary.Init(tbls.Contains("PartPics") ? 8 : 7);
             progressPrimary.SetText(WTL.GetMsgSafe(420, "Initialization"));
             progressPrimary.PerformStep(1);
             WTDebug.MarkLap(false);
@@ -177,12 +179,13 @@ namespace Datos.ZendaVia
         void dm_TableUpdating(object sender, TableUpdateEventArgs e)
         {
             progressSecondary.Init(100);
+            lastPS = 0;
         }
 
         void dm_TableUpdated(object sender, TableUpdateEventArgs e)
         {
+            progressSecondary.PerformStep(100 - lastPS);
             lastPS = 100;
-            progressSecondary.PerformStep(lastPS);
         }
 
         void dm_ProgressChanged(object sender, ValueEventArgs<int> e)

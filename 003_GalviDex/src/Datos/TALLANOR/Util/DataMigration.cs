@@ -117,6 +117,8 @@ namespace Datos.TALLANOR.Util
         /// <summary>
         /// Starts the import on a BackgroundWorker and returns 0 at once. Results arrive only
         /// through the events, and the completion event always carries an empty table name and 0.
+        /// A failed import raises no completion event: the worker's error is thrown, wrapped in a
+        /// WTDataMigrationException, on the thread that started the import.
         /// </summary>
         public ulong ImportTableAsync
         (
@@ -209,8 +211,9 @@ namespace Datos.TALLANOR.Util
 
         private void ImportTableBGW_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Raised after the worker ends, whether it succeeded or failed. The worker's error, if
-            // any, is not looked at here.
+            // Raised after the worker ends successfully; the worker's error, if any, is thrown
+            // instead.
+            if (e.Error != null) throw new WTDataMigrationException(e.Error.Message, e.Error);
             OnTableUpdated(new TableUpdateEventArgs("", 0));
         }
 
@@ -403,12 +406,11 @@ namespace Datos.TALLANOR.Util
                                     tobeUpdated,
                                     tobeInserted
                                     );
-                                // The inserted count is the high half (>> 32). The updated count
-                                // is masked with 0xffff, so only its low 16 bits are logged; an
-                                // updated count of 70000 logs as 4464.
+                                // The inserted count is the high half (>> 32), the updated count
+                                // the low 32 bits.
                                 log.Info("DataTable's chunk ({2} records starting from {3} of {4}) processed: {0} inserted / {1} updated datarows",
                                     chunkResultSummary >> 32,
-                                    chunkResultSummary & 0xffff,
+                                    chunkResultSummary & 0xffffffff,
                                     srcWaitListDS.DefaultTable.Rows.Count,
                                     chunkStart, recTotal
                                     );
@@ -588,11 +590,9 @@ namespace Datos.TALLANOR.Util
                     {
                         dstIdx++;
                     }
-                    // tobeUpdated is invoked with no null check. A null delegate here throws
-                    // NullReferenceException, which the IndexOutOfRangeException handler does not
-                    // catch.
+                    // Without tobeUpdated, a destination row with the same key is overwritten.
                     if (
-                            dstIdx < dstCnt && tobeUpdated.Invoke(srcDr, dst.Rows[dstIdx])
+                            dstIdx < dstCnt && (tobeUpdated ?? MatchPrimaryKey).Invoke(srcDr, dst.Rows[dstIdx])
                        )
                     {
                         if (UpdateRow(srcDr, dst.Rows[dstIdx], uFields))

@@ -93,7 +93,7 @@ namespace Datos.TALLANOR.Util
         {
             // The column expression is left as a "{0}" token so that the second Format call can
             // fill in the byte-array columns. If the table has no such columns, the result is
-            // MAX() with an empty argument.
+            // MAX(0).
             string query = string.Format("SELECT MAX({0}) AS MaxLen FROM {1};", "{0}", tableName);
 
             List<string> colsAsBinary = wtdp.GetColumnsByType(tableName, dc => dc.DataType == typeof(byte[]));
@@ -104,7 +104,7 @@ namespace Datos.TALLANOR.Util
                 
             // The lengths of all binary columns are added per row, and MAX then picks the largest
             // row total.
-            string tokenReplacement = string.Join("+", colsAsQueryParts);
+            string tokenReplacement = colsAsQueryParts.Length == 0 ? "0" : string.Join("+", colsAsQueryParts);
 
             return string.Format(query, tokenReplacement);
         }
@@ -265,10 +265,10 @@ namespace Datos.TALLANOR.Util
         protected string S_NCGetObjectType_Query(string iifQueryPart)
         {
             // The dialect condition is concatenated directly before GROUP BY and needs no trailing
-            // space because the following text begins without one.
+            // space because the following text begins with one.
             return string.Format(
 @"SELECT NCObjectTypes.Nr, NCObjectTypes.Caption, NCMachinePath.TemplateName FROM 	((((NCObjectTypes 		   INNER JOIN NCObjectTypeVerbs 		     ON NCObjectTypes.Nr = NCObjectTypeVerbs.NCObjectTypeNr)           INNER JOIN NCRoleObjectTypes            ON NCObjectTypes.Nr = NCRoleObjectTypes.NCObjectTypeNr) 		  INNER JOIN 	NCRoleObjectTypeVerbs 		    ON NCObjectTypeVerbs.Nr = NCRoleObjectTypeVerbs.NCObjectTypeVerbNr) 		 INNER JOIN AppUserRoleLinks 		   ON AppUserRoleLinks.UserRoleId = NCRoleObjectTypeVerbs.UserRoleId) 		INNER JOIN NCMachinePath 		  ON NCMachinePath.NCObjectTypeNr = NCObjectTypes.Nr WHERE 	AppUserRoleLinks.AppUserId = @AppUserId 		AND NCObjectTypeVerbs.NCObjectVerbNr = @VerbNr 		AND NCMachinePath.NCMachineNr = @MachineNr 		AND  {0}" +
-                @"GROUP BY NCObjectTypes.Nr, NCObjectTypes.Caption, NCMachinePath.TemplateName ORDER BY NCObjectTypes.Caption, NCObjectTypes.Nr ", iifQueryPart);
+                @" GROUP BY NCObjectTypes.Nr, NCObjectTypes.Caption, NCMachinePath.TemplateName ORDER BY NCObjectTypes.Caption, NCObjectTypes.Nr ", iifQueryPart);
         }
         public abstract string S_NCGetObjectType();
 

@@ -57,9 +57,9 @@ namespace GalviDex.ZendaVia.Catalog
             Cursor.Current = Cursors.WaitCursor;
 
             progressPrimary.Show();
-            // Two steps beyond the table count leave room for initialization and the final step;
-            // the steps taken below do not depend on which tables are listed.
-            progressPrimary.Init(tbls.Count + 2);
+            // The steps below are taken whether or not their tables are listed: ten, counting
+            // initialization, and one more for the second PartPics pass.
+            progressPrimary.Init(tbls.Contains("PartPics") ? 11 : 10);
             progressPrimary.SetText(WTL.GetMsgSafe(420, "Initialization"));
             progressPrimary.PerformStep(1);
             WTDebug.MarkLap();
@@ -216,13 +216,13 @@ namespace GalviDex.ZendaVia.Catalog
         {
             // Each table restarts the secondary bar at a scale of 0 to 100.
             progressSecondary.Init(100);
+            lastPS = 0;
         }
         private void dm_TableUpdated(object sender, TableUpdateEventArgs e)
         {
-            // Completing the bar at 100 also resets lastPS, so the next table's progress values
-            // are applied against a full bar.
+            // Completes the bar with what is left up to 100; the next table starts again from 0.
+            progressSecondary.PerformStep(100 - lastPS);
             lastPS = 100;
-            progressSecondary.PerformStep(lastPS);
         }
         int lastPS;
         private void dm_ProgressChanged(object sender, ValueEventArgs<int> e)
