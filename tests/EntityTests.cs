@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using System.Linq;
 using GalviDex.Base;
 using GalviDex.ZendaVia.WTEntities;
@@ -64,6 +67,67 @@ namespace GalviDex.Tests
             AppUserSelections.GetInstance().SelMaterialNr = 3;
             Assert.Equal(4, TempSettings.GetInstance().ActiveCutDataNrT);
             Assert.Equal(3, AppUserSelections.GetInstance().SelMaterialNr);
+        }
+
+        [Fact]
+        public void PartPicKeepsItsReferenceLengths()
+        {
+            SampleDatabase db = new SampleDatabase();
+            db.Execute("INSERT INTO PartPics (ID, Nr, OwnerNr, Name1, Name2, DXFFullFileName, Ref1X, Ref1Z, RefLength1, RefLength2) "
+                + "VALUES (65537, 1, 1, 'Insert view', '', '', 2, 3, 40, 25)");
+            WTDataProvider wtdp = db.Open();
+            PartPic loaded = new PartPic(wtdp, 65537);
+            loaded.FillData(false);
+            PartPic replaced = new PartPic(wtdp);
+            replaced.ReplaceDataFromCatalog(wtdp.OpenDataTable("SELECT * FROM PartPics WHERE ID = {0}", 65537).Rows[0]);
+            foreach (PartPic pic in new[] { loaded, replaced })
+                Assert.Equal(new[] { 2f, 3f, 40f, 25f }, new[] { pic.Ref1X, pic.Ref1Z, pic.RefLength1, pic.RefLength2 });
+        }
+
+        [Fact]
+        public void InsertingARevisionGivesItsKeyBack()
+        {
+            WTDataProvider wtdp = new SampleDatabase().Open();
+            ToolRevision revision = new ToolRevision(wtdp, 0) { ToolsNr = 2, Revision = 1, ChangeReason = "First release" };
+            Assert.Equal(2, revision.DBInsert());
+            Assert.Equal(2, revision.ID);
+        }
+
+        [Fact]
+        public void AToolListEntryOfADeletedToolLoadsWithoutDrawing()
+        {
+            SampleDatabase db = new SampleDatabase();
+            db.Execute("DELETE FROM Tools WHERE Nr = 4");
+            ToolListToolExt entry = new ToolListToolExt(db.Open(), 3);
+            entry.FillData(false);
+            Assert.Equal(new object[] { 4, 14, 3 }, new object[] { entry.ToolNr, entry.T, entry.Pos });
+            Assert.Null(entry.Drawing);
+        }
+
+        /// <summary>
+        /// A failing insert gives its connection back: its open transaction would lock the database.
+        /// </summary>
+        [Fact]
+        public void AFailingToolInsertReleasesItsConnection()
+        {
+            SampleDatabase db = new SampleDatabase();
+            db.Execute("CREATE UNIQUE INDEX ToolsDescript ON Tools (Descript)");
+            WTDataProvider wtdp = db.Open();
+            Tool tool = new Tool(wtdp, 0) { Descript = "End mill D10 in shrink chuck" };
+            Assert.Throws<WTDataBoundException>(() => tool.DBInsert());
+            Assert.Throws<WTDataBoundException>(() => tool.DBInsert(true));
+            Assert.Equal(1, wtdp.ExecuteNonQuery("UPDATE Tools SET Descript = 'End mill D10' WHERE Nr = 1"));
+        }
+
+        [Fact]
+        public void ImportingTranslationsInsertsMissingEntriesAndReportsABadLine()
+        {
+            WTDataProvider wtdp = new SampleDatabase().Open();
+            WTLanguageEntryFactory.Initialize(wtdp, null);
+            WTLanguageEntryEntity.ImportEntriesFromStream(new StringReader(
+                "WTT,frmMain,btnOk,OK,OK,WTTfrmMainbtnOk\nWTT,frmMain,btnOk,Okay,Okay,WTTfrmMainbtnOk\n"));
+            Assert.Equal("OK", wtdp.OpenDataTable("SELECT Caption FROM Translations WHERE Name = 'btnOk'").Rows.Cast<DataRow>().Single()["Caption"]);
+            Assert.Throws<IndexOutOfRangeException>(() => WTLanguageEntryEntity.ImportEntriesFromStream(new StringReader("WTT,frmMain\n")));
         }
     }
 }

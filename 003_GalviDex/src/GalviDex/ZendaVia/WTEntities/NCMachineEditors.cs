@@ -57,7 +57,10 @@ namespace GalviDex.ZendaVia.WTEntities
                 string s = string.Format("DBInsert transaction failed for {0},\n\t{1}", this, Diag.OleDbCommand2String(InsertCommand));
                 throw new WTEntityException(s, x);
             }
-            WTDP.ReleaseConnection(cn);
+            finally
+            {
+                WTDP.ReleaseConnection(cn);
+            }
             return affected;
         }
 

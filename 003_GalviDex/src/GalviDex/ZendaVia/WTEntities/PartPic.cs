@@ -414,8 +414,8 @@ namespace GalviDex.ZendaVia.WTEntities
             // becomes 12.34568.
             Ref1X = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
             Ref1Z = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
-            RefLength1 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
-            RefLength2 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
+            RefLength1 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "RefLength1"), 5));
+            RefLength2 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "RefLength2"), 5));
             Size1X = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Size1X"), 5));
             Size1Z = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Size1Z"), 5));
             Ref2X = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref2X"), 5));
@@ -454,8 +454,8 @@ namespace GalviDex.ZendaVia.WTEntities
             PartShape = WTDataProvider.GetFieldValueAsByteArray(dr, "PartShape");
             Ref1X = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
             Ref1Z = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
-            RefLength1 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
-            RefLength2 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
+            RefLength1 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "RefLength1"), 5));
+            RefLength2 = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "RefLength2"), 5));
             Size1X = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Size1X"), 5));
             Size1Z = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Size1Z"), 5));
             Ref2X = Convert.ToSingle(Math.Round(WTDataProvider.GetFieldValueAsFloat(dr, "Ref2X"), 5));
@@ -498,7 +498,8 @@ namespace GalviDex.ZendaVia.WTEntities
             // Returns true when no row matches, which is the case when PartShape is not NULL, and
             // also when no record has this ID.
             string sql = $"SELECT ID FROM PartPics WHERE ID = {ID} AND PartShape IS NULL";
-            return WTDataProvider.GetTable(WTDP.OpenDataset(sql)).Rows.Count == 0;
+            using (WTDataSet wtds = WTDP.OpenDataset(sql))
+                return WTDataProvider.GetTable(wtds).Rows.Count == 0;
         }
 
         /// <summary>

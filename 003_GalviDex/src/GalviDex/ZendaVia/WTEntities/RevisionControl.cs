@@ -159,9 +159,9 @@ namespace GalviDex.ZendaVia.WTEntities
         public override long DBInsert(out int affected)
         {
             // Observers are notified only after the insert has run, using the key as an int.
-            base.DBInsert(out affected);
+            long rv = base.DBInsert(out affected);
             WTEntityChangeObserver.GetInstance().NotifyRevisionUpdate(this, NrAsInt);
-            return affected;
+            return rv;
         }
 
     } // class RevisionBase

@@ -331,13 +331,13 @@ namespace GalviDex.ZendaVia.WTEntities
 		}
 
 		/// <summary>
-		/// The base fills ToolNr first, and the Drawing query needs it. Rows[0] throws when no
+		/// The base fills ToolNr first, and the Drawing query needs it. Drawing stays null when no
 		/// Tools row has that Nr.
 		/// </summary>
 		protected override void FillDataFromDataRow(DataRow dr)
 		{
 			base.FillDataFromDataRow(dr);
-			this.Drawing = WTDataProvider.GetFieldValueAsByteArray(this.WTDP.OpenDataTable("SELECT Drawing FROM Tools WHERE Nr={0}", this.ToolNr).Rows[0], "Drawing");
+			this.Drawing = (byte[])WTDataProvider.GetFieldValue(this.WTDP.OpenDataTable("SELECT Drawing FROM Tools WHERE Nr={0}", this.ToolNr).DataSet, "Drawing");
 		}
 
 		#endregion

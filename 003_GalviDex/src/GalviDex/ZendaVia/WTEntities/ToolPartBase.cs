@@ -272,20 +272,23 @@ namespace GalviDex.ZendaVia.WTEntities
                 {
                     DbConnection dbc = WTDP.GetConnection();
                     DbTransaction transact = dbc.BeginTransaction();
-                    // The next key is the current last key plus 1; with a last key of 41, the
-                    // record is inserted as 42.
-                    lastKey = GetLastKey(null, true, dbc, transact, false) + 1;
-                    SetKeyValue(lastKey);
-                    AssignValuesToInsertParameters();
                     try
                     {
+                        // The next key is the current last key plus 1; with a last key of 41, the
+                        // record is inserted as 42.
+                        lastKey = GetLastKey(null, true, dbc, transact, false) + 1;
+                        SetKeyValue(lastKey);
+                        AssignValuesToInsertParameters();
                         WTDP.ExecuteNonQuery(InsertCommand, dbc, transact, true);
                     }
                     catch (Exception ex)
                     {
                         throw new WTDataBoundException($"DBInsertNew transaction failed for {this}", ex);
                     }
-                    WTDP.ReleaseConnection(dbc);
+                    finally
+                    {
+                        WTDP.ReleaseConnection(dbc);
+                    }
                 }
                 else throw wtdbe;
             }
@@ -312,7 +315,10 @@ namespace GalviDex.ZendaVia.WTEntities
             {
                 throw new WTDataBoundException($"DBInsertNew transaction failed for {this}", ex);
             }
-            WTDP.ReleaseConnection(dbc);
+            finally
+            {
+                WTDP.ReleaseConnection(dbc);
+            }
 
             return lastKey;
         }

@@ -57,9 +57,16 @@ namespace GalviDex.ZendaVia.WTEntities
             // returned value is the affected row count, not a key.
             DbConnection conn = WTDP.GetConnection(true, false);
             DbTransaction tran = conn.BeginTransaction();
-            AssignValuesToInsertParameters();
-            affected = WTDP.ExecuteNonQuery(InsertCommand, conn, tran, true);
-            WTDP.ReleaseConnection(conn);
+            try
+            {
+                AssignValuesToInsertParameters();
+                affected = WTDP.ExecuteNonQuery(InsertCommand, conn, tran, true);
+            }
+            finally
+            {
+                // Releasing the connection also rolls back a transaction that was not committed.
+                WTDP.ReleaseConnection(conn);
+            }
             return affected;
         }
 

@@ -160,6 +160,7 @@ namespace GalviDex.ZendaVia.WTEntities
             catch (Exception ex)
             {
                 log.Error(string.Format("An error has occured. Stopping on processing of {0} line. Root cause:", i+1), ex);
+                throw;
             }
             finally
             {
@@ -200,12 +201,14 @@ namespace GalviDex.ZendaVia.WTEntities
                     wtle.FillData(false);
                     wtle.Initialize(f[0].Trim(), f[1].Trim(), f[2].Trim(), wtle.Caption, wtle.ToolTip, wtle.HelpContextId);
                 }
-                if (insertNewEntry)
+                else if (insertNewEntry)
                     wtle.DBInsert();
             }
-            catch (WTRecordNotFoundException) // if the record is not found in DB, we do nothing... already set the given Caption and Tooltip...
+            catch (WTRecordNotFoundException) // if the record is not found in DB, the given Caption and Tooltip are already set and the new record is inserted
             {
                 log.Error(string.Format("Error! Source\n{0}\n          is not found!", line));
+                if (insertNewEntry)
+                    wtle.DBInsert();
             }
             return wtle;
         }
