@@ -45,7 +45,8 @@ namespace GalviDex.Tests
         }
 
         public string OutputPath { get { return Path.Combine(Db.Folder, "Exchange"); } }
-        public string UserModelsPath { get { return Path.Combine(Db.Folder, "UserModels"); } }
+        public string UserModelsFolder = "UserModels";
+        public string UserModelsPath { get { return Path.Combine(Db.Folder, UserModelsFolder); } }
 
         /// <summary>
         /// Exports as "/T 1" would and returns the exchange file's lines; the header is line 0.

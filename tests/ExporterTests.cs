@@ -92,6 +92,35 @@ namespace GalviDex.Tests
             Assert.Equal(new[] { 3, 5, 6, 7 }, run.Db.Open().OpenDataset("SELECT ToolNr FROM CAMtools WHERE CamID = 6 AND Transferred <> 0 AND ToolNr IN (SELECT Nr FROM Tools WHERE MachineNr = 2) ORDER BY ToolNr").GetRows().Cast<System.Data.DataRow>().Select(r => (int)r["ToolNr"]));
         }
     
+        [Fact]
+        public void ShapesLandInAUserModelsFolderWithASpace()
+        {
+            ExportRun run = new ExportRun { UserModelsFolder = "User Models" };
+            run.Export("/T", "2");
+            Assert.Equal(new[] { "2.dxf" }, Directory.GetFiles(run.UserModelsPath).Select(Path.GetFileName));
+            Assert.Equal(1, run.Db.Open().OpenDataset("SELECT COUNT(*) AS n FROM CAMtools WHERE ToolNr = 2 AND CamID = 6 AND Transferred <> 0").GetFieldValueAsInt("n"));
+        }
+
+        [Fact]
+        public void ANegativeNeckDiameterReducesTheArbor()
+        {
+            // Tool 2: DMC 8 with NeckDia -0.5, as Dp -1 gives the pilot 6.
+            string[] lines = new ExportRun().Export("/T", "2");
+            Assert.Equal("7.0000", ExportRun.Field(lines, "2", "arbor_dia"));
+            Assert.Equal("6.0000", ExportRun.Field(lines, "2", "pilot_dia"));
+        }
+
+        [Fact]
+        public void ACounterBoreLosesItsNoseLengthOnce()
+        {
+            ExportRun run = new ExportRun();
+            run.Db.Execute("UPDATE Classes SET Comment = 'MC8' WHERE Nr = 1");
+            run.Db.Execute("UPDATE Parts SET ZNose = 5 WHERE ID = 2");
+            // Tool 1: overall length 72 and use length 30, both less the nose 5.
+            string[] lines = run.Export("/T", "1");
+            Assert.Equal(new[] { "8", "67.0000", "67.0000" }, new[] { "type", "oa_length", "shldr_length" }.Select(c => ExportRun.Field(lines, "1", c)));
+        }
+
         [Theory]
         [InlineData("/T", "99", "Tool assembly Nr. 99 doesn't exist in LanriNor database.")]
         [InlineData("/L", "99", "Tool list Nr. 99 doesn't exist in LanriNor database.")]

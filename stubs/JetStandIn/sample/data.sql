@@ -55,7 +55,7 @@ VALUES
   -- 2 name-giving cutter of tools 1 and 5: end mill D10, DMConflict 9.5 gives arbor_dia, UNr 2.
   (2, -1, -1, 0, 0, 0, -1, 8, 'EM-10-4F', 'Solid end mill D10 4 flutes',
    5, 0, 2, 4, 10, 0, 0, 90, 0, 22, 30, 0, 9.5, 10, 0, 0, 0, 0, 0, 72, 0, 0, 0),
-  -- 3 monoblock drill D8 (tool 2): name-giving and cutting, no adapter; NeckDia -0.5 gives arbor_dia 9.
+  -- 3 monoblock drill D8 (tool 2): name-giving and cutting, no adapter; NeckDia -0.5 gives arbor_dia 7.
   (3, -1, -1, 0, 0, 0, -1, 8, 'DR-8-118', 'Solid carbide drill D8',
    1, 0, 4, 2, 8, 0, 118, 0, 12, 40, 45, -0.5, 0, 8, 2.4, 0, 0, 0, 0, 95, 0, 0, 0),
   -- 4 angle head (adapter, MaskNr 15) of tool 3: X 20, Z 50, turns the following parts by 90 degrees.

@@ -718,11 +718,9 @@ namespace Datos.WTCAMInterface
 			FileVersionInfo ShapeExeVersion = FileVersionInfo.GetVersionInfo(this.ShapeExePath);
 			if (ShapeExeVersion.FileMajorPart == 0 && ShapeExeVersion.FileMinorPart == 0 && ShapeExeVersion.FileBuildPart == 0)
 				throw new Exception("Version nr. of shape module not found in:\n" + this.ShapeExePath);
-			// Packs the version into one number as major*100 + minor*10 + build, reusing
-			// NumOfWTCoolantTypes (10) as the minor weight. Version 3.0.1 gives 301, the lowest
-			// that takes list and machine arguments; 2.9.9 gives 299 and falls back to one process
-			// per tool.
-			if ((ShapeExeVersion.FileMajorPart * 100) + (ShapeExeVersion.FileMinorPart * NumOfWTCoolantTypes) + ShapeExeVersion.FileBuildPart < 301)
+			// Version 3.0.1 is the lowest that takes list and machine arguments; an older one
+			// (e.g. 2.9.9 or 2.10.0) falls back to one process per tool.
+			if (new Version(ShapeExeVersion.FileMajorPart, ShapeExeVersion.FileMinorPart, ShapeExeVersion.FileBuildPart) < new Version(3, 0, 1))
 				return false;
 			return true;
 		}
@@ -763,12 +761,13 @@ namespace Datos.WTCAMInterface
 						// is reused.
 						if(tc.generateShape || !File.Exists(retFile))
 						{
-							cmdExec.Arguments = "/T " + tc.Nr + " /" + sFileFormat.ToUpperInvariant() + " /P " + UserModelsPath;
+							cmdExec.Arguments = "/T " + tc.Nr + " /" + sFileFormat.ToUpperInvariant() + " /P \"" + UserModelsPath + "\"";
 							Process cmdProc = Process.Start(cmdExec);
 							// Waits at most 10 seconds per tool. A slower run is not stopped, and
 							// the file check in UpdateCAMToolsTable may then miss the file,
 							// leaving the tool unmarked.
 							cmdProc.WaitForExit(10000);
+							cmdProc.Dispose();
 						}
 						UpdateCAMToolsTable(retFile, tc.Nr);
 						counter++;
@@ -791,7 +790,7 @@ namespace Datos.WTCAMInterface
 							commands = "/M " + WTCAMInterfaceApp.parsedArgs.machine;
 							break;
 					}
-					cmdExec.Arguments = commands + " /" + sFileFormat.ToUpperInvariant() + " /P " + UserModelsPath 
+					cmdExec.Arguments = commands + " /" + sFileFormat.ToUpperInvariant() + " /P \"" + UserModelsPath + "\""
 						+ " /SHOWPROGRESS" + (WTCAMInterfaceApp.Ignore_TransferredFlag ? " /ITF" :"") + " /CAMID " + this.CAMID;
 					Process cmdProc = Process.Start(cmdExec);
 					// Waits with no time limit. Afterwards every collected tool whose shape file

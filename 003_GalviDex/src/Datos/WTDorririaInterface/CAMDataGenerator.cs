@@ -90,13 +90,12 @@ namespace Datos.WTDorririaInterface
                 get
                 {
                     // A negative neck value is a radial reduction from the diameter. For example,
-                    // DMC 10 with NeckDia -1 gives 12, because subtracting twice the negative
-                    // value adds to it. A neck value of 0 falls back to DMConflict, then
-                    // MatchSize1, then DMC.
+                    // DMC 10 with NeckDia -1 gives 8. A neck value of 0 falls back to DMConflict,
+                    // then MatchSize1, then DMC.
                     if (Tools.PartNG.NeckDia == 0)
                         return (Tools.PartNG.DMConflict == 0) ? ((Tools.PartNG.MatchSize1 == 0) ? Tools.PartNG.DMC : Tools.PartNG.MatchSize1) : Tools.PartNG.DMConflict;
                     else
-                        return (Tools.PartNG.NeckDia < 0) ? Tools.PartNG.DMC - (2 * Tools.PartNG.NeckDia) : Tools.PartNG.NeckDia;
+                        return (Tools.PartNG.NeckDia < 0) ? Tools.PartNG.DMC - (2 * (-Tools.PartNG.NeckDia)) : Tools.PartNG.NeckDia;
                 }
             }
             public double holder_dia { get { return (Tools.PartHold.DMConflict != 0) ? Tools.PartHold.DMConflict : ((Tools.PartHold.DMC != 0) ? Tools.PartHold.DMC : Tools.PartNG.DMC); } }
@@ -232,7 +231,7 @@ namespace Datos.WTDorririaInterface
             /// </summary>
             public override double flute_length { get { return base.flute_length - Tools.PartNG.ZNose; } }
             public override double oa_length { get { return base.oa_length - Tools.PartNG.ZNose; } }
-            public override double shldr_length { get { return base.shldr_length - Tools.PartNG.ZNose; } }
+            public override double shldr_length { get { return Math.Max(oa_length, Tools.PartNG.UseLength == 0 ? oa_length : Tools.PartNG.UseLength - Tools.PartNG.ZNose); } }
         }
 
         protected class CounterSink : MCTool
@@ -392,13 +391,13 @@ namespace Datos.WTDorririaInterface
             StreamWriter outputfile = null;
             try
             {
-                // The file is created before waiting for shapes. Any failure to create the file or
-                // write its header is reported as the file being open, whatever the real cause
-                // was.
+                // The file is created before waiting for shapes. A file that can't be opened, as
+                // when another program holds it, is reported as open; a missing folder, denied
+                // access and any other failure go up with their own cause.
                 outputfile = System.IO.File.CreateText(OutputPath + System.IO.Path.DirectorySeparatorChar + WTCAMInterfaceApp.AppBaseName + ".csv");    // create Dorriria exchange file
                 outputfile.WriteLine(string.Join(";", ExchangeFileColumns.ToArray()));                                         // write header
             }
-            catch
+            catch (IOException e) when (!(e is DirectoryNotFoundException))
             {
                 throw new WTException("The action can't be completed because the Exchange file is open.\n\nClose the file and try again.");
             }
@@ -406,22 +405,27 @@ namespace Datos.WTDorririaInterface
             if (WaitForShape != null) WaitForShape.WaitOne();
 
             MCTool tool = null;
-            foreach (toolDataContainer toolData in WTTools)
+            try
             {
-                // Tools whose data maps to no exported type return null and are skipped, so they
-                // produce no row.
-                tool = (MCTool)GetCAMToolType(toolData);
-                if (tool != null)
+                foreach (toolDataContainer toolData in WTTools)
                 {
-                    tool.SetToolData(toolData);
-                    swOutputToolData(tool, outputfile);                        // write tool data into the Exchange file                    
-                    // swOutputToolData writes no line end, so each tool's row is ended here.
-                    outputfile.WriteLine();
+                    // Tools whose data maps to no exported type return null and are skipped, so they
+                    // produce no row.
+                    tool = (MCTool)GetCAMToolType(toolData);
+                    if (tool != null)
+                    {
+                        tool.SetToolData(toolData);
+                        swOutputToolData(tool, outputfile);                        // write tool data into the Exchange file                    
+                        // swOutputToolData writes no line end, so each tool's row is ended here.
+                        outputfile.WriteLine();
+                    }
                 }
             }
-            // The writer is closed only on this path. If an exception is thrown while writing
-            // rows, the file is left open.
-            outputfile.Close();
+            finally
+            {
+                // The writer is closed also when an exception is thrown while writing rows.
+                outputfile.Close();
+            }
         }
 
         /// <summary>

@@ -41,8 +41,7 @@ namespace Datos.WTCAMInterface.Configuration
 
         #region METHODS
         /// <summary>
-        /// Returns HelpTextName as it is when it is set, so the resource lookup below runs only
-        /// when it is null, and then it looks up VisibleName.
+        /// Looks up the resource named HelpTextName when it is set, else the one named VisibleName.
         /// </summary>
         public string HelpText
         {
@@ -50,10 +49,6 @@ namespace Datos.WTCAMInterface.Configuration
             {
                 try
                 {
-                    if (this.HelpTextName != null)
-                    {
-                        return this.HelpTextName;
-                    }
                     // Lookups ignore case, so "outputpath" finds an "OutputPath" resource.
                     ResourceMan.IgnoreCase = true;
                     string text = ResourceMan.GetString(string.IsNullOrEmpty(this.HelpTextName) ? this.VisibleName : this.HelpTextName);

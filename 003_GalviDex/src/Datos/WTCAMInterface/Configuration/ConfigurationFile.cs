@@ -53,7 +53,7 @@ namespace Datos.WTCAMInterface.Configuration
             this.AppBaseName = Path.GetFileNameWithoutExtension(CfgFile);
 
             // The dictionary lives on the instance, so it grows with each read; a second
-            // ReadAllSettings call that finds the same key makes Add throw.
+            // ReadAllSettings call replaces the values of the keys it finds again.
             this.Settings = new Dictionary<string, string>();
             this.WTCAMCfg = new IniFile(CfgFile);
         }
@@ -74,7 +74,7 @@ namespace Datos.WTCAMInterface.Configuration
                 string value = WTCAMCfg.ReadValue(this.AppBaseName, s, null);
                 if (value != null)
                 {
-                    Settings.Add(s, value);
+                    Settings[s] = value;
                 }
             }
             // The same dictionary object is returned, so the caller sees what it holds.
@@ -100,9 +100,8 @@ namespace Datos.WTCAMInterface.Configuration
                     {
                         try
                         {
-                            // A null value makes ToString throw, and that is treated like a failed
-                            // write, which shows the retry prompt.
-                            if (!WTCAMCfg.WriteValue(this.AppBaseName, kv.Key, String.IsNullOrEmpty(kv.Value.ToString()) ? String.Empty : kv.Value))
+                            // A null value is written as an empty one.
+                            if (!WTCAMCfg.WriteValue(this.AppBaseName, kv.Key, String.IsNullOrEmpty(kv.Value) ? String.Empty : kv.Value))
                             {
                                 throw new Exception();
                             }
