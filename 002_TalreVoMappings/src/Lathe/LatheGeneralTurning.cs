@@ -265,7 +265,7 @@ namespace TalreVo.Mappings.Lathe
             return insert;
         }
 
-        private bool InsertTypeABKL => insert.AnsiShapeCode == Convert.ToChar('A') || insert.AnsiShapeCode == Convert.ToChar('B') || insert.AnsiShapeCode == Convert.ToChar('K') || insert.AnsiShapeCode == Convert.ToChar('`');
+        private bool InsertTypeABKL => insert.AnsiShapeCode == Convert.ToChar('A') || insert.AnsiShapeCode == Convert.ToChar('B') || insert.AnsiShapeCode == Convert.ToChar('K') || insert.AnsiShapeCode == Convert.ToChar('L');
         private bool InsertTypeR => insert.AnsiShapeCode == Convert.ToChar('R');
         /// <summary>
         /// Adds the size indices after the base data, using the metric or inch list from the
@@ -276,7 +276,7 @@ namespace TalreVo.Mappings.Lathe
             base.AddCutData(unused);
             insert.IndexICDiameter = AuxDataMappingFromList(insert.IsMetric ? InsertDiameterLengthWidthList_mm : InsertDiameterLengthWidthList_inch, ICDiameter);
             insert.IndexThickness = AuxDataMappingFromList(insert.IsMetric ? InsertThicknessList_mm : InsertThicknessList_inch, Thickness);
-            // Width is only indexed for shape codes A, B, K and '`'.
+            // Width is only indexed for shape codes A, B, K and L.
             if (InsertTypeABKL)
                 insert.IndexWidth = AuxDataMappingFromList(insert.IsMetric ? InsertDiameterLengthWidthList_mm : InsertDiameterLengthWidthList_inch, Width);
             // Round inserts get no corner radius index.

@@ -21,9 +21,9 @@ namespace TalreVo.Mappings.Mill
         /// </summary>
         public override double OverallLength => base.OverallLength - toolData.PartNG.ZNose;
 
-        public override double ShoulderLength => base.OverallLength - toolData.PartNG.ZNose;
+        public override double ShoulderLength => base.ShoulderLength - toolData.PartNG.ZNose;
 
-        public override double CuttingDepth => base.OverallLength - toolData.PartNG.ZNose;
+        public override double CuttingDepth => base.CuttingDepth - toolData.PartNG.ZNose;
 
 
         public override void CreateMCEntity()

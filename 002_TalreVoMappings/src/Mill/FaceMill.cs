@@ -22,7 +22,7 @@ namespace TalreVo.Mappings.Mill
 
         /// <summary>
         /// For ring groove mills a negative CWidth is an inward offset: DMC 50 and CWidth -5 give
-        /// 60.
+        /// 40.
         /// </summary>
         public override double OverallDiameter => !IsRingGrooveMill ? toolData.DMC - 2 * toolData.PartCut.CRadius : toolData.PartNG.CWidth >= 0.0 ? toolData.PartNG.CWidth : toolData.PartNG.DMC - 2.0 * -toolData.PartNG.CWidth;
 
@@ -66,7 +66,7 @@ namespace TalreVo.Mappings.Mill
 
             // Corner type is chosen from the record's corner radius so a zero radius gives no
             // corner.
-            FaceMillTool.SetRadiusType(Math.Abs(toolData.CRadius) > 0 ? TlCornerType.TL_CORNER_TYPE_ALONG : TlCornerType.TL_CORNER_TYPE_NONE);
+            FaceMillTool.SetRadiusType(Math.Abs(toolData.CRadius) > 0 ? TlRadiusType.TL_RADIUS_TYPE_ALONG : TlRadiusType.TL_RADIUS_TYPE_NO_RADIUS);
             FaceMillTool.SetCornerRadius(EndMillCornerRadius);
             FaceMillTool.TaperAngle = TaperAngle;
             FaceMillTool.TipDiameter = TipDiameter;

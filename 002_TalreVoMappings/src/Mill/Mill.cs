@@ -239,9 +239,7 @@ namespace TalreVo.Mappings.Mill
                 tcp.FinishAxialDoC = cnt.ap;
                 tcp.ToolLifeLinear = 0;
                 tcp.ToolLifeMinutes = 0;
-                // The stored IsMetric is the inverse of cnt.Metric, so the cut-data flag carries
-                // the opposite meaning.
-                tcp.IsMetric = !cnt.Metric;
+                tcp.IsMetric = cnt.Metric;
                 // Types 0 and 3 and any unknown or missing value map to rough. 1 maps to finish
                 // and 2 maps to the arbitrary quality.
                 if (cnt.TypeOfCutNr != null && cnt.TypeOfCutNr.HasValue)
@@ -375,13 +373,12 @@ namespace TalreVo.Mappings.Mill
         /// <returns>Measursed distance from tips OD to where it enters the spindle </returns>
         public virtual double AdjustmentLength()
         {
-            // With UseZeroAdjustmentVal, a null AdjZVal falls back to ZInfluence. On the other
-            // path a null AdjZVal throws at .Value, and only an explicit 0 falls back.
+            // A null AdjZVal falls back to ZInfluence; without UseZeroAdjustmentVal so does 0.
             if (exchangeBundle.UseZeroAdjustmentVal)
             {
                 return toolData.PartNG.ToolPart.AdjZVal ?? toolData.PartNG.ZInfluence;
             }
-            if (toolData.PartNG.ToolPart.AdjZVal.Value == 0)
+            if (toolData.PartNG.ToolPart.AdjZVal.GetValueOrDefault() == 0)
             {
                 return toolData.PartNG.ZInfluence;
             }
@@ -797,18 +794,17 @@ namespace TalreVo.Mappings.Mill
         protected void UseMeasurePoint()
         {
             // The measure-point adjustments are applied after the common properties, so they
-            // shorten the already capped lengths. A null AdjZVal passes the != 0 test and then
-            // throws at .Value.
+            // shorten the already capped lengths. A null value counts as 0 and is skipped.
             if (toolData.MeasurePoint != null)
             {
-                if (toolData.MeasurePoint.AdjZVal != 0)
+                if (toolData.MeasurePoint.AdjZVal.GetValueOrDefault() != 0)
                 {
                     MCToolEntity.TruePhysicalLength -= toolData.MeasurePoint.AdjZVal.Value;
                     MCToolEntity.CuttingDepth -= toolData.MeasurePoint.AdjZVal.Value;
                     MCToolEntity.ShoulderLength -= toolData.MeasurePoint.AdjZVal.Value;
 
                 }
-                if (toolData.MeasurePoint.AdjDMVal != 0)
+                if (toolData.MeasurePoint.AdjDMVal.GetValueOrDefault() != 0)
                 {
                     MCToolEntity.OverallDiameter = toolData.MeasurePoint.AdjDMVal.Value;
                 }
