@@ -112,6 +112,24 @@ namespace GalviDex.Tests
         }
 
         [Fact]
+        public void MaskSelectFormOpensAtThePreselectedMaskOfAListThatFits()
+        {
+            wtdp.ExecuteNonQuery("INSERT INTO Masks (Nr, Code, [Text]) VALUES (20, 'R', 'Reamer')");
+            wtdp.ExecuteNonQuery("INSERT INTO MasksSub (MaskNr, MasksSubCode, MasksSubPic) SELECT 20, '00', MasksSubPic FROM MasksSub WHERE MaskNr = 1");
+            int[] selected = null;
+            int? chosen = null;
+            ExportRun.Answer<MaskSelectForm>(form =>
+            {
+                selected = ExportRun.Controls<MaskSelectControl>(form).Where(m => m.Selected).Select(m => m.Nr).ToArray();
+                ExportRun.Control<Button>(form, "btnOK").PerformClick();
+            });
+            ExportRun.OnUiThread(() => chosen = new MaskSelectForm(wtdp).GetMaskNr(20));
+            // The four masks fit without scrolling.
+            Assert.Equal(new[] { 20 }, selected);
+            Assert.Equal(20, chosen);
+        }
+
+        [Fact]
         public void RCSettingsFormShowsTheSettingsAndWritesThemOnOKOnly()
         {
             RevisionControlSettings rcs = new RevisionControlSettings(wtdp) { TrackMode = TrackModes.ISO, TrackParts = true, TrackTools = false, TrackToolLists = false };

@@ -129,6 +129,33 @@ namespace GalviDex.Tests
             Assert.Equal(new int?[] { 3, 2, 1, 2 }, new[] { "SelAccountNr", "SelOwnerNr", "SelClassNr", "SelNCObjectTypeNr" }.Select(selections.GetIntSetting));
         }
 
+        private class CountingCriterion : SimpleCriterion
+        {
+            public int Sets;
+            public CountingCriterion() : base("AccountNr") { }
+            public override void Set(object valueExpression) { Sets++; base.Set(valueExpression); }
+        }
+
+        [Fact]
+        public void AReloadedComboBoxSetsItsCriterionOncePerChange()
+        {
+            CountingCriterion criterion = new CountingCriterion();
+            ExportRun.OnUiThread(() =>
+            {
+                AccountsComboBox accounts = new AccountsComboBox { Criterion = criterion };
+                using (Form form = new Form())
+                {
+                    form.Controls.Add(accounts);
+                    form.Show();
+                    accounts.LoadData(wtdp);
+                    accounts.LoadData(wtdp);
+                    criterion.Sets = 0;
+                    accounts.SelectedIndex = 1;
+                }
+            });
+            Assert.Equal(1, criterion.Sets);
+        }
+
         [Fact]
         public void TheCheckBoxKeepsAndRestoresItsStateAndMastersItsComboBox()
         {

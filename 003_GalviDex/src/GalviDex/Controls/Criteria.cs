@@ -460,7 +460,7 @@ namespace GalviDex.Controls
         {
             get
             {
-                return this.IsEmpty ? base.FilterString : "(" + String.Join(" OR ", this.FilterFieldNames.Select(s => this.BuildFilterString(s)).ToArray()) + ")";
+                return (this.IsEmpty || this.FilterClause.Equals("*")) ? "" : "(" + String.Join(" OR ", this.FilterFieldNames.Select(s => this.BuildFilterString(s)).ToArray()) + ")";
             }
         }
         string[] FilterFieldNames;
@@ -519,7 +519,7 @@ namespace GalviDex.Controls
 
             set
             {
-                this.Criteria.Add(value);
+                this.AddCriterion(value);
             }
         }
 

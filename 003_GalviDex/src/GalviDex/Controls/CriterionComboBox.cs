@@ -79,6 +79,7 @@ namespace GalviDex.Controls
             AppUserSelectionOperationsEnabled = true;
             if (DataSource != null)
             {
+                SelectedValueChanged -= CriterionComboBox_SelectedValueChanged;
                 SelectedValueChanged += CriterionComboBox_SelectedValueChanged;
                 if ((SelPropertyName ?? "").Length > 0)
                 {

@@ -59,8 +59,7 @@ namespace GalviDex.ZendaVia
         {
             get
             {
-                // Null until GetOptions sets CurrentFunctionName; Save then passes null to
-                // SelectSingleNode.
+                // Null until GetOptions sets CurrentFunctionName.
                 return CurrentFunctionName == null ? null : string.Format(OptionsNodesXPathTemplate, CurrentFunctionName, CurrentFieldName);
             }
         }
@@ -127,7 +126,8 @@ namespace GalviDex.ZendaVia
                     // Cutting Measurement option has accepted only one attribute
                     cuttingMeasurementNode.Attributes[0].Value = CuttingMeasurementOption.Value;
                 }
-                XmlNode viewsNode = xDoc.SelectSingleNode(OptionsViewXPathString);
+                // Before any GetOptions call no view is selected, and the views stay as they are.
+                XmlNode viewsNode = OptionsViewXPathString == null ? null : xDoc.SelectSingleNode(OptionsViewXPathString);
                 if (viewsNode != null)
                 {
                     // The whole content of the current view is replaced; options not in the list
@@ -135,8 +135,8 @@ namespace GalviDex.ZendaVia
                     viewsNode.InnerXml = drawingOptionsList.ToXmlString();
                 }
 
-                // The file is rewritten as ASCII with four-space indentation.
-                using (XmlTextWriter writer = new XmlTextWriter(Path.Combine(WTPath, ConfigFileName), Encoding.ASCII))
+                // The file is rewritten as UTF-8 (without byte order mark) with four-space indentation.
+                using (XmlTextWriter writer = new XmlTextWriter(Path.Combine(WTPath, ConfigFileName), new UTF8Encoding(false)))
                 {
                     writer.Formatting = Formatting.Indented;
                     writer.Indentation = 4;

@@ -73,7 +73,7 @@ namespace GalviDex.ZendaVia
 
 		private void FillFLP()
 		{
-			int cCtrl = -1;
+			int cCtrl = 0;
 			WTDataSet wtds = WTDP.OpenDataset(@"SELECT Masks.Nr, Masks.Code, Masks.Text, MasksSubPic
 																				FROM Masks INNER JOIN MasksSub
 																				ON Masks.Nr = MasksSub.MaskNr
@@ -148,10 +148,10 @@ namespace GalviDex.ZendaVia
 
 		private void MaskSelectForm_Shown(object sender, EventArgs e)
 		{
-			if (selControl > 0)
+			if (selControl > 0 && flpMasks.VerticalScroll.Visible)
 			{
 				// Scrolls so the selected row sits half a row below the top. For example, height
-				// 100 and index 3 give 100*3 - 50 = 250.
+				// 100 and index 3 give 100*3 - 50 = 250. A list that fits has nothing to scroll.
 				flpMasks.VerticalScroll.Value = (mscHeight * selControl) - (mscHeight / 2);
 				flpMasks.PerformLayout();
 			}

@@ -81,9 +81,7 @@ namespace GalviDex.ZendaVia
                     l.Add(o);
                     if (loadIntoDB)
                     {
-                        // Convert.ToInt32 throws OverflowException for IDs above the int range,
-                        // although ID is a long.
-                        _etc.ID = Convert.ToInt32(o);
+                        _etc.ID = Convert.ToInt64(o);
                         _etc.DBInsert();
                     }
                 }
