@@ -46,6 +46,82 @@ namespace GalviDex.Tests
         }
 
         [Fact]
+        public void EntitiesLoadTheirOwnRows()
+        {
+            SampleDatabase db = new SampleDatabase();
+            db.Execute("INSERT INTO OwnerPrices (Nr, PriceDate, [Currency], Description) VALUES (2, '2024-03-01 00:00:00', 'EUR', 'Spring prices')");
+            db.Execute("INSERT INTO Jobs (ID, OrderNo, Qty) VALUES (1, 'A-100', 5)");
+            WTDataProvider wtdp = db.Open();
+            CAM cam = new CAM(wtdp, 3);
+            Assert.Equal(new object[] { "OtherCAM", "/XY", true }, new object[] { cam.Name, cam.Tag, cam.Visible });
+            OwnersPricesDefinitionExt prices = new OwnersPricesDefinitionExt(wtdp, 2);
+            prices.FillData(false);
+            Assert.Equal(new object[] { "Spring prices", "EUR" }, new object[] { prices.Description, prices.Currency });
+            Job job = new Job(wtdp) { ID = 1 };
+            job.FillData(false);
+            Assert.Equal("A-100", job.OrderNo);
+            Assert.Null(job.NCFolderName);
+        }
+
+        [Fact]
+        public void InsertsGiveTheNewKeyAndADefaultName()
+        {
+            WTDataProvider wtdp = new SampleDatabase().Open();
+            long ownerNr = new Owner(wtdp, 0) { Description = "Fifth owner", OName = "Fifth" }.DBInsert();
+            Assert.Equal(5, ownerNr);
+            Assert.Equal("Fifth", wtdp.ExecuteScalar("SELECT OName FROM Owner WHERE Nr = " + ownerNr));
+            Machine machine = new Machine() { WTDP = wtdp };
+            Assert.Equal(4, machine.DBInsert());
+            Assert.Equal("New machine type 4", machine.Name);
+        }
+
+        [Fact]
+        public void EditingTheMaterialNormOfCutDataChangesItsMaterial()
+        {
+            WTDataProvider wtdp = new SampleDatabase().Open();
+            CutData10 cutData = new CutData10(wtdp, 1);
+            cutData.FillData(false);
+            cutData.MatNorm1 = "1.0504";
+            Assert.Equal("1.0504", cutData.Material.StNr);
+        }
+
+        [Fact]
+        public void CatalogUpdatesUseTheTargetDatabaseAndFreePositions()
+        {
+            WTDataProvider catalog = new SampleDatabase().Open();
+            SampleDatabase db = new SampleDatabase();
+            db.Execute("INSERT INTO Groups (ID, Nr, OwnerNr, Name1, GroupID, Pos) VALUES (65538, 2, 1, 'Drills', 65537, 1), (65539, 3, 1, 'Taps', 65537, 2)");
+            db.Execute("INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode) VALUES (6, 10, '01')");
+            db.Execute("INSERT INTO PartPics (ID, Nr, OwnerNr, Name1) VALUES (65537, 1, 1, 'Shank')");
+            WTDataProvider wtdp = db.Open();
+            Group group = (Group)new Group(catalog, 65537).GetWTDataBoundInstance(wtdp, 65538);
+            group.FillData(false);
+            Assert.Equal("Drills", group.Name1);
+            MasksSub masksSub = (MasksSub)new MasksSub(catalog, 1).GetWTDataBoundInstance(wtdp, 6);
+            masksSub.FillData(false);
+            Assert.Equal("01", masksSub.MasksSubCode);
+            PartPic partPic = (PartPic)new PartPic(catalog).GetWTDataBoundInstance(wtdp, 65537);
+            partPic.FillData(false);
+            Assert.Equal("Shank", partPic.Name1);
+            DataRow row = wtdp.OpenDataTable("SELECT * FROM Groups WHERE ID = 65539").Rows[0];
+            row["Pos"] = System.DBNull.Value;
+            group.ReplaceDataFromCatalog(row);
+            Assert.Equal(3, group.Pos);
+        }
+
+        [Fact]
+        public void LocalPathsOfAWorkstationKeepTheSharedNodeApart()
+        {
+            SampleDatabase db = new SampleDatabase();
+            db.Execute("INSERT INTO DataPaths (Nr, Pos, DPName, DataPath, WorkstationId) VALUES (1, 5, 'Local', '/ws7/', 7), " +
+                "(2, 5, 'Local', '/local/', NULL), (3, 1, 'Export', '/ws7/export/', 7), (4, 2, 'Temp', '/ws7/temp/', 7)");
+            WTDataProvider wtdp = db.OpenDefault();
+            DataPathHelper.SetupLocalPaths(7);
+            Assert.Equal(7, System.Convert.ToInt32(wtdp.ExecuteScalar("SELECT WorkstationId FROM DataPaths WHERE Nr = 1")));
+            Assert.Equal(2, System.Convert.ToInt32(wtdp.ExecuteScalar("SELECT UpNr FROM DataPaths WHERE DPName = 'LocalUserReports'")));
+        }
+
+        [Fact]
         public void InsertingAnAutonumberedEntityGivesItsKeyBack()
         {
             WTDataProvider wtdp = new SampleDatabase().Open();

@@ -72,7 +72,7 @@ namespace GalviDex.ZendaVia.WTEntities
 
 
 
-    [DBTable("Owner", KeyName = "Nr")]
+    [DBTable("OwnerPrices", KeyName = "Nr")]
     public class OwnersPricesDefinitionExt : OwnersPricesDefinition, IUpdatableFromCat
     {
         public OwnersPricesDefinitionExt(WTDataProvider _wtdp, int _activeNr)
@@ -82,7 +82,7 @@ namespace GalviDex.ZendaVia.WTEntities
 
         /// <summary>
         /// Factory used through IUpdatableFromCat; it returns the Ext type so that callers working
-        /// through the interface keep this subtype and its Owner table mapping.
+        /// through the interface keep this subtype and its OwnerPrices table mapping.
         /// </summary>
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {

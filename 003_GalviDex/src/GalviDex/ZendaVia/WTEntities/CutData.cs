@@ -192,7 +192,7 @@ namespace GalviDex.ZendaVia.WTEntities
             set
             {
                 if (Material != null)
-                    GalviDex.Base.Reflection.GetFieldOrPropertyValueByName(value, GetMatNorm1Name());
+                    Material.SetFieldOrPropertyValueByName(GetMatNorm1Name(), value);
             }
         }
         #endregion

@@ -59,12 +59,11 @@ namespace GalviDex.ZendaVia.WTEntities
             string commandText;
             string[] commandParams;
             object[] commandValues;
-            // A null workstationId does not filter on WorkstationId at all, so a row of any
-            // workstation can match.
+            // A null workstationId matches only the row that belongs to no workstation.
             if( workstationId == null )
             {
                 commandText = 
-                    "SELECT Nr FROM DataPaths WHERE DPName = @dpName";
+                    "SELECT Nr FROM DataPaths WHERE DPName = @dpName AND WorkstationId IS NULL";
                 commandParams = new[]{"@dpName"};
                 commandValues = new object[]{dpName};
             }

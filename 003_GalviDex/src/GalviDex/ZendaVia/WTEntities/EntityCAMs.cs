@@ -65,7 +65,7 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         /// <param name="_wtdp">LanriNor Data Provider instance for connecting to the data server. MUST NOT BE NULL.</param>
         /// <param name="id">«ID» value of the instance that is wanted to be loaded automatically.</param>
-        public CAM(WTDataProvider _wtdp, long id) : base(_wtdp) { ID = id; }
+        public CAM(WTDataProvider _wtdp, long id) : base(_wtdp) { ID = id; FillData(true); }
 
         public override string ToString()
         {

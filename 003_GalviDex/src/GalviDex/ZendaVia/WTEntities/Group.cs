@@ -260,7 +260,7 @@ namespace GalviDex.ZendaVia.WTEntities
         #region IUpdatableFromCat Methods
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new Group(WTDP, keyvalue);
+            return new Group(wtdp, keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
@@ -280,13 +280,12 @@ namespace GalviDex.ZendaVia.WTEntities
             UpperGroup = dr.GetFieldValueAsBool("UpperGroup");
 
             // A catalog row without a Pos keeps Pos 0 when the current Pos is 0. Otherwise Pos is
-            // set to the current maximum of the new parent's subtree, i.e. the same value as its
-            // highest sibling rather than the next free one.
+            // set to the next position after the current maximum of the new parent's subtree.
             if (dr["Pos"] == DBNull.Value)
             {
                 if (Pos != 0)
                 {
-                    Pos = GetMaxPosForSubtree(WTDP, GroupID);
+                    Pos = GetMaxPosForSubtree(WTDP, GroupID) + 1;
                 }
             }
             else

@@ -378,9 +378,7 @@ namespace GalviDex.ZendaVia.WTEntities
             }
         }
         /// <summary>
-        /// ncFolder is set only by the constructor that takes an id and by NCFolderNr; after the
-        /// parameterless constructor or the one that takes only a provider, it stays null until
-        /// NCFolderNr changes.
+        /// ncFolder is set by the constructors (an empty folder with id 0) and by NCFolderNr.
         /// </summary>
         private NCFolder ncFolder;
 
@@ -388,8 +386,6 @@ namespace GalviDex.ZendaVia.WTEntities
         {
             get
             {
-                // This has no null check, so it throws when ncFolder was never set (see the field
-                // above); the two getters below work the same way.
                 return ncFolder.Name;
             }
         }
@@ -762,6 +758,7 @@ namespace GalviDex.ZendaVia.WTEntities
         public Job()
             : base()
         {
+            ncFolder = new NCFolder(WTDP, 0);
         } // end constructor
 
         /// <summary>
@@ -770,6 +767,7 @@ namespace GalviDex.ZendaVia.WTEntities
         public Job(WTDataProvider _wtdp)
             : base(_wtdp)
         {
+            ncFolder = new NCFolder(WTDP, 0);
         } // end constructor
 
         /// <summary>
@@ -783,7 +781,7 @@ namespace GalviDex.ZendaVia.WTEntities
         {
             ID = id;
             // Start with an empty folder with id 0 so the NCFolder getters work before NCFolderNr
-            // is ever set.
+            // is ever set; the other constructors do the same.
             ncFolder = new NCFolder(WTDP, 0);
         } // end constructor
 

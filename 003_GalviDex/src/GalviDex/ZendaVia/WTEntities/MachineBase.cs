@@ -10,7 +10,7 @@ namespace GalviDex.ZendaVia.WTEntities
         private string _Rem;
 
         /// <summary>
-        /// Only the provider constructor sets this field, and GetNewName depends on it.
+        /// Both constructors set this field, and GetNewName depends on it.
         /// </summary>
         private WTLanguage wtl;
 
@@ -61,6 +61,7 @@ namespace GalviDex.ZendaVia.WTEntities
         public MachineBase()
           : base()
         {
+            this.wtl = WTLanguage.GetInstance("WTT", false);
         }
 
         public MachineBase(WTDataProvider _wtdp, long _activeNr)

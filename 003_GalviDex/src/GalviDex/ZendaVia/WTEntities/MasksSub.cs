@@ -41,11 +41,11 @@ namespace GalviDex.ZendaVia.WTEntities
 
         #region IUpdatableFromCat Members
         /// <summary>
-        /// Binds the new instance to this object's WTDP; the wtdp argument is not used.
+        /// Binds the new instance to the given wtdp.
         /// </summary>
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new MasksSub(WTDP, keyvalue); /*maskedit-getinstance*/
+            return new MasksSub(wtdp, keyvalue); /*maskedit-getinstance*/
         }
 
         public void FillDataFromCatalog(DataRow dr)

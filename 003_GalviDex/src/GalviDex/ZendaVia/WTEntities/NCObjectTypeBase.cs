@@ -379,10 +379,12 @@ namespace GalviDex.ZendaVia.WTEntities
             foreach (DataRow dr in dt.Rows)
             {
                 bmp.set_bin_data(WTDataProvider.GetFieldValueAsByteArray(dr, "FileIcon"));
-                // Each stored icon is converted to a 16x16 PNG before it is decoded into an Image.
+                // Each stored icon is converted to a 16x16 PNG before it is decoded into an Image;
+                // the list gets a copy that does not need the stream.
                 using (MemoryStream strm = new MemoryStream(bmp.get_png(16, 16, 100)))
+                using (Image png = Bitmap.FromStream(strm))
                 {
-                    Image img = Bitmap.FromStream(strm);
+                    Image img = new Bitmap(png);
                     NCOTIcons.Images.Add("NCOT"+WTDataProvider.GetFieldValueAsInt(dr, "Nr").ToString(), img);
                 }
             }

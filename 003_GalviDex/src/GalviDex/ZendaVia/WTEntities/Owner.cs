@@ -61,9 +61,9 @@ namespace GalviDex.ZendaVia.WTEntities
         {
             get
             {
-                // Computed once and cached; "" is the marker for not yet computed. Later changes
-                // to GroupsCount or ODate do not refresh the text, and if a null is ever cached it
-                // is returned as it is.
+                // Computed once and cached; "" is the marker for not yet computed. Filling the row
+                // again clears it; other later changes to GroupsCount or ODate do not refresh the
+                // text, and if a null is ever cached it is returned as it is.
                 if (_ReleaseDescription == "")
                 {
                     // Fewer than 3 groups counts as symbol-only. For example, 5 groups with an
@@ -126,29 +126,30 @@ namespace GalviDex.ZendaVia.WTEntities
                 //nothing to do here
                 //this is not an error
             }
+            _ReleaseDescription = "";
         }
 
 
         /// <summary>
-        /// Inserts a new data row into table owner for the current owner object and returns the new autonumer. For autonumber to work, tblOwner primary key
-        /// must not be autonumber type!
+        /// Inserts a new data row into table owner for the current owner object and returns the new autonumer, read back
+        /// in the insert's transaction.
         /// </summary>
         /// <returns>The new primary key value of the owner object</returns>
         public override long DBInsert(out int affected)
         {
             int NewOwner = 0;
 
-            // The transaction is started and passed to ExecuteNonQuery, but this method itself
-            // never commits it or rolls it back.
+            // The transaction is started and passed to ExecuteNonQuery; reading the new key
+            // commits it.
             DbConnection con = WTDP.GetConnection(true, false);
             DbTransaction trans = con.BeginTransaction();
 
             AssignValuesToInsertParameters();
-            affected = WTDP.ExecuteNonQuery(this.InsertCommand, con, trans, true);
+            affected = WTDP.ExecuteNonQuery(this.InsertCommand, con, trans, false);
+            NewOwner = GetLastKey(null, true, con, trans, true);
 
             WTDP.ReleaseConnection(con);
-            // NewOwner is never assigned, so this method always returns 0; the count of affected
-            // rows comes back through the out parameter.
+            // The count of affected rows comes back through the out parameter.
             return NewOwner;
         }
 

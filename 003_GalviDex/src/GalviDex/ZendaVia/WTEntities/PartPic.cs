@@ -429,8 +429,8 @@ namespace GalviDex.ZendaVia.WTEntities
 
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            // The new instance uses this object's data provider.
-            return new PartPic(this.WTDP, keyvalue);
+            // The new instance uses the given data provider.
+            return new PartPic(wtdp, keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
