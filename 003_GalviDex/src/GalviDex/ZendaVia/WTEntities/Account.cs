@@ -76,7 +76,7 @@ namespace GalviDex.ZendaVia.WTEntities
                             this.ActionTypeNr, 
                             this.AccountNrTo, 
                             this.AccountNrFrom, 
-                            string.Join(" OR ", uaClause.ToArray()))))
+                            string.Join(" OR ", uaClause.DefaultIfEmpty("(1=0)").ToArray()))))
                     {
                         return (dt2.Rows.Count != 1);
                     }
@@ -93,11 +93,11 @@ namespace GalviDex.ZendaVia.WTEntities
                 DataTable dt = WTDP.OpenDataTable("SELECT Nr, Caption FROM RoleActionAccounts WHERE Caption LIKE '" + sbaseCOmmision.Replace("'", "''") + "%' ORDER BY Caption");
                 if (dt.Rows.Count == 0) 
                     return sbaseCOmmision;
-                string sLastCaption = dt.Rows[dt.Rows.Count - 1].Field<string>("Caption");
+                string sLastCaption = dt.AsEnumerable().Select(r => r.Field<string>("Caption")).OrderBy(c => c.Length).ThenBy(c => c, StringComparer.Ordinal).Last();
                 if (sLastCaption == sbaseCOmmision) 
                     return sbaseCOmmision + " 01";
                 int n = 0;
-                string lnr = sLastCaption.Length >= 2 ? sLastCaption.Substring(sLastCaption.Length - 2) : "";
+                string lnr = sLastCaption.Substring(sbaseCOmmision.Length);
                 if (int.TryParse(lnr, out n))
                     return sbaseCOmmision + " " + ((int) (n + 1)).ToString("00");
                 DataTable dt2 = WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM RoleActionAccounts");

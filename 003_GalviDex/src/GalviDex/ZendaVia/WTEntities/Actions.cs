@@ -31,11 +31,11 @@ namespace GalviDex.ZendaVia.WTEntities
                 DataTable dt = WTDP.OpenDataTable("SELECT Caption FROM Accounts WHERE Caption LIKE '" + sbaseCOmmision.Replace("'", "''") + "%' ORDER BY Caption");
                 if (dt.Rows.Count == 0) 
                     return sbaseCOmmision;
-                string sLastCaption = dt.Rows[dt.Rows.Count - 1].Field<string>("Caption");
+                string sLastCaption = dt.AsEnumerable().Select(r => r.Field<string>("Caption")).OrderBy(c => c.Length).ThenBy(c => c, StringComparer.Ordinal).Last();
                 if (sLastCaption == sbaseCOmmision) 
                     return sbaseCOmmision + " 01";
                 int n = 0;
-                string lnr = sLastCaption.Length >= 2 ? sLastCaption.Substring(sLastCaption.Length - 2) : "";
+                string lnr = sLastCaption.Substring(sbaseCOmmision.Length);
                 if (int.TryParse(lnr, out n))
                     return sbaseCOmmision + " " + ((int) (n + 1)).ToString("00");
                 DataTable dt2 = WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Accounts");

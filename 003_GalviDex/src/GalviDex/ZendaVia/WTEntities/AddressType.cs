@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using GalviDex.Base;
 
 namespace GalviDex.ZendaVia.WTEntities
@@ -99,8 +100,8 @@ namespace GalviDex.ZendaVia.WTEntities
             wtl = WTApplication.WTLang;
             // type a General address type: create default caption .
             string newCaption = wtl.GetMsg( 187 );
-            // The rows come back ordered by Caption as text, so the last one is the alphabetically
-            // greatest, e.g. "X 09" before "X 10" but "X 9" after "X 10".
+            // The captions are taken shortest first and then in text order, so the last one carries
+            // the highest number, e.g. "X 99" before "X 100".
             try
             {
                 //Get tha highest 'Caption' filtered by the resulting  default caption.
@@ -114,17 +115,16 @@ namespace GalviDex.ZendaVia.WTEntities
 
                 // The LIKE pattern with "%" also matches captions that only begin with the default
                 // text, which is why the exact-match test follows.
-                string countedAddressCaption = dt.Rows[dt.Rows.Count - 1].Field<string>( "Caption" );
+                string countedAddressCaption = dt.AsEnumerable().Select( r => r.Field<string>( "Caption" ) ).OrderBy( c => c.Length ).ThenBy( c => c, StringComparer.Ordinal ).Last();
 
                 // Only the bare caption exists, so the numbering starts at 01.
                 if( countedAddressCaption == newCaption )
                     return newCaption + " 01";
 
                 int addressCaptionCounter;
-                // The last two characters are read as a counter: "X 07" gives "X 08". A
-                // three-digit "X 100" reads as 00 and gives "X 01".
-                if( int.TryParse( countedAddressCaption.Length >= 2 ?
-                        countedAddressCaption.Substring( countedAddressCaption.Length - 2 ) : "",
+                // The text after the default caption is read as a counter: "X 07" gives "X 08",
+                // "X 100" gives "X 101".
+                if( int.TryParse( countedAddressCaption.Substring( newCaption.Length ),
                         out addressCaptionCounter ) )
                     return newCaption + " " + (addressCaptionCounter + 1).ToString( "00" );
 
