@@ -184,14 +184,16 @@ namespace GalviDex.Tests
         /// A failing insert gives its connection back: its open transaction would lock the database.
         /// </summary>
         [Fact]
-        public void AFailingToolInsertReleasesItsConnection()
+        public void FailingInsertsReleaseTheirConnection()
         {
             SampleDatabase db = new SampleDatabase();
             db.Execute("CREATE UNIQUE INDEX ToolsDescript ON Tools (Descript)");
+            db.Execute("CREATE UNIQUE INDEX OwnerOName ON Owner (OName)");
             WTDataProvider wtdp = db.Open();
             Tool tool = new Tool(wtdp, 0) { Descript = "End mill D10 in shrink chuck" };
             Assert.Throws<WTDataBoundException>(() => tool.DBInsert());
             Assert.Throws<WTDataBoundException>(() => tool.DBInsert(true));
+            Assert.ThrowsAny<Exception>(() => new Owner(wtdp, 0) { OName = "Kessler" }.DBInsert());
             Assert.Equal(1, wtdp.ExecuteNonQuery("UPDATE Tools SET Descript = 'End mill D10' WHERE Nr = 1"));
         }
 

@@ -144,11 +144,17 @@ namespace GalviDex.ZendaVia.WTEntities
             DbConnection con = WTDP.GetConnection(true, false);
             DbTransaction trans = con.BeginTransaction();
 
-            AssignValuesToInsertParameters();
-            affected = WTDP.ExecuteNonQuery(this.InsertCommand, con, trans, false);
-            NewOwner = GetLastKey(null, true, con, trans, true);
-
-            WTDP.ReleaseConnection(con);
+            try
+            {
+                AssignValuesToInsertParameters();
+                affected = WTDP.ExecuteNonQuery(this.InsertCommand, con, trans, false);
+                NewOwner = GetLastKey(null, true, con, trans, true);
+            }
+            finally
+            {
+                // Releasing the connection also rolls back a transaction that was not committed.
+                WTDP.ReleaseConnection(con);
+            }
             // The count of affected rows comes back through the out parameter.
             return NewOwner;
         }
