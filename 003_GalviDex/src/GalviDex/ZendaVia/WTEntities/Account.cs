@@ -76,7 +76,7 @@ namespace GalviDex.ZendaVia.WTEntities
                             this.ActionTypeNr, 
                             this.AccountNrTo, 
                             this.AccountNrFrom, 
-                            string.Join(" OR ", uaClause.DefaultIfEmpty("(1=0)").ToArray()))))
+                            string.Join(" OR ", uaClause.ToArray()))))
                     {
                         return (dt2.Rows.Count != 1);
                     }

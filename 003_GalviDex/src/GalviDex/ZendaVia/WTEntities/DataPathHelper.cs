@@ -128,11 +128,11 @@ namespace GalviDex.ZendaVia.WTEntities
                         System.IO.File.Copy(fromPath, toPath);
                 }
             }
-            catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.UnauthorizedAccessException)
+            catch (System.IO.IOException)
             {
-                // Any IOException, including a missing template, and a denied access are replaced by
-                // a localised message listing the files to copy by hand; the original exception is
-                // not kept as inner exception.
+                // Any IOException, including a missing template, is replaced by a localised
+                // message listing the files to copy by hand; the original exception is not kept as
+                // inner exception.
                 throw new System.IO.IOException(string.Format(WTLanguage.GetInstance("OBRETIX").GetMsgSafe(328, "The directory \n{0}\n isn't writeable and some configuration files are missing. Please copy following files manually from the LanriNor installation directory:\n{1}")
                       , System.IO.Path.Combine(WTDataPaths.FileServerPath, "Conf"), string.Join(System.Environment.NewLine, filenames)));
             }
