@@ -1,5 +1,5 @@
 // Stands in for the CAM system's own operation API: the other half of the partial class OpSettings
-// (001_Dorriria/src/Database/Interop/OpSettings.cpp.cs), whose setters call SetOperationFlag unqualified.
+// (001_Dorriria/src/Database/Interop/OpSettings.cs), whose setters call SetOperationFlag unqualified.
 // A partial class cannot span assemblies, so this file is compiled into 001_Dorriria/Dorriria.csproj, not DorririaApi.csproj.
 using System.Collections.Generic;
 
