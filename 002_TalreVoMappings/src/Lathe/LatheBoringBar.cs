@@ -90,42 +90,42 @@ public class LatheBoringBar : LatheGeneralTurning
         // holder accepts.
         void SetC(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('F');
+            holder.AnsiShapeCode = 'F';
             holder.InsertShapes = "TC";
         }
         void SetG(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('K');
+            holder.AnsiShapeCode = 'K';
             holder.InsertShapes = "CSABL";
         }
         void SetH(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('Q');
+            holder.AnsiShapeCode = 'Q';
             holder.InsertShapes = "DVK";
         }
         void SetD(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('P');
+            holder.AnsiShapeCode = 'P';
             holder.InsertShapes = "D";
         }
         void SetL(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('L');
+            holder.AnsiShapeCode = 'L';
             holder.InsertShapes = "TCDVKWE";
         }
         void SetT(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('U');
+            holder.AnsiShapeCode = 'U';
             holder.InsertShapes = "TDV";
         }
         void SetX(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('X');
+            holder.AnsiShapeCode = 'X';
             holder.InsertShapes = "DK";
         }
         void SetP(ref TlHolderLatheBoring holder)
         {
-            holder.AnsiShapeCode = Convert.ToChar('G');
+            holder.AnsiShapeCode = 'G';
             holder.InsertShapes = "RHOP";
         }
     }

@@ -1,5 +1,4 @@
 using Cnc.Tool.Interop;
-using System;
 using WTToolbox.Data;
 
 namespace TalreVo.Mappings.Lathe;
@@ -32,19 +31,17 @@ public class LatheDrill : MCToolLatheBase<TlHolderLatheDrill, TlInsertLatheDrill
             HeadLength = 0,
             RoundShank = exchangeBundle.IsShankRound
         };
-        TlHolderLatheDrill holderLatheDrill = Holder;
-        double wholeInfluence = GetWholeInfluence(false);
         // The head length is the difference between the two influence lengths, for example 120 -
         // 100 = 20.
-        holderLatheDrill.HeadLength = Length - wholeInfluence;
-        return holderLatheDrill;
+        Holder.HeadLength = Length - GetWholeInfluence(false);
+        return Holder;
     }
     protected override TlInsertLatheDrill CreateTlInsert()
     {
         var insert = new TlInsertLatheDrill
         {
             DrillType = 1,
-            AnsiShapeCode = Convert.ToChar(67),
+            AnsiShapeCode = 'C',
             Name = toolData.PartNG.Descript,
             IsMetric = isMetric,
             Length = toolData.PartNG.Length,

@@ -1,5 +1,4 @@
 using Cnc.Tool.Interop;
-using System;
 using WTToolbox.Data;
 
 namespace TalreVo.Mappings.Lathe;
@@ -21,7 +20,7 @@ public class LatheEndMillDrill : LatheDrill
         var insert = base.CreateTlInsert();
         // The end mill uses shape code 'E' instead of 'C', drill type 5, and the corner radius
         // from CRadius.
-        insert.AnsiShapeCode = Convert.ToChar(69);
+        insert.AnsiShapeCode = 'E';
         insert.DrillType = 5;
         insert.CornerRadius = toolData.PartNG.CRadius;
         return insert;

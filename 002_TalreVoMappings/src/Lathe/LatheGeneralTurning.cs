@@ -56,27 +56,27 @@ namespace TalreVo.Mappings.Lathe
                         // than 80, 90, 60, 55 or 35 throws.
                         if (toolData.PartCut.CArc == 80)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('M');
+                            holder.AnsiShapeCode = 'M';
                             holder.InsertShapes = "C";
                         }
                         else if (toolData.PartCut.CArc == 90)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('D');
+                            holder.AnsiShapeCode = 'D';
                             holder.InsertShapes = "TS";
                         }
                         else if (toolData.PartCut.CArc == 60)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('E');
+                            holder.AnsiShapeCode = 'E';
                             holder.InsertShapes = "T";
                         }
                         else if (toolData.PartCut.CArc == 55)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('N');
+                            holder.AnsiShapeCode = 'N';
                             holder.InsertShapes = "DK";
                         }
                         else if (toolData.PartCut.CArc == 35)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('V');
+                            holder.AnsiShapeCode = 'V';
                             holder.InsertShapes = "V";
                         }
                         else throw new Exception($"{ToUseSubMask(toolData.PartNG)}insert({toolData.PartCut.Descript})`s angle ({toolData.PartCut.CArc}) is not supported in DorriRia.");
@@ -93,12 +93,12 @@ namespace TalreVo.Mappings.Lathe
                             // Width within 0.5 of the shank width picks 'C'; wider picks 'F'.
                             if (holder.Width - holder.ShankWidth < 0.5)
                             {
-                                holder.AnsiShapeCode = Convert.ToChar('C');
+                                holder.AnsiShapeCode = 'C';
                                 holder.InsertShapes = "T";
                             }
                             else
                             {
-                                holder.AnsiShapeCode = Convert.ToChar('F');
+                                holder.AnsiShapeCode = 'F';
                                 holder.InsertShapes = "CTM";
                             }
                         }
@@ -108,13 +108,13 @@ namespace TalreVo.Mappings.Lathe
                             // any other angle picks 'G' with that difference as the end angle.
                             if (90 - toolData.PartCut.CArc == 30)
                             {
-                                holder.AnsiShapeCode = Convert.ToChar('W');
+                                holder.AnsiShapeCode = 'W';
                                 holder.InsertShapes = "T";
                             }
                             else
                             {
                                 holder.EndCuttingEdgeAngle = 90 - toolData.PartCut.CArc;
-                                holder.AnsiShapeCode = Convert.ToChar('G');
+                                holder.AnsiShapeCode = 'G';
                                 holder.InsertShapes = "CTRM";
                             }
                         }
@@ -142,37 +142,37 @@ namespace TalreVo.Mappings.Lathe
                         // 'U'; 93 gives -3 for 'J'.
                         if (cMainArc == 15)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('K');
+                            holder.AnsiShapeCode = 'K';
                             holder.InsertShapes = "CS";
                         }
                         else if (cMainArc == 5)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('Y');
+                            holder.AnsiShapeCode = 'Y';
                             holder.InsertShapes = "CS";
                         }
                         else if (cMainArc == 3)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('U');
+                            holder.AnsiShapeCode = 'U';
                             holder.InsertShapes = "DV";
                         }
                         else if (cFreeArc == -5)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('L');
+                            holder.AnsiShapeCode = 'L';
                             holder.InsertShapes = "TCDVABKW";
                         }
                         else if (cMainArc == -3)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('J');
+                            holder.AnsiShapeCode = 'J';
                             holder.InsertShapes = "TDV";
                         }
                         else if (holder.EndCuttingEdgeAngle == 17.5)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('Q');
+                            holder.AnsiShapeCode = 'Q';
                             holder.InsertShapes = "DK";
                         }
                         else if (holder.EndCuttingEdgeAngle == 15)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('R');
+                            holder.AnsiShapeCode = 'R';
                             holder.InsertShapes = "TCES";
                         }
                         else throw new Exception($"{ToUseSubMask(toolData.PartNG)}holder`s CMainArc({toolData.PartNG.CMainArc})[should be 75 or 85 or 87 or 93] or CFreeArc({toolData.PartNG.CFreeArc})[should be 95] or EndCuttingEdgeAngle({holder.EndCuttingEdgeAngle})[should be 17.5 or 15].");
@@ -186,12 +186,12 @@ namespace TalreVo.Mappings.Lathe
                         var insertArc = 90 - toolData.PartNG.CArc / 2;
                         if (insertArc == 30)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('T');
+                            holder.AnsiShapeCode = 'T';
                             holder.InsertShapes = "T";
                         }
                         else if (insertArc == 45)
                         {
-                            holder.AnsiShapeCode = Convert.ToChar('S');
+                            holder.AnsiShapeCode = 'S';
                             holder.InsertShapes = "S";
                         }
                         else throw new Exception($"{ToUseSubMask(toolData.PartNG)}part({toolData.PartNG.Descript})`s CArc({toolData.PartNG.CArc}) should be 120 or 90.");
@@ -202,7 +202,7 @@ namespace TalreVo.Mappings.Lathe
                         holder.HeadWidth = toolData.PartNG.NeckDia;
                         // Sub-mask 138 also adds the insert corner radius to the width.
                         holder.Width = GetAjustXInfluence(toolData.PartNG) + toolData.PartNG.MatchSize1 / 2 + toolData.PartCut.CRadius;
-                        holder.AnsiShapeCode = Convert.ToChar('T');
+                        holder.AnsiShapeCode = 'T';
                         holder.InsertShapes = "T";
                         break;
                     case 139:
@@ -210,7 +210,7 @@ namespace TalreVo.Mappings.Lathe
                         holder.HeadLength = toolData.PartNG.UseLength;
                         holder.Width = toolData.PartNG.DMNose;
                         holder.EndCuttingEdgeAngle = 180 - toolData.PartNG.CMainArc - toolData.PartNG.CArc;
-                        holder.AnsiShapeCode = Convert.ToChar('G');
+                        holder.AnsiShapeCode = 'G';
                         holder.InsertShapes = "CTRM";
                         break;
                     case 141:
@@ -218,7 +218,7 @@ namespace TalreVo.Mappings.Lathe
                         holder.HeadWidth = toolData.PartNG.NeckDia;
                         // Lower-case 'b' is used as given; sub-mask 141 sets no end cutting edge
                         // angle.
-                        holder.AnsiShapeCode = Convert.ToChar('b');
+                        holder.AnsiShapeCode = 'b';
                         holder.InsertShapes = "RLPHO";
                         break;
                     default: ThrowMaskNotMappedException(toolData.PartNG); break;
@@ -254,7 +254,7 @@ namespace TalreVo.Mappings.Lathe
                 IsMetric = isMetric,
                 Name = toolData.PartCut.Descript,
                 AnsiShapeCode = GetInsertAnsiShapeCode(toolData.PartCut),
-                AnsiCrossSectionCode = Convert.ToChar('G'),
+                AnsiCrossSectionCode = 'G',
                 ICDiameter = ICDiameter,
                 Length = Length,
                 Width = Width,
@@ -265,8 +265,8 @@ namespace TalreVo.Mappings.Lathe
             return insert;
         }
 
-        private bool InsertTypeABKL => insert.AnsiShapeCode == Convert.ToChar('A') || insert.AnsiShapeCode == Convert.ToChar('B') || insert.AnsiShapeCode == Convert.ToChar('K') || insert.AnsiShapeCode == Convert.ToChar('L');
-        private bool InsertTypeR => insert.AnsiShapeCode == Convert.ToChar('R');
+        private bool InsertTypeABKL => insert.AnsiShapeCode == 'A' || insert.AnsiShapeCode == 'B' || insert.AnsiShapeCode == 'K' || insert.AnsiShapeCode == 'L';
+        private bool InsertTypeR => insert.AnsiShapeCode == 'R';
         /// <summary>
         /// Adds the size indices after the base data, using the metric or inch list from the
         /// insert's IsMetric.

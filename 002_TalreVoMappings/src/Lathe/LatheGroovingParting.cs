@@ -1,5 +1,4 @@
 using Cnc.Tool.Interop;
-using System;
 
 namespace TalreVo.Mappings.Lathe
 {
@@ -42,14 +41,14 @@ namespace TalreVo.Mappings.Lathe
                         // These sub-masks take the width from toolData instead of the holder shank
                         // size.
                         holder.Width = toolData.Width;
-                        holder.AnsiShapeCode = Convert.ToChar('F');
+                        holder.AnsiShapeCode = 'F';
                         break;
                     case 152:
                         holder.HeadLength = toolData.PartNG.ZNose;
                         // No X offset picks 'S'; any offset picks 'O'.
                         if (GetAjustXInfluence(toolData.PartNG) == 0)
-                            holder.AnsiShapeCode = Convert.ToChar('S');
-                        else holder.AnsiShapeCode = Convert.ToChar('O');
+                            holder.AnsiShapeCode = 'S';
+                        else holder.AnsiShapeCode = 'O';
                         break;
                     default: ThrowMaskNotMappedException(toolData.PartNG); break;
                 }
@@ -78,9 +77,9 @@ namespace TalreVo.Mappings.Lathe
                 switch (subMask)
                 {
                     // Only sub-masks 119, 121 and 125 map to an insert code; others throw.
-                    case 119: insert.AnsiShapeCode = Convert.ToChar('n'); break;
-                    case 121: insert.AnsiShapeCode = Convert.ToChar('r'); break;
-                    case 125: insert.AnsiShapeCode = Convert.ToChar('p'); break;
+                    case 119: insert.AnsiShapeCode = 'n'; break;
+                    case 121: insert.AnsiShapeCode = 'r'; break;
+                    case 125: insert.AnsiShapeCode = 'p'; break;
                     default: ThrowMaskNotMappedException(toolData.PartCut); break;
                 }
             }

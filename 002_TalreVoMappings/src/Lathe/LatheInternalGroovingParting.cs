@@ -1,5 +1,4 @@
 using Cnc.Tool.Interop;
-using System;
 
 namespace TalreVo.Mappings.Lathe
 {
@@ -24,7 +23,7 @@ namespace TalreVo.Mappings.Lathe
                 {
                     case 144:
                     case 146:
-                        holder.AnsiShapeCode = Convert.ToChar('I');
+                        holder.AnsiShapeCode = 'I';
                         break;
                     default: ThrowMaskNotMappedException(toolData.PartNG); break;
                 }

@@ -1,5 +1,4 @@
 using Cnc.Tool.Interop;
-using System;
 
 namespace TalreVo.Mappings.Lathe
 {
@@ -23,7 +22,7 @@ namespace TalreVo.Mappings.Lathe
         protected override TlInsertLatheDrill CreateTlInsert()
         {
             var insert = base.CreateTlInsert();
-            insert.AnsiShapeCode = Convert.ToChar('L');
+            insert.AnsiShapeCode = 'L';
             insert.DrillType = 8;
             // Pitch is taken from the holder CWidth when ImportPitchValueFromComponent is set,
             // otherwise from toolData.p.

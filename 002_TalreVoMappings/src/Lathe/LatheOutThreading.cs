@@ -17,7 +17,7 @@ namespace TalreVo.Mappings.Lathe
     /// </summary>
     public class LatheOutThreading : MCToolLatheBase<TlHolderLatheThreading, TlInsertThreading>
     {
-        public override MCToolType MCToolType => MCToolType.Tlaw102oustwact;
+        public override MCToolType MCToolType => MCToolType.Lathe_OutThreading;
 
         public override string StyleId => "102";
 
@@ -54,7 +54,7 @@ namespace TalreVo.Mappings.Lathe
                             // throws, and the message names the selected outline.
                             if (toolData.PartNG.CMainArc == 0)
                             {
-                                holder.AnsiShapeCode = Convert.ToChar(99);  // c
+                                holder.AnsiShapeCode = 'c';
                                 holder.InsertShapes = "cf";
                             }
                             else
@@ -70,12 +70,12 @@ namespace TalreVo.Mappings.Lathe
                             // The chamfer height is half of HeadLength, which here is still
                             // UseLength because it is not reassigned for this sub-mask.
                             holder.ChamferHeight = holder.HeadLength / 2;
-                            holder.AnsiShapeCode = Convert.ToChar(102);  // f
+                            holder.AnsiShapeCode = 'f';
                             holder.InsertShapes = "cf";
                             break;
                         case 144:
                         case 146:
-                            holder.AnsiShapeCode = Convert.ToChar(73);  // I
+                            holder.AnsiShapeCode = 'I';
                             holder.InsertShapes = "l";
                             // As with 151, the head width adds half the shank size to the X
                             // influence.
@@ -124,7 +124,7 @@ namespace TalreVo.Mappings.Lathe
                             // branch.
                             if ("UN/NPT 60 deg.".Equals(toolData.PartCut.DINNorm, StringComparison.OrdinalIgnoreCase))
                             {
-                                insert.AnsiShapeCode = Convert.ToChar(67); // C
+                                insert.AnsiShapeCode = 'C';
                                 insert.ThreadType = 1;
                             }
                             else if ("Acme".Equals(toolData.PartCut.DINNorm, StringComparison.OrdinalIgnoreCase))
@@ -132,18 +132,18 @@ namespace TalreVo.Mappings.Lathe
                                 // For Acme forms the corner radius comes from CWidth and replaces
                                 // the CRadius set above.
                                 insert.CornerRadius = toolData.PartCut.CWidth;
-                                insert.AnsiShapeCode = Convert.ToChar(73); // I
+                                insert.AnsiShapeCode = 'I';
                                 insert.ThreadType = 5;
                             }
                             else if ("Acme Stub".Equals(toolData.PartCut.DINNorm, StringComparison.OrdinalIgnoreCase))
                             {
                                 insert.CornerRadius = toolData.PartCut.CWidth;
-                                insert.AnsiShapeCode = Convert.ToChar(65); // A
+                                insert.AnsiShapeCode = 'A';
                                 insert.ThreadType = 6;
                             }
                             else
                             {
-                                insert.AnsiShapeCode = Convert.ToChar(70); // F
+                                insert.AnsiShapeCode = 'F';
                                 insert.ThreadType = 3;
                             }
                             break;

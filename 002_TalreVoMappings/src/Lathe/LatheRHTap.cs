@@ -1,11 +1,10 @@
-using System;
 using Cnc.Tool.Interop;
 
 namespace TalreVo.Mappings.Lathe
 {
     public class LatheRHTap : LatheDrill
     {
-        public override MCToolType MCToolType => MCToolType.Tlaw57LatheRHTap;
+        public override MCToolType MCToolType => MCToolType.Lathe_RHTap;
 
         public override string StyleId => "57";
 
@@ -22,7 +21,7 @@ namespace TalreVo.Mappings.Lathe
         {
             var insert = base.CreateTlInsert();
 
-            insert.AnsiShapeCode = Convert.ToChar(84); // T
+            insert.AnsiShapeCode = 'T';
             insert.DrillType = 7;
             // The tap pitch comes from PartNG.CWidth when the component pitch is imported,
             // otherwise from the assembly pitch p.

@@ -1,11 +1,10 @@
-using System;
 using Cnc.Tool.Interop;
 
 namespace TalreVo.Mappings.Lathe
 {
     public class LatheReamerDrill : LatheDrill
     {
-        public override MCToolType MCToolType => MCToolType.Tlaw56LatheReamDrill;
+        public override MCToolType MCToolType => MCToolType.Lathe_ReamerDrill;
 
         public override string StyleId => "56";
 
@@ -24,7 +23,7 @@ namespace TalreVo.Mappings.Lathe
 
             // Only the shape code, drill type and chamfer are changed; everything else keeps the
             // LatheDrill values.
-            insert.AnsiShapeCode = Convert.ToChar(82); // R
+            insert.AnsiShapeCode = 'R';
             insert.DrillType = 6;
             insert.ChamferHeight = toolData.PartNG.ZNose;
 

@@ -40,7 +40,7 @@ namespace TalreVo.Mappings.Mill
             if (toolData.MaskNr is 5 or 6)
                 ChamferMillTool.TipDiameter = TipDiameter;
             else if (toolData.MaskNr == 4 && toolData.PartNG.CFreeArc != 0.0 && toolData.PartNG.CMainArc != 0.0)
-                ChamferMillTool.TipDiameter = 2.0 * (toolData.PartNG.DMC / 2.0 - toolData.PartNG.CLength / 2.0 * Math.Tan((90.0 - toolData.PartNG.CMainArc) / 57.29577951308232));
+                ChamferMillTool.TipDiameter = 2.0 * (toolData.PartNG.DMC / 2.0 - toolData.PartNG.CLength / 2.0 * Math.Tan((90.0 - toolData.PartNG.CMainArc) / (180.0 / Math.PI)));
             else
                 ChamferMillTool.TipDiameter = toolData.PartNG.DMC;
             if (toolData.MaskNr == 4 && toolData.PartNG.CFreeArc != 0.0 && toolData.PartNG.CMainArc != 0.0 || toolData.MaskNr is 5 or 6)

@@ -45,7 +45,7 @@ namespace TalreVo.Mappings.Mill
                 {
                     // Shoulder must cover the taper flank; example tip 60, overall 40, taper 45
                     // gives 10.
-                    var dMLenCalc = (TipDiameter - OverallDiameter) / 2 / Math.Tan(TaperAngle * 0.017453292519943295);
+                    var dMLenCalc = (TipDiameter - OverallDiameter) / 2 / Math.Tan(TaperAngle * (Math.PI / 180.0));
                     if (shoulderLength < dMLenCalc)
                         return dMLenCalc;
                 }

@@ -673,8 +673,7 @@ namespace TalreVo.Mappings.Mill
 
             // Sense values other than 1 to 3 leave SpindleDir at whatever the entity already
             // holds.
-            int rs = toolData.Sense;
-            switch (rs)
+            switch (toolData.Sense)
             {
                 case 1:
                     MCToolEntity.SpindleDir = TlSpindleDir.SPINDLE_DIR_CW;
@@ -821,20 +820,19 @@ namespace TalreVo.Mappings.Mill
         /// <returns>Instance of TlCoolant the Dorriria dialect to identify coolant modes.</returns>
         private TlCoolant GetMCCoolant(int? coolant)
         {
-            var ifNull = new TlCoolant();
-            ifNull.SetID(Guid.NewGuid());
+            var cool = new TlCoolant();
+            cool.SetID(Guid.NewGuid());
 
-            DorririaCoolant mill;
+            DorririaCoolant mcCoolant;
             // A code missing from the configured table, or a null code, falls back to AllIgnore,
             // which leaves every state at IGNORE.
-            if (!bundles.CfgCoolantCodes.TryGetValue(coolant ?? 0, out mill))
-                mill = DorririaCoolant.AllIgnore;
+            if (!bundles.CfgCoolantCodes.TryGetValue(coolant ?? 0, out mcCoolant))
+                mcCoolant = DorririaCoolant.AllIgnore;
 
-            TlCoolant cool = ifNull;
             // Everything is reset to IGNORE first, so each case below only needs to switch on its
             // one channel.
             cool.ToolState = cool.MistState = cool.FloodState = cool.Custom1State = cool.Custom2State = cool.Custom3State = cool.Custom4State = cool.Custom5State = cool.Custom6State = cool.Custom7State = CustomCoolantState.COOLANT_REQUEST_IGNORE;
-            switch (mill)
+            switch (mcCoolant)
             {
                 case DorririaCoolant.AllOff:
                     cool.ToolState = cool.MistState = cool.FloodState = cool.Custom1State = cool.Custom2State = cool.Custom3State = cool.Custom4State = cool.Custom5State = cool.Custom6State = cool.Custom7State = CustomCoolantState.COOLANT_REQUEST_OFF;
