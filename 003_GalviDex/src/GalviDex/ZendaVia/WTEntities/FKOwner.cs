@@ -71,9 +71,9 @@ namespace GalviDex.ZendaVia.WTEntities
 
         public override void FillDataFromWTDataSet(DataRow dr)
         {
-            ID = WTDataProvider.GetFieldValueAsInt(dr, "ID"); /*matchcodeedit-filldata-key*/
-            Nr = WTDataProvider.GetFieldValueAsInt(dr, "Nr"); /*matchcodeedit-filldata-key*/
-            OwnerNr = WTDataProvider.GetFieldValueAsShort(dr, "OwnerNr"); /*matchcodeedit-filldata-nr*/
+            ID = WTDataProvider.GetFieldValueAsInt(dr, "ID");
+            Nr = WTDataProvider.GetFieldValueAsInt(dr, "Nr");
+            OwnerNr = WTDataProvider.GetFieldValueAsShort(dr, "OwnerNr");
             // OName is only present when the query joins Owner; a missing column raises
             // ArgumentException and leaves OName as it was.
             try

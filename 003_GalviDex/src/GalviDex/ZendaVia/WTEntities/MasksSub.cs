@@ -9,10 +9,10 @@ namespace GalviDex.ZendaVia.WTEntities
     /// Nr is the key and is autonumbered by the database, so callers normally leave it unset on
     /// insert.
     /// </summary>
-    [DBTable("MasksSub", KeyName="Nr"/*maskedit-dbtable-name*/)]
+    [DBTable("MasksSub", KeyName="Nr")]
     public class MasksSub : WTDataBoundWithNumNoAutoKey, IUpdatableFromCat
     {
-        [DBFieldShort(Autonumber=true)] public short Nr /*maskedit-dbfield-nr*/ { get; set; }
+        [DBFieldShort(Autonumber=true)] public short Nr { get; set; }
         [DBFieldShort(DefaultValue=null)] public short? MaskNr { get; set; }
         [DBFieldString(DefaultValue=null)] public string MasksSubCode { get; set; }
         [DBFieldBLOB(DefaultValue=null)] public byte[] MasksSubPic { get; set; }
@@ -35,7 +35,7 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         public override void FillDataFromWTDataSet(DataRow dr)
         {
-            Nr = WTDataProvider.GetFieldValueAsShort(dr, "Nr"); /*maskedit-filldata-key*/
+            Nr = WTDataProvider.GetFieldValueAsShort(dr, "Nr");
             ReplaceDataFromCatalog(dr);
         }
 
@@ -45,7 +45,7 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new MasksSub(wtdp, keyvalue); /*maskedit-getinstance*/
+            return new MasksSub(wtdp, keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
@@ -59,9 +59,9 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         public void ReplaceDataFromCatalog(DataRow dr)
         {
-            MaskNr = WTDataProvider.GetFieldValueAsShort(dr, "MaskNr"); /*maskedit-filldata-other-cat*/
-            MasksSubCode = WTDataProvider.GetFieldValueAsString(dr, "MasksSubCode"); /*maskedit-filldata-other-cat*/
-            MasksSubPic = WTDataProvider.GetFieldValueAsByteArray(dr, "MasksSubPic"); /*maskedit-filldata-other-cat*/
+            MaskNr = WTDataProvider.GetFieldValueAsShort(dr, "MaskNr");
+            MasksSubCode = WTDataProvider.GetFieldValueAsString(dr, "MasksSubCode");
+            MasksSubPic = WTDataProvider.GetFieldValueAsByteArray(dr, "MasksSubPic");
         }
         #endregion IUpdatableFromCat Members
     }

@@ -55,8 +55,8 @@ namespace GalviDex.ZendaVia.WTEntities
         public override void FillDataFromWTDataSet(DataRow dr)
         {
             base.FillDataFromWTDataSet(dr);
-            Code = WTDataProvider.GetFieldValueAsString(dr, "Code"); /*matchcodeedit-filldata-default*/
-            Text = WTDataProvider.GetFieldValueAsString(dr, "Text"); /*matchcodeedit-filldata-default*/
+            Code = WTDataProvider.GetFieldValueAsString(dr, "Code");
+            Text = WTDataProvider.GetFieldValueAsString(dr, "Text");
             // Needs owner to be loadable; with no WTDP, owner is null and this throws.
             OName = owner.OName;           
         }
@@ -99,7 +99,7 @@ namespace GalviDex.ZendaVia.WTEntities
         #region IUpdatableFromCat Members
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new MatchCode(wtdp, keyvalue); /*matchcodeedit-getinstance*/
+            return new MatchCode(wtdp, keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
@@ -112,8 +112,8 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         public void ReplaceDataFromCatalog(DataRow dr)
         {
-            Code = WTDataProvider.GetFieldValueAsString(dr, "Code"); /*matchcodeedit-filldata-other-cat*/
-            Text = WTDataProvider.GetFieldValueAsString(dr, "Text"); /*matchcodeedit-filldata-other-cat*/
+            Code = WTDataProvider.GetFieldValueAsString(dr, "Code");
+            Text = WTDataProvider.GetFieldValueAsString(dr, "Text");
         }
         #endregion IUpdatableFromCat Members
 

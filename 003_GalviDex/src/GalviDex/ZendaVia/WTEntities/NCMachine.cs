@@ -9,7 +9,7 @@ namespace GalviDex.ZendaVia.WTEntities
     /// <summary>
     /// Nr is autonumbered, so a new machine's Nr is known only after insert.
     /// </summary>
-    [DBTable("NCMachines", KeyName="Nr"/*ncmachineedit-dbtable-nr*/)]
+    [DBTable("NCMachines", KeyName="Nr")]
     public class NCMachine : WTEntity
     {
         private string _Name;
@@ -126,7 +126,7 @@ namespace GalviDex.ZendaVia.WTEntities
             // Renames only if the insert wrote a row and the user did not supply a name.
             if (affected > 0 && generateNameIfEmpty && Name == generatedName)
             {
-                Name = WTLanguage.GetInstance("NC", false).GetMsg(32/*ncmachineedit-name-new*/) + Nr;                
+                Name = WTLanguage.GetInstance("NC", false).GetMsg(32) + Nr;                
                 DBUpdate();
             }
             return Nr;

@@ -13,9 +13,9 @@ namespace GalviDex.ZendaVia.WTEntities
     [DBTable("NCMachineEditors")]
     public class NCMachineEditors : WTEntity
     {
-        [DBFieldInt] public int NCMachineNr /*ncmachineeditor-dbfield-last*/ { get; set; }
-        [DBFieldInt] public int NCObjectTypeNr /*ncmachineeditor-dbfield-first*/ { get; set; }
-        [DBFieldBLOB(DefaultValue=null)] public byte[] EditorSettings /*ncmachineeditor-dbfield-other*/ { get; set; }
+        [DBFieldInt] public int NCMachineNr { get; set; }
+        [DBFieldInt] public int NCObjectTypeNr { get; set; }
+        [DBFieldBLOB(DefaultValue=null)] public byte[] EditorSettings { get; set; }
         
 
         public NCMachineEditors(WTDataProvider wtdp, int ncMachineNr, int ncObjectTypeNr) : base (wtdp) { NCMachineNr = ncMachineNr; NCObjectTypeNr = ncObjectTypeNr; }
@@ -26,8 +26,8 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         protected override void AssignValuesToSelectParameters()
         {
-            AssignValueToCommandParameter(SelectCommand, "NCMachineNr", null/*ncmachineeditor-assignvalues-select-last*/);
-            AssignValueToCommandParameter(SelectCommand, "NCObjectTypeNr", null/*ncmachineeditor-assignvalues-select-first*/);
+            AssignValueToCommandParameter(SelectCommand, "NCMachineNr", null);
+            AssignValueToCommandParameter(SelectCommand, "NCObjectTypeNr", null);
         }
 
         protected override void AssignValuesToInsertParameters()

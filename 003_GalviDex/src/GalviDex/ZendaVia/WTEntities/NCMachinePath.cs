@@ -9,7 +9,7 @@ namespace GalviDex.ZendaVia.WTEntities
     /// <summary>
     /// Path settings for one machine and object type, looked up by that pair.
     /// </summary>
-    [DBTable("NCMachinePath", KeyName="Nr"/*ncmachinepathedit-dbtable-nr*/)]
+    [DBTable("NCMachinePath", KeyName="Nr")]
     public class NCMachinePath : WTEntity
     {
         private string _FilePath;
@@ -17,9 +17,9 @@ namespace GalviDex.ZendaVia.WTEntities
         private string _TemplateName;
 
 
-        [DBFieldInt] /*ncmachinepathedit-first-last*/
+        [DBFieldInt]
         public int NCMachineNr { get; set; }
-        [DBFieldInt] /*ncmachinepathedit-first-nr*/
+        [DBFieldInt]
         public int NCObjectTypeNr { get; set; }
 
 
