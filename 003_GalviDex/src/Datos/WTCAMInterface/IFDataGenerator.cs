@@ -120,7 +120,7 @@ namespace Datos.WTCAMInterface
 
 		private void wtDpGetField(string fieldName, ref object Variable)
 		{
-			Variable = (object)(this.ToolsTable.Rows[0][fieldName] == DBNull.Value ? null : this.ToolsTable.Rows[0][fieldName]);
+			Variable = this.ToolsTable.Rows[0][fieldName] == DBNull.Value ? null : this.ToolsTable.Rows[0][fieldName];
 		}
 		private void wtDpGetField(string fieldName, ref DateTime Variable)
 		{

@@ -109,7 +109,7 @@ namespace Datos.WTDorririaInterface
             public double feed { get { return (Tools.cutData == null || Tools.cutData.Count <= 0) ? 0 : Tools.cutData[0].F; } }
             public double plunge { get { return (Tools.cutData == null || Tools.cutData.Count <= 0) ? 0 : Tools.cutData[0].F / 2; } }
             public double retract { get { return 0; } }
-            public double rpm { get { return (Tools.cutData == null || Tools.cutData.Count <= 0) ? 0 : (double)Tools.cutData[0].S; } }
+            public double rpm { get { return (Tools.cutData == null || Tools.cutData.Count <= 0) ? 0 : Tools.cutData[0].S; } }
             public int coolant { get { return Tools.Coolent ? 3 : 1; } }            
             public int n_flutes { get { return Tools.Teeth; } }
             /// <summary>

@@ -35,7 +35,7 @@ namespace GalviDex.Controls
             if (this.AppUserSelectionOperationsEnabled && !string.IsNullOrEmpty(this.SelPropertyName))
             {
                 log.Debug("Saving AppUserSelection value: {0}={1}", this.SelPropertyName, this.Checked);
-                GalviDex.Base.AppUserSelections.GetInstance().SetSetting(this.SelPropertyName, (object)this.Checked);
+                GalviDex.Base.AppUserSelections.GetInstance().SetSetting(this.SelPropertyName, this.Checked);
             }
         }
 

@@ -36,7 +36,7 @@ namespace GalviDex.ZendaVia
             {
                 // Building with ID 0 only serves to reach DBDeleteAll, which clears this session's
                 // rows and rows older than 24 hours before the new IDs are written.
-                WTDIDListEntry wtd = new WTDIDListEntry(WTDP, Convert.ToInt64(0)); // reinitialize with desired ID value
+                WTDIDListEntry wtd = new WTDIDListEntry(WTDP, 0); // reinitialize with desired ID value
                 wtd.DBDeleteAll();
                 // A List<object> writes one row per item. Any other value is treated as a single
                 // ID.

@@ -84,7 +84,7 @@ namespace Datos.TALLANOR.Util
 
         public string S_AllCutDataForTool(int toolNr)
         {
-            return string.Format(@"SELECT Nr FROM CutData WHERE CutData.ToolNr = {0}", (long)toolNr);
+            return string.Format(@"SELECT Nr FROM CutData WHERE CutData.ToolNr = {0}", toolNr);
         }
 
         protected abstract string S_BuildBLOBSizeSQLString_token_tpl { get; }

@@ -14,7 +14,7 @@ namespace Datos.ZendaVia.WTEntities
         {
             // Only rights that have a link row for role ParentId are loaded; ParentId is an int,
             // so it is concatenated into the SQL rather than passed as a parameter.
-            return string.Concat((object)"SELECT AppUserRights.* FROM AppUserRoles INNER JOIN (AppUserRights INNER JOIN AppRoleRightLinks ON AppUserRights.AppRightId = AppRoleRightLinks.AppRightId) ON AppUserRoles.UserRoleId = AppRoleRightLinks.UserRoleId WHERE (AppUserRoles.UserRoleId=", (object)ParentId, (object)");");
+            return "SELECT AppUserRights.* FROM AppUserRoles INNER JOIN (AppUserRights INNER JOIN AppRoleRightLinks ON AppUserRights.AppRightId = AppRoleRightLinks.AppRightId) ON AppUserRoles.UserRoleId = AppRoleRightLinks.UserRoleId WHERE (AppUserRoles.UserRoleId=" + ParentId + ");";
         }
 
         /// <summary>
@@ -24,18 +24,12 @@ namespace Datos.ZendaVia.WTEntities
         public override void DBAdd(AppUserRight right)
         {
             Add(right);
-            Datos.TALLANOR.Util.WTDataProvider e = WTDP;
-            string f = "INSERT INTO AppRoleRightLinks (UserRoleId, AppRightId) VALUES (@UserRoleId, @AppRightId);";
-            string[] g = new string[] { "@UserRoleId", "@AppRightId" };
-            e.ExecuteNonQuery(f, g, new object[] { ParentId, right.Nr }, (System.Data.Common.DbConnection)null, (System.Data.Common.DbTransaction)null, false);
+            WTDP.ExecuteNonQuery("INSERT INTO AppRoleRightLinks (UserRoleId, AppRightId) VALUES (@UserRoleId, @AppRightId);", new string[] { "@UserRoleId", "@AppRightId" }, new object[] { ParentId, right.Nr }, (System.Data.Common.DbConnection)null, (System.Data.Common.DbTransaction)null, false);
         }
 
         public override void DBRemove(AppUserRight right)
         {
-            Datos.TALLANOR.Util.WTDataProvider e = WTDP;
-            string f = "DELETE FROM AppRoleRightLinks WHERE UserRoleId=@UserRoleId AND AppRightId=@AppRightId;";
-            string[] g = new string[] { "@UserRoleId", "@AppRightId" };
-            e.ExecuteNonQuery(f, g, new object[] { ParentId, right.Nr }, (System.Data.Common.DbConnection)null, (System.Data.Common.DbTransaction)null, false);
+            WTDP.ExecuteNonQuery("DELETE FROM AppRoleRightLinks WHERE UserRoleId=@UserRoleId AND AppRightId=@AppRightId;", new string[] { "@UserRoleId", "@AppRightId" }, new object[] { ParentId, right.Nr }, (System.Data.Common.DbConnection)null, (System.Data.Common.DbTransaction)null, false);
             // The right leaves the list only after the delete statement has returned.
             Remove(right);
         }
@@ -44,10 +38,7 @@ namespace Datos.ZendaVia.WTEntities
         {
             // Drops every link of the role; the AppUserRights rows themselves stay.
             Clear();
-            Datos.TALLANOR.Util.WTDataProvider e = WTDP;
-            string f = "DELETE FROM AppRoleRightLinks WHERE UserRoleId=@UserRoleId;";
-            string[] g = new string[] { "@UserRoleId" };
-            e.ExecuteNonQuery(f, g, new object[] { ParentId }, (System.Data.Common.DbConnection)null, (System.Data.Common.DbTransaction)null, false);
+            WTDP.ExecuteNonQuery("DELETE FROM AppRoleRightLinks WHERE UserRoleId=@UserRoleId;", new string[] { "@UserRoleId" }, new object[] { ParentId }, (System.Data.Common.DbConnection)null, (System.Data.Common.DbTransaction)null, false);
         }
     }
 }

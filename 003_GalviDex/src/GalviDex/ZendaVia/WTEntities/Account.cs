@@ -99,7 +99,7 @@ namespace GalviDex.ZendaVia.WTEntities
                 int n = 0;
                 string lnr = sLastCaption.Substring(sbaseCOmmision.Length);
                 if (int.TryParse(lnr, out n))
-                    return sbaseCOmmision + " " + ((int) (n + 1)).ToString("00");
+                    return sbaseCOmmision + " " + (n + 1).ToString("00");
                 DataTable dt2 = WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM RoleActionAccounts");
                 int iNr = dt2.Rows[0].Field<int>("MaxNr") + 1;
                 return sbaseCOmmision + " " + iNr;

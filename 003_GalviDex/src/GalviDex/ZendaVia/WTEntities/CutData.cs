@@ -367,7 +367,7 @@ namespace GalviDex.ZendaVia.WTEntities
             // passes through unchanged.
             set
             {
-                if (value.GetValueOrDefault() == 0 && value.HasValue)
+                if (value == 0)
                 {
                     _ToolNr = null;
                 }
@@ -388,7 +388,7 @@ namespace GalviDex.ZendaVia.WTEntities
             // Same mapping as ToolNr: 0 is stored as null.
             set
             {
-                if (value.GetValueOrDefault() == 0 && value.HasValue)
+                if (value == 0)
                 {
                     _PartId = null;
                 }

@@ -91,7 +91,7 @@ namespace GalviDex.ZendaVia.WTEntities
         internal DataPaths Init()
         {
             var entity = (WorkstationId != null) ?
-                GetDataPathByName( WTDP, DPName, (long?)WorkstationId ) : GetDataPathByName( WTDP, DPName );
+                GetDataPathByName( WTDP, DPName, WorkstationId ) : GetDataPathByName( WTDP, DPName );
 
             if (entity != null)
             {

@@ -68,7 +68,7 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         public int IntGroupID
         {
-            get { return Convert.ToInt32(GroupID ?? 0); }
+            get { return GroupID ?? 0; }
             set
             {
                 if (value == 0)

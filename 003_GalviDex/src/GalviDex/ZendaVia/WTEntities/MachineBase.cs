@@ -82,7 +82,7 @@ namespace GalviDex.ZendaVia.WTEntities
         public override long DBInsert()
         {
             if (string.IsNullOrEmpty(this.Name))
-                this.Name = this.GetNewName(new Machine(this.WTDP, 0L).GetLastKey(null, true, null, null, false) + 1L);
+                this.Name = this.GetNewName(new Machine(this.WTDP, 0L).GetLastKey() + 1L);
             return base.DBInsert();
         }
 

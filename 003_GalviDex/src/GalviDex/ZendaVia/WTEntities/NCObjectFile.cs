@@ -587,7 +587,6 @@ namespace GalviDex.ZendaVia.WTEntities {
         /// </summary>
         public static void SetAllModified(WTDataProvider wtdp, string withFileName, string byUser) {
             string withFileShortName = Path.GetFileName(withFileName);
-            string dateModi = byUser;
             DateTime timeStamp = DateTime.Now;
             if (File.Exists(withFileName)) timeStamp = File.GetLastWriteTime(withFileName);
 
@@ -595,7 +594,7 @@ namespace GalviDex.ZendaVia.WTEntities {
             files.Load();
             foreach (NCObjectFile f in files) {
                 f.DateModified = timeStamp;
-                f.UserIDModified = dateModi;
+                f.UserIDModified = byUser;
                 f.DBUpdate();
             }
         } // end of SetAllModified

@@ -105,7 +105,7 @@ namespace GalviDex.ZendaVia.WTEntities
                 if (base.TPCutter == null)
                 {
                     base.TPCutter = new ToolCutter(WTDP, Nr);
-                    ((ToolCutter)_TPCutter).FillData(true);
+                    _TPCutter.FillData(true);
                 }
                 return base.TPCutter;
             }

@@ -395,7 +395,7 @@ namespace GalviDex.ZendaVia.WTEntities
             }
             else if (entityName.Equals("Tool"))
             {
-                toolPart = new Tool(wtdp, (long)tempSettings.ActiveToolNr.GetValueOrDefault());
+                toolPart = new Tool(wtdp, tempSettings.ActiveToolNr.GetValueOrDefault());
             }
             else if (entityName.Equals("Part"))
             {

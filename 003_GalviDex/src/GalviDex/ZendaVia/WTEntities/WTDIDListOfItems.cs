@@ -16,7 +16,7 @@ namespace GalviDex.ZendaVia.WTEntities
         public WTDIDListOfItems(WTDataProvider wtdp) : base(wtdp) { }
         protected override string GetQuery()
         {
-            WTEntity wtd = (WTEntity)GetItemInstance();
+            WTEntity wtd = GetItemInstance();
             // Lists the entities whose keys are in WTDIDList for this GUID, sorted by ID. The key
             // field is passed as skipped so the selected key column is not listed twice.
             return string.Format(
@@ -40,7 +40,7 @@ namespace GalviDex.ZendaVia.WTEntities
         }
         protected override string GetQuery()
         {
-            WTEntity wtd = (WTEntity)GetItemInstance();
+            WTEntity wtd = GetItemInstance();
             ToolListTool tlt = new ToolListTool();
             // Joins entity to tool-list tool to ID list and sorts by list, then by position. The
             // final Replace removes a duplicate " Nr," that appears in the field list.
