@@ -11,19 +11,19 @@ namespace GalviDex.Controls
     {
         public string Name { get; set; }
 
-        private string _FilterString;
+        private string _FilterClause;
         protected virtual string FilterClause
         {
             get
             {
-                return _FilterString;
+                return _FilterClause;
             }
 
             set
             {
-                if (value != _FilterString)
+                if (value != _FilterClause)
                 {
-                    _FilterString = value;
+                    _FilterClause = value;
                     OnFilterChanged();
                 }
             }

@@ -172,7 +172,7 @@ namespace GalviDex.ZendaVia
 
 		private void ApplyData(bool aborted)
 		{
-			long choen = 0;
+			long classNr = 0;
 
 			// Pressing OK with no class selected is reported as a cancel.
 			if (aborted || !lbo_Classes.IsItemSelected)
@@ -182,13 +182,13 @@ namespace GalviDex.ZendaVia
 			}
 
 			// SelectedValue must be boxed as long here. Unboxing a boxed int as long throws.
-			choen = (long)lbo_Classes.SelectedValue;
+			classNr = (long)lbo_Classes.SelectedValue;
 
 
 			// Remembered so the next opening reselects this class.
-			AppUserSel.SelClassNr = Convert.ToInt32(choen);
+			AppUserSel.SelClassNr = Convert.ToInt32(classNr);
 
-			OnDataCommitted((int)choen);
+			OnDataCommitted((int)classNr);
 		}
 
 		#endregion

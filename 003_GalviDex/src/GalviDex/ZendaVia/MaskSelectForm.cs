@@ -15,7 +15,7 @@ namespace GalviDex.ZendaVia
 	/// </summary>
 	public class MaskSelectForm : WTForm
 	{
-		private int selControl;
+		private int selectedControlIndex;
 		private int mscHeight;
 		private int? _selectedNr = null;
 		/// <summary>
@@ -73,7 +73,7 @@ namespace GalviDex.ZendaVia
 
 		private void FillFLP()
 		{
-			int cCtrl = 0;
+			int controlIndex = 0;
 			WTDataSet wtds = WTDP.OpenDataset(@"SELECT Masks.Nr, Masks.Code, Masks.Text, MasksSubPic
 																				FROM Masks INNER JOIN MasksSub
 																				ON Masks.Nr = MasksSub.MaskNr
@@ -100,13 +100,13 @@ namespace GalviDex.ZendaVia
 				// no preselection, nothing is highlighted.
 				msc.Selected = msc.Nr == preSelectNr;
 				if (msc.Selected)
-					selControl = cCtrl;
+					selectedControlIndex = controlIndex;
 
 				msc.Click += new EventHandler<MaskSelectControlEventArgs>(msc_Click);
 				msc.DoubleClick += new EventHandler<MaskSelectControlEventArgs>(msc_DoubleClick);
 
 				flpMasks.Controls.Add(msc);
-				cCtrl++;
+				controlIndex++;
 			}
 		}
 
@@ -148,11 +148,11 @@ namespace GalviDex.ZendaVia
 
 		private void MaskSelectForm_Shown(object sender, EventArgs e)
 		{
-			if (selControl > 0 && flpMasks.VerticalScroll.Visible)
+			if (selectedControlIndex > 0 && flpMasks.VerticalScroll.Visible)
 			{
 				// Scrolls so the selected row sits half a row below the top. For example, height
 				// 100 and index 3 give 100*3 - 50 = 250. A list that fits has nothing to scroll.
-				flpMasks.VerticalScroll.Value = (mscHeight * selControl) - (mscHeight / 2);
+				flpMasks.VerticalScroll.Value = (mscHeight * selectedControlIndex) - (mscHeight / 2);
 				flpMasks.PerformLayout();
 			}
 		}

@@ -70,8 +70,8 @@ namespace GalviDex.ZendaVia
             if (rowSelectionCriteria == null)
                 rowSelectionCriteria = new Func<System.Windows.Forms.DataGridViewRow, bool>(AllDGVRows);
             // One entry object is reused, and only its ID changes for each inserted row.
-            WTDIDListEntry _etc = new WTDIDListEntry(wtdp, 0); // requeries AppUserId from db
-            _etc.DBDeleteAll();
+            WTDIDListEntry entry = new WTDIDListEntry(wtdp, 0); // requeries AppUserId from db
+            entry.DBDeleteAll();
             System.Collections.Generic.List<object> l = new System.Collections.Generic.List<object>(dgv.Counter);
             foreach (System.Windows.Forms.DataGridViewRow dr in dgv.Rows)
             {
@@ -81,8 +81,8 @@ namespace GalviDex.ZendaVia
                     l.Add(o);
                     if (loadIntoDB)
                     {
-                        _etc.ID = Convert.ToInt64(o);
-                        _etc.DBInsert();
+                        entry.ID = Convert.ToInt64(o);
+                        entry.DBInsert();
                     }
                 }
             }

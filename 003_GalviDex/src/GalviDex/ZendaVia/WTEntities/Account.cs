@@ -87,22 +87,22 @@ namespace GalviDex.ZendaVia.WTEntities
         public string NewDefaultCaption()
         {
             wtl = WTApplication.WTLang;
-            string sbaseCOmmision = wtl.GetMsg(187);
+            string baseCaption = wtl.GetMsg(187);
             try
             {
-                DataTable dt = WTDP.OpenDataTable("SELECT Nr, Caption FROM RoleActionAccounts WHERE Caption LIKE '" + sbaseCOmmision.Replace("'", "''") + "%' ORDER BY Caption");
+                DataTable dt = WTDP.OpenDataTable("SELECT Nr, Caption FROM RoleActionAccounts WHERE Caption LIKE '" + baseCaption.Replace("'", "''") + "%' ORDER BY Caption");
                 if (dt.Rows.Count == 0) 
-                    return sbaseCOmmision;
+                    return baseCaption;
                 string sLastCaption = dt.AsEnumerable().Select(r => r.Field<string>("Caption")).OrderBy(c => c.Length).ThenBy(c => c, StringComparer.Ordinal).Last();
-                if (sLastCaption == sbaseCOmmision) 
-                    return sbaseCOmmision + " 01";
+                if (sLastCaption == baseCaption) 
+                    return baseCaption + " 01";
                 int n = 0;
-                string lnr = sLastCaption.Substring(sbaseCOmmision.Length);
+                string lnr = sLastCaption.Substring(baseCaption.Length);
                 if (int.TryParse(lnr, out n))
-                    return sbaseCOmmision + " " + (n + 1).ToString("00");
+                    return baseCaption + " " + (n + 1).ToString("00");
                 DataTable dt2 = WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM RoleActionAccounts");
                 int iNr = dt2.Rows[0].Field<int>("MaxNr") + 1;
-                return sbaseCOmmision + " " + iNr;
+                return baseCaption + " " + iNr;
             }
             catch (Exception e)
             {
@@ -227,10 +227,10 @@ namespace GalviDex.ZendaVia.WTEntities
         {
             wtl = WTApplication.WTLang;
             int maxLen = (new FieldProperties(WTDP, "Commissions", "Caption")).ColumnSize;
-            string sbaseCOmmision = StrLeft(wtl.GetMsg(187), maxLen - 4);
+            string baseCaption = StrLeft(wtl.GetMsg(187), maxLen - 4);
             try
             {
-                DataTable dt = WTDP.OpenDataTable("SELECT Nr, Caption FROM Commissions WHERE Caption LIKE '" + sbaseCOmmision.Replace("'", "''") + "%' ORDER BY Caption");
+                DataTable dt = WTDP.OpenDataTable("SELECT Nr, Caption FROM Commissions WHERE Caption LIKE '" + baseCaption.Replace("'", "''") + "%' ORDER BY Caption");
                 int iNr;
                 if (dt.Rows.Count == 0)
                 {
@@ -257,7 +257,7 @@ namespace GalviDex.ZendaVia.WTEntities
                 int lentot = 3;
                 if (iNr.ToString().Length > 3)
                     lentot = iNr.ToString().Length;
-                string ncaption = StrLeft(sbaseCOmmision, maxLen - (lentot + 1)) + " ";
+                string ncaption = StrLeft(baseCaption, maxLen - (lentot + 1)) + " ";
                 ncaption += StrRight("0000000000" + iNr.ToString(), lentot);
                 while (WTDP.OpenDataTable("SELECT Caption FROM Commissions WHERE Caption = '" + ncaption.Replace("'", "''") + "'").Rows.Count > 0)
                 {
@@ -265,7 +265,7 @@ namespace GalviDex.ZendaVia.WTEntities
                     lentot = 3;
                     if (iNr.ToString().Length > 3)
                         lentot = iNr.ToString().Length;
-                    ncaption = StrLeft(sbaseCOmmision, maxLen - (lentot + 1)) + " ";
+                    ncaption = StrLeft(baseCaption, maxLen - (lentot + 1)) + " ";
                     ncaption += StrRight("0000000000" + iNr.ToString(), lentot);
                 }
                 return ncaption;

@@ -25,22 +25,22 @@ namespace GalviDex.ZendaVia.WTEntities
         public string NewDefaultCaption()
         {
             wtl = WTApplication.WTLang;
-            string sbaseCOmmision = wtl.GetMsg(187);
+            string baseCaption = wtl.GetMsg(187);
             try
             {
-                DataTable dt = WTDP.OpenDataTable("SELECT Caption FROM Accounts WHERE Caption LIKE '" + sbaseCOmmision.Replace("'", "''") + "%' ORDER BY Caption");
+                DataTable dt = WTDP.OpenDataTable("SELECT Caption FROM Accounts WHERE Caption LIKE '" + baseCaption.Replace("'", "''") + "%' ORDER BY Caption");
                 if (dt.Rows.Count == 0) 
-                    return sbaseCOmmision;
+                    return baseCaption;
                 string sLastCaption = dt.AsEnumerable().Select(r => r.Field<string>("Caption")).OrderBy(c => c.Length).ThenBy(c => c, StringComparer.Ordinal).Last();
-                if (sLastCaption == sbaseCOmmision) 
-                    return sbaseCOmmision + " 01";
+                if (sLastCaption == baseCaption) 
+                    return baseCaption + " 01";
                 int n = 0;
-                string lnr = sLastCaption.Substring(sbaseCOmmision.Length);
+                string lnr = sLastCaption.Substring(baseCaption.Length);
                 if (int.TryParse(lnr, out n))
-                    return sbaseCOmmision + " " + (n + 1).ToString("00");
+                    return baseCaption + " " + (n + 1).ToString("00");
                 DataTable dt2 = WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Accounts");
                 int iNr = dt2.Rows[0].Field<int>("MaxNr") + 1;
-                return sbaseCOmmision + " " + iNr;
+                return baseCaption + " " + iNr;
             }
             catch (Exception e)
             {

@@ -87,10 +87,10 @@ namespace GalviDex.ZendaVia.WTEntities
 
             // Each entry is flagged as a data path before Init, so the flag is set by the time
             // Init runs.
-            foreach (var wtdp2 in dplist)
+            foreach (var dataPath in dplist)
             {
-                wtdp2.IsDataPath = true; // <-- Flag gesetzt (DataPaths mit/ohne Unterpfade) damit besondere Versorgung ab Datei WTDataPathsView.cs Methode GetDataPaths möglich ist.
-                wtdp2.Init();
+                dataPath.IsDataPath = true; // <-- Flag gesetzt (DataPaths mit/ohne Unterpfade) damit besondere Versorgung ab Datei WTDataPathsView.cs Methode GetDataPaths möglich ist.
+                dataPath.Init();
             }
 
             // Setup DataPaths.Local per Workstation
@@ -156,10 +156,10 @@ namespace GalviDex.ZendaVia.WTEntities
                     new DataPaths() {WTDP = wtdp, UpNr = wtdpLocal.NrAsInt, Pos = 3, DPName = "LocalUserReports", DontSetPathOnInit = true, WorkstationId = workstationId }, //<- wird nicht initialisiert und bleibt davon unberührt!!!
             };
 
-            foreach (var wtdp2 in dplist)
+            foreach (var dataPath in dplist)
             {
-                wtdp2.IsDataPath = true; // <-- Flag gesetzt (DataPaths mit/ohne Unterpfade) damit besondere Versorgung ab Datei WTDataPathsView.cs Methode GetDataPaths möglich ist.
-                wtdp2.Init();
+                dataPath.IsDataPath = true; // <-- Flag gesetzt (DataPaths mit/ohne Unterpfade) damit besondere Versorgung ab Datei WTDataPathsView.cs Methode GetDataPaths möglich ist.
+                dataPath.Init();
             }
         }
 

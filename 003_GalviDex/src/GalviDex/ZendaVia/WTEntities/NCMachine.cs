@@ -104,7 +104,7 @@ namespace GalviDex.ZendaVia.WTEntities
         }
 
         public NCMachine() : base() { }
-        public NCMachine(WTDataProvider _wtdp, int mpID = 0) : base(_wtdp) { Nr = mpID; }
+        public NCMachine(WTDataProvider _wtdp, int machineNr = 0) : base(_wtdp) { Nr = machineNr; }
 
         /// <summary>
         /// With generateNameIfEmpty, inserts under a temporary 20-character random name, then
@@ -136,23 +136,23 @@ namespace GalviDex.ZendaVia.WTEntities
         /// </summary>
         public override int DBUpdate()
         {
-            int reslt = base.DBUpdate();
-            if (reslt > 0)
+            int result = base.DBUpdate();
+            if (result > 0)
             {
                 WTEntityChangeObserver.GetInstance().NotifyNCMachineChanged(this, NrAsInt);
             }
-            return reslt;
+            return result;
         }
         public override int DBDelete()
         {
             // Nr is captured first so that observers still get the number of the removed machine.
             int nrWas = NrAsInt;
-            int reslt = base.DBDelete();
-            if (reslt > 0)
+            int result = base.DBDelete();
+            if (result > 0)
             {
                 WTEntityChangeObserver.GetInstance().NotifyNCMachineChanged(null, nrWas);
             }
-            return reslt;
+            return result;
         }
         public bool HasNCFoldersAttached
         {

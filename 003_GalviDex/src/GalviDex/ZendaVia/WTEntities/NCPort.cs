@@ -267,13 +267,13 @@ namespace GalviDex.ZendaVia.WTEntities
         /// Does that PC have NCPorts at all? As long as your workstation has not a single NCPort defined, you not even need to kill child processes!
         /// Because you cannot start child processes via NCPort.
         /// </summary>
-        /// <param name="intWorkstationId">The workstation Id. You can get it with WTProcess.ProcessId.</param>
-        public static bool HasPortsForWorkstation(object intWorkstationId)
+        /// <param name="workstationId">The workstation Id. You can get it with WTProcess.ProcessId.</param>
+        public static bool HasPortsForWorkstation(object workstationId)
         {
             // Uses the global data provider rather than an instance connection. The workstation id
             // is formatted straight into the SQL text, and TOP 1 is enough because only existence
             // is tested.
-            return WTDataBound.GetWTDataProvider().OpenDataTable("SELECT TOP 1 Nr FROM NCPorts WHERE WorkstationId = {0}", intWorkstationId).Rows.Count > 0;
+            return WTDataBound.GetWTDataProvider().OpenDataTable("SELECT TOP 1 Nr FROM NCPorts WHERE WorkstationId = {0}", workstationId).Rows.Count > 0;
         }
     }
 

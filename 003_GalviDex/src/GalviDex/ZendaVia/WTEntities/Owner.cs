@@ -137,7 +137,7 @@ namespace GalviDex.ZendaVia.WTEntities
         /// <returns>The new primary key value of the owner object</returns>
         public override long DBInsert(out int affected)
         {
-            int NewOwner = 0;
+            int newOwnerNr = 0;
 
             // The transaction is started and passed to ExecuteNonQuery; reading the new key
             // commits it.
@@ -148,7 +148,7 @@ namespace GalviDex.ZendaVia.WTEntities
             {
                 AssignValuesToInsertParameters();
                 affected = WTDP.ExecuteNonQuery(this.InsertCommand, con, trans, false);
-                NewOwner = GetLastKey(null, true, con, trans, true);
+                newOwnerNr = GetLastKey(null, true, con, trans, true);
             }
             finally
             {
@@ -156,7 +156,7 @@ namespace GalviDex.ZendaVia.WTEntities
                 WTDP.ReleaseConnection(con);
             }
             // The count of affected rows comes back through the out parameter.
-            return NewOwner;
+            return newOwnerNr;
         }
 
         public override string ToString()

@@ -175,9 +175,9 @@ namespace GalviDex.ZendaVia.WTEntities
             // Lists each part of the tool at its highest revision, and also parts that have no
             // revision yet.
             var cascadedCommand = WTDP.GetCommand("SELECT RCParts.ID, Parts.MID, Parts.UNr, Parts.Descript, MaxRev.MaxRevision AS Revision, RCParts.ChangeToState AS State FROM (RCParts RIGHT JOIN Parts ON RCParts.PartID = Parts.ID) INNER JOIN (ToolParts LEFT JOIN (SELECT RCParts.PartID, Max(RCParts.Revision) AS MaxRevision FROM RCParts GROUP BY RCParts.PartID) AS MaxRev ON ToolParts.PartID = MaxRev.PartID) ON Parts.ID = ToolParts.PartID WHERE (((RCParts.Revision)=[MaxRev].[MaxRevision] Or (RCParts.Revision) Is Null) AND ((ToolParts.ToolNr)=@ToolNr)) ORDER BY RCParts.ID;");
-            DbParameter param4 = WTDP.GetDbParameter("ToolNr", DbType.Int32, 0, "ToolNr");
-            param4.Value = this.Nr;
-            cascadedCommand.Parameters.Add(param4);
+            DbParameter toolNrParam = WTDP.GetDbParameter("ToolNr", DbType.Int32, 0, "ToolNr");
+            toolNrParam.Value = this.Nr;
+            cascadedCommand.Parameters.Add(toolNrParam);
             return cascadedCommand;
         }
     }

@@ -619,8 +619,8 @@ namespace GalviDex.ZendaVia.WTEntities
 
 			const string selectFormatString = "SELECT Max(ToolDuplos.DuploNr) AS MaxOfDuploNr FROM ToolDuplos WHERE ToolNr = {0};";
 			// toolNr is an int, so formatting it straight into the SQL text adds only digits.
-			string selectMethod = String.Format(selectFormatString, toolNr);
-			using(var ds = wtdp.OpenDataset(selectMethod))
+			string query = String.Format(selectFormatString, toolNr);
+			using(var ds = wtdp.OpenDataset(query))
 			{
 				if(!ds.IsEmpty()) duploNr = ds.GetFieldValueAsInt("MaxOfDuploNr");
 			}

@@ -109,9 +109,9 @@ namespace GalviDex.ZendaVia.WTEntities
         public static int GetSomeNr(WTDataProvider wtdp, string selectString, string tableName, string keyName = "Nr")
         {
             selectString = String.Format(selectString, keyName);
-            var selectMaxNr = $"SELECT {selectString} FROM {tableName};";
+            var query = $"SELECT {selectString} FROM {tableName};";
 
-            var result = wtdp.ExecuteScalar(selectMaxNr);
+            var result = wtdp.ExecuteScalar(query);
             // An empty table gives null or DBNull, which is reported as a missing record instead
             // of being read as 0.
             if (result == null || DBNull.Value == result)

@@ -23,14 +23,14 @@ namespace GalviDex.ZendaVia.WTEntities
 		{
 			// The comparison delegate is created once and shared by all lists.
 			if (comp_WsByName == null)
-				comp_WsByName = WorkstationsList.remWsByName;
+				comp_WsByName = WorkstationsList.CompareByName;
 			base.Sort(comp_WsByName);
 		}
 		/// <summary>
 		/// Null names sort as empty strings, so they come first. CompareTo uses the current
 		/// culture.
 		/// </summary>
-		private static int remWsByName(Workstation e1, Workstation e2) { return (e1.Name ?? "").CompareTo(e2.Name ?? ""); }
+		private static int CompareByName(Workstation e1, Workstation e2) { return (e1.Name ?? "").CompareTo(e2.Name ?? ""); }
 		private static Comparison<Workstation> comp_WsByName;
 	}
 }

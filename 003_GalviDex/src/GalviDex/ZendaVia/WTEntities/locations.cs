@@ -340,8 +340,8 @@ namespace GalviDex.ZendaVia.WTEntities
 
     public class LocationsByLocationTypeAndNCMachine : Foreign2XEntitiesList<SimplestLocation>
     {
-        public LocationsByLocationTypeAndNCMachine(WTDataProvider wtdp, LocationType locType, int NCMachine) :
-            base(wtdp, (int)locType, NCMachine) { }
+        public LocationsByLocationTypeAndNCMachine(WTDataProvider wtdp, LocationType locType, int ncMachineNr) :
+            base(wtdp, (int)locType, ncMachineNr) { }
         protected override string GetQuery()
         {
             SimplestLocation loc = new SimplestLocation();
