@@ -24,7 +24,7 @@ namespace Datos.WTTechnology
             Text = "Cutting data: " + toolPart.CutDataEntityDescription;
             IList cutData;
             // The 2010 format (major version 6) has the type of cut.
-            if (wtdp.Version.Major < 6)
+            if (!wtdp.IsWT2010AndAbove)
             {
                 cutData = toolPart.CutDataList;
                 dgvCutData.Columns.Remove(colTypeOfCut);

@@ -21,7 +21,7 @@ namespace GalviDex.ZendaVia.Controls
             {
                 // Reads false when nothing is selected or before LoadData has built the map; a
                 // selected value missing from the map throws.
-                return SelectedValue != null && InternalType != null && InternalType[(int)SelectedValue] == 2;
+                return SelectedValue != null && InternalType != null && InternalType[(int)SelectedValue] == (short)WTEntities.INTERNAL_SERVER_TYPE.WZL;
             }
         }
         #endregion

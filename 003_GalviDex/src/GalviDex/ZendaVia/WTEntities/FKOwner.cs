@@ -135,16 +135,16 @@ namespace GalviDex.ZendaVia.WTEntities
                         // The first Nr for an owner starts at the bottom of the short range.
                         if (maxNrDS.IsEmpty())
                         {
-                            owned.NrAsInt = -32768;
+                            owned.NrAsInt = short.MinValue;
                         }
                         else
                         {
                             int maxNr = maxNrDS.GetFieldValueAsInt("maxNr");
                             // Nr must stay within short; 32767 leaves no room for another part
                             // under this owner.
-                            if (maxNr == 32767)
+                            if (maxNr == short.MaxValue)
                             {
-                                throw new ArgumentOutOfRangeException("Nr", (short)32767, string.Format("Number of parts for requested owner({0}) reached its limit", masterOwnerNr));
+                                throw new ArgumentOutOfRangeException("Nr", short.MaxValue, string.Format("Number of parts for requested owner({0}) reached its limit", masterOwnerNr));
                             }
                             owned.NrAsInt = maxNr + 1;
                         }

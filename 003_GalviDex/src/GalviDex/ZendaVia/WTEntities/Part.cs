@@ -63,7 +63,7 @@ namespace GalviDex.ZendaVia.WTEntities
         public Part(WTDataProvider wtdp, long id) : base(wtdp, id)
         {
             EntityName = "Part";
-            if (wtdp.Version.Major < 6)
+            if (!wtdp.IsWT2010AndAbove)
             {
                 _CutDataList = new PartCutDataList(WTDP, 0);
             }

@@ -99,7 +99,7 @@ namespace GalviDex.ZendaVia.WTEntities
         /// Stored as an int column with a default of 1; ChangeFromState below is the typed enum
         /// view of the same value.
         /// </summary>
-        [DBFieldInt(DBFieldName = "ChangeFromState", DefaultValue = 1)]
+        [DBFieldInt(DBFieldName = "ChangeFromState", DefaultValue = (int)RevisionStates.Edit)]
         public int IntChangeFromState
         {
             get { return _IntChangeFromState; }
@@ -112,7 +112,7 @@ namespace GalviDex.ZendaVia.WTEntities
         }
 
         public int _IntChangeToState;
-        [DBFieldInt(DBFieldName = "ChangeToState", DefaultValue = 1)]
+        [DBFieldInt(DBFieldName = "ChangeToState", DefaultValue = (int)RevisionStates.Edit)]
         public int IntChangeToState
         {
             get { return _IntChangeToState; }

@@ -125,7 +125,7 @@ namespace GalviDex.ZendaVia.WTEntities
             EntityName = "Tool";
             // Which list is set up depends on the database version: CutDataList below major
             // version 6, CutDataList10 from 6 on.
-            if (wtdp.Version.Major < 6)
+            if (!wtdp.IsWT2010AndAbove)
             {
                 _CutDataList = new ToolCutDataList(WTDP, 0);
             }
