@@ -29,8 +29,8 @@ namespace GalviDex.ZendaVia.Controls
 
 		private void FixTranslations()
 		{
-			// The control name is changed to "btnRequeryLbo", likely to match the translation key
-			// rather than the designer name btnSearch.
+			// The control is renamed "btnRequeryLbo" to match its translation key rather than the
+			// designer name btnSearch.
 			btnSearch.Name = "btnRequeryLbo";
 		}
 

@@ -14,7 +14,7 @@ namespace GalviDex.ZendaVia.WTEntities
         public WTEntityException() : base("WTEntity processing error.") { }
         public WTEntityException(string msg) : base(msg) { }
         /// <summary>
-        /// message is passed with args to the base, which presumably formats it.
+        /// message is passed with args to the base, which formats it with string.Format.
         /// </summary>
         public WTEntityException(string message, params object[] args) : base(message, args) { }
         /// <summary>
